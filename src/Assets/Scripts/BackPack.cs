@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class BackPack : MonoBehaviour
+{
+	public Renderer[] BACKPACK;
+	public bool isMyHero;
+
+	private int oldBack;
+
+	private void Awake()
+	{
+		HideAllBackpack();
+	}
+
+	private void Start()
+	{
+		if (isMyHero)
+		{
+			Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
+			Renderer[] array = componentsInChildren;
+			foreach (Renderer renderer in array)
+			{
+				renderer.gameObject.layer = 5;
+			}
+		}
+	}
+
+	private void HideAllBackpack()
+	{
+		for (int i = 0; i < BACKPACK.Length; i++)
+		{
+			BACKPACK[i].enabled = false;
+		}
+	}
+
+	private void ShowBackpack(int helm)
+	{
+		HideAllBackpack();
+		if (helm >= 1)
+		{
+			BACKPACK[helm - 1].enabled = true;
+		}
+	}
+
+	private void Update()
+	{
+		if (isMyHero && BaseLogic._backpack != oldBack)
+		{
+			ShowBackpack(BaseLogic._backpack);
+			oldBack = BaseLogic._backpack;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DamageZone : MonoBehaviour {
+
+	public int armor;
+	public GameObject BaseVehicle;
+    public float damageMultiplayer = 1;
+
+}

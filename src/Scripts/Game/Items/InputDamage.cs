@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class InputDamage : MonoBehaviour {
+
+	public GameObject HeroBase;
+	public float DamageMult;
+
+}
