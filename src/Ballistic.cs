@@ -180,7 +180,7 @@ public class Ballistic : MonoBehaviour {
 								}
 							}
 						}else{
-							hit.collider.SendMessage("ApplyDamage", damage);
+							hit.collider.SendMessage("ApplyDamage", (float)damage);
 							Network.PLAYER.GetComponent<PhotonView>().
 								RPC("DeadAnimal", PhotonTargets.Others, "" + hit.collider.name);
 						}

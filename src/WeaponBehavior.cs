@@ -1919,7 +1919,7 @@ public class WeaponBehavior : MonoBehaviour
 			}
 			else
 			{
-				hit.collider.SendMessage("ApplyDamage", 100);
+				hit.collider.SendMessage("ApplyDamage", 100f);
 				if ((bool)Network.PLAYER)
 				{
 					Network.PLAYER.GetComponent<PhotonView>().RPC("DeadAnimal", PhotonTargets.Others, string.Empty + hit.collider.name);
@@ -1934,7 +1934,7 @@ public class WeaponBehavior : MonoBehaviour
 			float hitMult = hit.collider.GetComponent<InputDamage>().DamageMult;
 			if (hero.BOT)
 			{
-				hero.SendMessage("ApplyDamage", damageReal * hitMult);
+				hero.SendMessage("ApplyDamage", (int)(damageReal * hitMult));
 			}
 			float damage;
 			if (hitMult > 2f)

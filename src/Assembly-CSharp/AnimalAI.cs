@@ -575,7 +575,7 @@ public class AnimalAI : MonoBehaviour
 							RaycastHit raycastHit3;
 							if (Physics.Linecast(this.Head.position, Camera.main.transform.position, out raycastHit3, this.layerSet) && FPSPlayer.hitPointsReal > 0)
 							{
-								BaseLogic._player.SendMessage("ApplyDamage", this.damage);
+								BaseLogic._player.SendMessage("ApplyDamage", (int)this.damage);
 								base.GetComponent<AudioSource>().maxDistance = 55f;
 								base.GetComponent<AudioSource>().clip = this.snd_attackFull[UnityEngine.Random.Range(0, this.snd_attackFull.Length)];
 								base.GetComponent<AudioSource>().volume = 0.6f;

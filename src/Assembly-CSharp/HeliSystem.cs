@@ -728,7 +728,7 @@ public class HeliSystem : MonoBehaviour
 				Vector3 vector;
 				int num3 = UnityEngine.Random.Range(0, RocketPos.Length);
 				vector = RocketPos[num3].eulerAngles;
-				Firex(vector);
+				Fire(vector);
 				if (Network.PLAYER)
 				{
 					Network.PLAYER.GetComponent<PhotonView>().RPC("FireVehicle", PhotonTargets.Others, new object[]
@@ -787,7 +787,7 @@ public class HeliSystem : MonoBehaviour
 			fars_light.enabled = false;
 		}
 	}
-	private void Firex(Vector3 direction)
+	private void Fire(Vector3 direction)
 	{
 		if (Rocketz)
 		{

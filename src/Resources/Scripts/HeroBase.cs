@@ -979,13 +979,13 @@ public class HeroBase : MonoBehaviour {
 								Network.PLAYER.GetComponent<PhotonView>().RPC("CreateWeapon", PhotonTargets.All, new Vector2((BaseLogic._ClothMask+599),0));
 
 							if (BaseLogic._ClothPants != 0 && Network.PLAYER)
-								Network.PLAYER.GetComponent<PhotonView>().RPC("CreateWeapon", PhotonTargets.All, new Vector2((BaseLogic._ClothPants+299),0));
+								Network.PLAYER.GetComponent<PhotonView>().RPC("CreateWeapon", PhotonTargets.All, new Vector2((BaseLogic._ClothPants+300),0));
 							
 							if (BaseLogic._ClothShirt != 0 && Network.PLAYER)
-								Network.PLAYER.GetComponent<PhotonView>().RPC("CreateWeapon", PhotonTargets.All, new Vector2((BaseLogic._ClothShirt+299),0));
+								Network.PLAYER.GetComponent<PhotonView>().RPC("CreateWeapon", PhotonTargets.All, new Vector2((BaseLogic._ClothShirt+300),0));
 							
 							if (BaseLogic._ClothShoes != 0 && Network.PLAYER)
-								Network.PLAYER.GetComponent<PhotonView>().RPC("CreateWeapon", PhotonTargets.All, new Vector2((BaseLogic._ClothShoes+299),0));
+								Network.PLAYER.GetComponent<PhotonView>().RPC("CreateWeapon", PhotonTargets.All, new Vector2((BaseLogic._ClothShoes+300),0));
 
 						}
 						GetComponent<Heroserialize>()._optimizedSync = true;

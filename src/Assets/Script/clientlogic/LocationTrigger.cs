@@ -47,7 +47,7 @@ public class LocationTrigger : MonoBehaviour
 			
 			_startGUI = true;
 			enterTimer = Time.time;
-			BaseLogic._player.SendMessage("FadeIn", 9999);
+			BaseLogic._player.SendMessage("FadeIn", 9999f);
 		}
 		else
 			if (other.GetComponent<DamageZone>())
@@ -58,7 +58,7 @@ public class LocationTrigger : MonoBehaviour
 				{
 					_startGUI = true;
 					enterTimer = Time.time;
-					BaseLogic._player.SendMessage("FadeIn", 9999);
+					BaseLogic._player.SendMessage("FadeIn", 9999f);
 				}
 			}
 			else
@@ -68,7 +68,7 @@ public class LocationTrigger : MonoBehaviour
 				{
 					_startGUI = true;
 					enterTimer = Time.time;
-					BaseLogic._player.SendMessage("FadeIn", 9999);
+					BaseLogic._player.SendMessage("FadeIn", 9999f);
 				}	
 			}
 		}
@@ -136,5 +136,11 @@ public class LocationTrigger : MonoBehaviour
 			else if (location_id >= 200)
 				Application.LoadLevel("high_200");
 		}
+	}
+
+	IEnumerator LoadlevelZ(int level)
+	{
+		yield return null;
+		Application.LoadLevel(level);
 	}
 }

@@ -564,7 +564,7 @@ public class CarSystem : Photon.MonoBehaviour
 			}
 			else
 			{
-				_hit.SendMessage("ApplyDamage", 200);
+				_hit.SendMessage("ApplyDamage", _hit.GetComponent<AnimalAI>() ? (object)200f : 200);
 			}
 		}
 		if (speedcar >= 10 && other.GetComponent<RigidBodyExplore>() && other.GetComponent<RigidBodyExplore>().isDestroyedObject && other.GetComponent<RigidBodyExplore>().isNoDestroy)
@@ -572,7 +572,7 @@ public class CarSystem : Photon.MonoBehaviour
 			int randomIndex = UnityEngine.Random.Range(0, BaseLogic._player.GetComponent<FPSPlayer>()._destroyObj2.Length);
 			_signal.GetComponent<AudioSource>().volume = 0.4f;
 			_signal.GetComponent<AudioSource>().pitch = 1;
-			_signal.GetComponent<AudioSource>().clip = BaseLogic._player.GetComponent<FPSPlayer>()._destroyObj[randomIndex];
+			_signal.GetComponent<AudioSource>().clip = BaseLogic._player.GetComponent<FPSPlayer>()._destroyObj2[randomIndex];
 			_signal.GetComponent<AudioSource>().Play();
 			other.SendMessage ("DestroyObjecty");
 		}

@@ -320,7 +320,7 @@ public class TrackSystem : MonoBehaviour {
 				}
 			}else{
 				if(Network.PLAYER){
-					Network.PLAYER.GetComponent<PhotonView>().RPC("InCar",PhotonTargets.All,name+"\n"+_choiceSlot);
+					Network.PLAYER.GetComponent<PhotonView>().RPC("InCar",PhotonTargets.All,name+"\n"+_choiceSlot+"\n"+_VEH_ID);
 					StartCoroutine("InCarEffect");
 				}
 			}
@@ -409,7 +409,7 @@ public class TrackSystem : MonoBehaviour {
 						heroabum.photonView.RPC("Death",PhotonTargets.All,PhotonNetwork.player.ID);
 						heroabum._syncDead = true;
 					}else{
-						bodaTorso.SendMessage("ApplyDamage",(int)200);
+						bodaTorso.SendMessage("ApplyDamage",bodaTorso.GetComponent<AnimalAI>() ? (object)200f : (int)200);
 					}
 				}else if(other.gameObject.name == Terrain.activeTerrain.name){
 					if(Time.time>treeChopTimer+1f){
@@ -714,7 +714,7 @@ public class TrackSystem : MonoBehaviour {
 					if(_choiceSlot==1){
 						Network.PLAYER.GetComponent<PhotonView>().RPC("InTurret",PhotonTargets.Others,name);
 					}else{
-						Network.PLAYER.GetComponent<PhotonView>().RPC("InCar",PhotonTargets.Others,name+"\n"+_choiceSlot);
+						Network.PLAYER.GetComponent<PhotonView>().RPC("InCar",PhotonTargets.Others,name+"\n"+_choiceSlot+"\n"+_VEH_ID);
 					}
 				}
 			}
