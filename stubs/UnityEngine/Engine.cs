@@ -579,6 +579,7 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Engine.errors.Add("" + message); Console.WriteLine("Error: " + message); }
+		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Engine.errors.Add(e.ToString()); Console.WriteLine("Exception: " + e); }
 		public static void DrawLine(Vector3 a, Vector3 b) { }
 		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }

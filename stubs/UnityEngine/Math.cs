@@ -282,8 +282,12 @@ namespace UnityEngine
 		}
 		public static float SmoothDampAngle(float current, float target, ref float velocity, float smoothTime, float maxSpeed)
 		{
+			return SmoothDampAngle(current, target, ref velocity, smoothTime, maxSpeed, Time.deltaTime);
+		}
+		public static float SmoothDampAngle(float current, float target, ref float velocity, float smoothTime, float maxSpeed, float deltaTime)
+		{
 			target = current + DeltaAngle(current, target);
-			return SmoothDamp(current, target, ref velocity, smoothTime, maxSpeed, Time.deltaTime);
+			return SmoothDamp(current, target, ref velocity, smoothTime, maxSpeed, deltaTime);
 		}
 	}
 

@@ -1,0 +1,519 @@
+// Stand-in for Unity's physics (PhysX), kept plain: colliders are axis-aligned boxes (their bounds), a Rigidbody moves by
+// its velocity and forces each step and falls to the ground height; casts test the boxes; overlapping boxes raise the
+// trigger and collision messages. Joints, wheels and the navigation agent hold the state the game sets.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
+	[Flags]
+	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
+
+	public struct Ray
+	{
+		public Vector3 origin, direction;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+		public Vector3 GetPoint(float d) { return origin + direction * d; }
+	}
+
+	public struct Bounds
+	{
+		public Vector3 center, extents;
+		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
+		public Vector3 size { get { return extents * 2; } set { extents = value * 0.5f; } }
+		public Vector3 min { get { return center - extents; } }
+		public Vector3 max { get { return center + extents; } }
+		public bool Contains(Vector3 p) { Vector3 a = min, b = max; return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z; }
+		public bool Intersects(Bounds o) { Vector3 a = min, b = max, c = o.min, d = o.max; return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z; }
+		public void Encapsulate(Bounds o) { Vector3 a = Vector3.Min(min, o.min), b = Vector3.Max(max, o.max); center = (a + b) * 0.5f; extents = (b - a) * 0.5f; }
+		public bool IntersectRay(Ray ray, out float distance)
+		{
+			// slab test; a ray starting inside hits at 0
+			float near = 0, far = float.PositiveInfinity;
+			distance = 0;
+			for (int i = 0; i < 3; i++)
+			{
+				float o = ray.origin[i], d = ray.direction[i], lo = min[i], hi = max[i];
+				if (Math.Abs(d) < 1e-8f)
+				{
+					if (o < lo || o > hi)
+						return false;
+					continue;
+				}
+				float t1 = (lo - o) / d, t2 = (hi - o) / d;
+				near = Math.Max(near, Math.Min(t1, t2));
+				far = Math.Min(far, Math.Max(t1, t2));
+				if (near > far)
+					return false;
+			}
+			distance = near;
+			return true;
+		}
+	}
+
+	public struct LayerMask
+	{
+		/// <summary>Host side: the layer names (Tags and Layers settings); fill the game's layers by index.</summary>
+		public static readonly string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
+			"", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
+		public int value;
+		public static implicit operator int(LayerMask m) { return m.value; }
+		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
+		public static int NameToLayer(string name) { return Array.IndexOf(layerNames, name); }
+		public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? layerNames[layer] : ""; }
+		public static int GetMask(params string[] names) { return names.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l); }
+	}
+
+	// properties, as in Unity: a hit that was never filled reads as empty rather than unassigned
+	public struct RaycastHit
+	{
+		internal Vector3 p, n;
+		internal float d;
+		internal Collider c;
+		public Vector3 point { get { return p; } set { p = value; } }
+		public Vector3 normal { get { return n; } set { n = value; } }
+		public float distance { get { return d; } set { d = value; } }
+		public Collider collider { get { return c; } }
+		public Vector2 textureCoord { get { return Vector2.zero; } }
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+	}
+
+	public struct ContactPoint
+	{
+		public Vector3 point, normal;
+		public Collider thisCollider, otherCollider;
+	}
+
+	public class Collision
+	{
+		public Collider collider;
+		public Vector3 relativeVelocity;
+		public ContactPoint[] contacts;
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+	}
+
+	public class PhysicMaterial : Object { }
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+		public PhysicMaterial material, sharedMaterial;
+		internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
+		internal virtual Vector3 LocalSize { get { return Vector3.one; } }
+		public Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
+		/// <summary>The world axis-aligned box around the collider's oriented box.</summary>
+		public Bounds bounds
+		{
+			get
+			{
+				Transform t = transform;
+				Vector3 e = Vector3.Scale(LocalSize, t.lossyScale) * 0.5f, ext = Vector3.zero;
+				Quaternion r = t.rotation;
+				Vector3[] axes = { r * Vector3.right, r * Vector3.up, r * Vector3.forward };
+				for (int i = 0; i < 3; i++)
+					ext += new Vector3(Math.Abs(axes[i].x), Math.Abs(axes[i].y), Math.Abs(axes[i].z)) * Math.Abs(e[i]);
+				return new Bounds { center = t.TransformPoint(LocalCenter), extents = ext };
+			}
+		}
+		public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Physics.Test(this, bounds, ray, maxDistance, out hit); }
+		public Vector3 ClosestPointOnBounds(Vector3 p) { Bounds b = bounds; return Vector3.Max(b.min, Vector3.Min(b.max, p)); }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center = Vector3.zero, size = Vector3.one;
+		internal override Vector3 LocalCenter { get { return center; } }
+		internal override Vector3 LocalSize { get { return size; } }
+	}
+	public class SphereCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+		internal override Vector3 LocalCenter { get { return center; } }
+		internal override Vector3 LocalSize { get { return Vector3.one * radius * 2; } }
+	}
+	public class CapsuleCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f, height = 2;
+		public int direction = 1;
+		internal override Vector3 LocalCenter { get { return center; } }
+		internal override Vector3 LocalSize { get { Vector3 s = Vector3.one * radius * 2; s[direction] = Math.Max(height, radius * 2); return s; } }
+	}
+	public class MeshCollider : Collider { public bool convex; }
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity, angularVelocity, centerOfMass;
+		public float mass = 1, drag, angularDrag = 0.05f, maxAngularVelocity = 7;
+		public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
+		public RigidbodyConstraints constraints;
+		public RigidbodyInterpolation interpolation;
+		public CollisionDetectionMode collisionDetectionMode;
+		internal Vector3 force, torque;
+
+		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
+		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
+		public void AddForce(Vector3 f, ForceMode mode)
+		{
+			float dt = Time.fixedDeltaTime;
+			// kept as a force over the next step: impulse and velocity change spread over one step give the same change
+			force += mode == ForceMode.Force ? f : mode == ForceMode.Acceleration ? f * mass : mode == ForceMode.Impulse ? f / dt : f * mass / dt;
+		}
+		public void AddForceAtPosition(Vector3 f, Vector3 at) { AddForceAtPosition(f, at, ForceMode.Force); }
+		public void AddForceAtPosition(Vector3 f, Vector3 at, ForceMode mode)
+		{
+			AddForce(f, mode);
+			torque += Vector3.Cross(at - transform.TransformPoint(centerOfMass), f);
+		}
+		public Vector3 GetPointVelocity(Vector3 p) { return velocity + Vector3.Cross(angularVelocity, p - transform.TransformPoint(centerOfMass)); }
+		public void AddRelativeForce(Vector3 f) { AddForce(transform.TransformDirection(f), ForceMode.Force); }
+		public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.TransformDirection(f), mode); }
+		public void AddTorque(Vector3 t) { torque += t; }
+		public void AddTorque(Vector3 t, ForceMode mode) { torque += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? t / Time.fixedDeltaTime : t; }
+		public void AddRelativeTorque(Vector3 t) { torque += transform.TransformDirection(t); }
+		public void AddExplosionForce(float power, Vector3 at, float radius) { AddExplosionForce(power, at, radius, 0, ForceMode.Force); }
+		public void AddExplosionForce(float power, Vector3 at, float radius, float upwards) { AddExplosionForce(power, at, radius, upwards, ForceMode.Force); }
+		public void AddExplosionForce(float power, Vector3 at, float radius, float upwards, ForceMode mode)
+		{
+			Vector3 d = position - (at - Vector3.up * upwards);
+			float m = d.magnitude;
+			if (radius <= 0 || m <= radius)
+				AddForce(d.normalized * power * (radius > 0 ? 1 - m / radius : 1), mode);
+		}
+		public void MovePosition(Vector3 p) { position = p; }
+		public void MoveRotation(Quaternion r) { rotation = r; }
+		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
+		public void WakeUp() { }
+
+		internal void Step(float dt)
+		{
+			Vector3 f = force, tq = torque;
+			force = torque = Vector3.zero;
+			if (isKinematic)
+				return;
+			velocity += f / Math.Max(mass, 1e-7f) * dt;
+			if (useGravity)
+				velocity += Physics.gravity * dt;
+			velocity *= 1 / (1 + drag * dt);
+			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
+			position += velocity * dt;
+			if (!freezeRotation && (constraints & RigidbodyConstraints.FreezeRotation) == 0)
+			{
+				angularVelocity = (angularVelocity + tq / Math.Max(mass, 1e-7f) * dt) * (1 / (1 + angularDrag * dt));
+				if (angularVelocity.magnitude > maxAngularVelocity)
+					angularVelocity = angularVelocity.normalized * maxAngularVelocity;
+				if (angularVelocity.sqrMagnitude > 1e-12f)
+					rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity) * rotation;
+			}
+			// the ground: nothing falls below it
+			List<Collider> own = gameObject.GetComponentsInChildren<Collider>().Where(c => c.enabled && !c.isTrigger && c.attachedRigidbody == this).ToList();
+			float bottom = own.Count > 0 ? own.Min(c => c.bounds.min.y) : position.y;
+			float ground = Physics.GroundAt(position);
+			if (bottom < ground)
+			{
+				position += Vector3.up * (ground - bottom);
+				if (velocity.y < 0)
+					velocity.y = 0;
+			}
+		}
+	}
+
+	public static class Physics
+	{
+		public const int DefaultRaycastLayers = ~(1 << 2);
+		public const int AllLayers = ~0;
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		/// <summary>Host side: the height of the ground where no Terrain is active.</summary>
+		public static float groundHeight;
+		public static bool queriesHitTriggers = true;
+		static readonly HashSet<int> ignored = new HashSet<int>();
+		static HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
+
+		[System.Runtime.CompilerServices.ModuleInitializer]
+		internal static void Hook() { Engine.physicsStep += Step; }
+
+		internal static float GroundAt(Vector3 p)
+		{
+			Terrain t = Terrain.activeTerrain;
+			return t != null ? t.SampleHeight(p) + t.transform.position.y : groundHeight;
+		}
+
+		public static void IgnoreLayerCollision(int a, int b) { IgnoreLayerCollision(a, b, true); }
+		public static void IgnoreLayerCollision(int a, int b, bool ignore)
+		{
+			if (ignore) { ignored.Add(a * 32 + b); ignored.Add(b * 32 + a); }
+			else { ignored.Remove(a * 32 + b); ignored.Remove(b * 32 + a); }
+		}
+		public static bool GetIgnoreLayerCollision(int a, int b) { return ignored.Contains(a * 32 + b); }
+
+		static List<Collider> Colliders(int mask)
+		{
+			return Engine.Find(typeof(Collider)).Cast<Collider>().Where(c => c.enabled && (mask & 1 << c.gameObject.layer) != 0 && (queriesHitTriggers || !c.isTrigger)).ToList();
+		}
+
+		internal static bool Test(Collider c, Bounds b, Ray ray, float maxDistance, out RaycastHit hit)
+		{
+			hit = new RaycastHit();
+			float d;
+			if (!b.IntersectRay(ray, out d) || d > maxDistance)
+				return false;
+			Vector3 p = ray.GetPoint(d), n = Vector3.zero;
+			Vector3 rel = p - b.center;
+			int axis = 0;
+			float best = -1;
+			for (int i = 0; i < 3; i++)
+			{
+				float k = b.extents[i] > 0 ? Math.Abs(rel[i]) / b.extents[i] : 1;
+				if (k > best) { best = k; axis = i; }
+			}
+			n[axis] = rel[axis] >= 0 ? 1 : -1;
+			hit = new RaycastHit { p = p, d = d, n = d == 0 ? -ray.direction : n, c = c };
+			return true;
+		}
+
+		// a box of half size `grow` swept along the ray: each collider's box grows by it
+		static bool Cast(Ray ray, Vector3 grow, float maxDistance, int mask, out RaycastHit hit)
+		{
+			hit = new RaycastHit();
+			bool any = false;
+			foreach (Collider c in Colliders(mask))
+			{
+				Bounds b = c.bounds;
+				b.extents += grow;
+				RaycastHit h;
+				if (Test(c, b, ray, maxDistance, out h) && (!any || h.distance < hit.distance))
+				{
+					if (grow != Vector3.zero)
+						h.point = c.ClosestPointOnBounds(h.point);
+					hit = h;
+					any = true;
+				}
+			}
+			return any;
+		}
+
+		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(origin, direction, out h, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int mask) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, mask); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(origin, direction, out hit, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int mask) { return Cast(new Ray(origin, direction), Vector3.zero, maxDistance, mask, out hit); }
+		public static bool Raycast(Ray ray, out RaycastHit hit) { return Cast(ray, Vector3.zero, Mathf.Infinity, DefaultRaycastLayers, out hit); }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Cast(ray, Vector3.zero, maxDistance, DefaultRaycastLayers, out hit); }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int mask) { return Cast(ray, Vector3.zero, maxDistance, mask, out hit); }
+		public static bool Linecast(Vector3 start, Vector3 end) { RaycastHit h; return Linecast(start, end, out h, DefaultRaycastLayers); }
+		public static bool Linecast(Vector3 start, Vector3 end, int mask) { RaycastHit h; return Linecast(start, end, out h, mask); }
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit) { return Linecast(start, end, out hit, DefaultRaycastLayers); }
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit, int mask) { return Raycast(start, end - start, out hit, (end - start).magnitude, mask); }
+		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int mask)
+		{
+			return Cast(new Ray(origin, direction), Vector3.one * radius, maxDistance, mask, out hit);
+		}
+		public static bool CapsuleCast(Vector3 p1, Vector3 p2, float radius, Vector3 direction, out RaycastHit hit, float maxDistance) { return CapsuleCast(p1, p2, radius, direction, out hit, maxDistance, DefaultRaycastLayers); }
+		public static bool CapsuleCast(Vector3 p1, Vector3 p2, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int mask)
+		{
+			Bounds b = Capsule(p1, p2, radius);
+			return Cast(new Ray(b.center, direction), b.extents, maxDistance, mask, out hit);
+		}
+		public static bool CheckCapsule(Vector3 p1, Vector3 p2, float radius) { return CheckCapsule(p1, p2, radius, DefaultRaycastLayers); }
+		public static bool CheckCapsule(Vector3 p1, Vector3 p2, float radius, int mask)
+		{
+			Bounds b = Capsule(p1, p2, radius);
+			return Colliders(mask).Any(c => c.bounds.Intersects(b));
+		}
+		public static Collider[] OverlapSphere(Vector3 p, float radius) { return OverlapSphere(p, radius, AllLayers); }
+		public static Collider[] OverlapSphere(Vector3 p, float radius, int mask)
+		{
+			return Colliders(mask).Where(c => (c.ClosestPointOnBounds(p) - p).sqrMagnitude <= radius * radius).ToArray();
+		}
+		static Bounds Capsule(Vector3 p1, Vector3 p2, float radius)
+		{
+			Vector3 a = Vector3.Min(p1, p2) - Vector3.one * radius, b = Vector3.Max(p1, p2) + Vector3.one * radius;
+			return new Bounds { center = (a + b) * 0.5f, extents = (b - a) * 0.5f };
+		}
+
+		// ---- the step: bodies move, agents walk, then overlaps raise the trigger and collision messages
+		internal static void Step()
+		{
+			float dt = Time.fixedDeltaTime * Time.timeScale;
+			foreach (Rigidbody r in Engine.Find(typeof(Rigidbody)).Cast<Rigidbody>().ToList())
+				if (!r.destroyed)
+					r.Step(dt);
+			foreach (NavMeshAgent a in Engine.Find(typeof(NavMeshAgent)).Cast<NavMeshAgent>().ToList())
+				if (a.enabled)
+					a.Walk(Time.deltaTime);
+			List<Collider> all = Engine.Find(typeof(Collider)).Cast<Collider>().Where(c => c.enabled && !(c is WheelCollider)).ToList();
+			List<Bounds> boxes = all.Select(c => c.bounds).ToList();
+			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
+			for (int i = 0; i < all.Count; i++)
+				for (int j = i + 1; j < all.Count; j++)
+				{
+					Collider a = all[i], b = all[j];
+					if (!boxes[i].Intersects(boxes[j]) || ignored.Contains(a.gameObject.layer * 32 + b.gameObject.layer))
+						continue;
+					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					if (a.gameObject == b.gameObject || ra != null && ra == rb)
+						continue;
+					if (!a.isTrigger && !b.isTrigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic))
+						continue;
+					now.Add(new KeyValuePair<Collider, Collider>(a, b));
+				}
+			foreach (KeyValuePair<Collider, Collider> p in now)
+			{
+				bool trigger = p.Key.isTrigger || p.Value.isTrigger, was = touching.Contains(p);
+				if (trigger)
+					Both(p, was ? "OnTriggerStay" : "OnTriggerEnter");
+				else if (!was)
+				{
+					Rigidbody ra = p.Key.attachedRigidbody, rb = p.Value.attachedRigidbody;
+					Vector3 rel = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
+					Send(p.Key, p.Value, "OnCollisionEnter", -rel);
+					Send(p.Value, p.Key, "OnCollisionEnter", rel);
+				}
+			}
+			foreach (KeyValuePair<Collider, Collider> p in touching)
+				if (!now.Contains(p) && (p.Key.isTrigger || p.Value.isTrigger) && !p.Key.destroyed && !p.Value.destroyed)
+					Both(p, "OnTriggerExit");
+			touching = now;
+		}
+
+		static void Both(KeyValuePair<Collider, Collider> p, string message)
+		{
+			if (!p.Key.destroyed && !p.Value.destroyed)
+				p.Key.gameObject.SendMessage(message, p.Value, SendMessageOptions.DontRequireReceiver);
+			if (!p.Key.destroyed && !p.Value.destroyed)
+				p.Value.gameObject.SendMessage(message, p.Key, SendMessageOptions.DontRequireReceiver);
+		}
+
+		static void Send(Collider self, Collider other, string message, Vector3 rel)
+		{
+			if (self.destroyed || other.destroyed)
+				return;
+			Bounds a = self.bounds, b = other.bounds;
+			Vector3 point = (Vector3.Max(a.min, b.min) + Vector3.Min(a.max, b.max)) * 0.5f;
+			ContactPoint cp = new ContactPoint { point = point, normal = (a.center - b.center).normalized, thisCollider = self, otherCollider = other };
+			self.gameObject.SendMessage(message, new Collision { collider = other, relativeVelocity = rel, contacts = new[] { cp } }, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	// ---- joints, wheels, navigation: state holders
+	public struct SoftJointLimit { public float limit, bounciness, spring, damper; }
+	public class Joint : Component
+	{
+		public Rigidbody connectedBody;
+		public Vector3 axis = Vector3.right, anchor, connectedAnchor;
+		public float breakForce = Mathf.Infinity, breakTorque = Mathf.Infinity;
+	}
+	public class CharacterJoint : Joint
+	{
+		public Vector3 swingAxis = Vector3.up;
+		public SoftJointLimit lowTwistLimit, highTwistLimit, swing1Limit, swing2Limit;
+	}
+
+	public struct WheelFrictionCurve { public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness; }
+	public struct JointSpring { public float spring, damper, targetPosition; }
+	public struct WheelHit
+	{
+		public Vector3 point, normal, forwardDir, sidewaysDir;
+		public float force, forwardSlip, sidewaysSlip;
+		public Collider collider;
+	}
+	public class WheelCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f, suspensionDistance = 0.3f, mass = 1, motorTorque, brakeTorque, steerAngle, rpm;
+		public JointSpring suspensionSpring;
+		public WheelFrictionCurve forwardFriction, sidewaysFriction;
+		internal override Vector3 LocalCenter { get { return center; } }
+		internal override Vector3 LocalSize { get { return Vector3.one * radius * 2; } }
+		public void GetWorldPose(out Vector3 pos, out Quaternion quat)
+		{
+			WheelHit h;
+			pos = transform.TransformPoint(center);
+			if (GetGroundHit(out h))
+				pos.y = Mathf.Max(h.point.y + radius, pos.y - suspensionDistance);
+			quat = transform.rotation * Quaternion.Euler(0, steerAngle, 0);
+		}
+		public bool isGrounded { get { WheelHit h; return GetGroundHit(out h); } }
+		public bool GetGroundHit(out WheelHit hit)
+		{
+			Bounds b = bounds;
+			float ground = Physics.GroundAt(b.center);
+			hit = new WheelHit { point = new Vector3(b.center.x, ground, b.center.z), normal = Vector3.up, forwardDir = transform.forward, sidewaysDir = transform.right };
+			return b.min.y - suspensionDistance <= ground;
+		}
+	}
+
+	public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
+	public class NavMeshPath
+	{
+		internal Vector3[] points = new Vector3[0];
+		public NavMeshPathStatus status = NavMeshPathStatus.PathInvalid;
+		public Vector3[] corners { get { return points; } }
+	}
+
+	public class NavMeshAgent : Behaviour
+	{
+		Vector3 target;
+		bool hasTarget, stopped;
+		public float speed = 3.5f, angularSpeed = 120, acceleration = 8, stoppingDistance, radius = 0.5f, height = 2, baseOffset;
+		public bool updatePosition = true, updateRotation = true, autoBraking = true;
+		public Vector3 velocity;
+		public Vector3 destination { get { return hasTarget ? target : transform.position; } set { SetDestination(value); } }
+		public bool hasPath { get { return hasTarget; } }
+		public bool pathPending { get { return false; } }
+		public float remainingDistance { get { return hasTarget ? Vector3.Distance(transform.position, target) : 0; } }
+		public bool isStopped { get { return stopped; } set { stopped = value; } }
+		// no navigation mesh: every place is reached in a straight line
+		public bool CalculatePath(Vector3 p, NavMeshPath path)
+		{
+			path.points = new[] { transform.position, p };
+			path.status = NavMeshPathStatus.PathComplete;
+			return true;
+		}
+		public bool SetDestination(Vector3 p) { target = p; hasTarget = true; return true; }
+		public void Stop() { stopped = true; velocity = Vector3.zero; }
+		public void Resume() { stopped = false; }
+		public void ResetPath() { hasTarget = false; velocity = Vector3.zero; }
+		public bool Warp(Vector3 p) { transform.position = p; return true; }
+
+		internal void Walk(float dt)
+		{
+			if (!hasTarget || stopped || !isActiveAndEnabled)
+			{
+				velocity = Vector3.zero;
+				return;
+			}
+			Vector3 to = target - transform.position;
+			to.y = 0;
+			if (to.magnitude <= Math.Max(stoppingDistance, 1e-3f))
+			{
+				velocity = Vector3.zero;
+				return;
+			}
+			Vector3 step = Vector3.MoveTowards(Vector3.zero, to, speed * dt);
+			velocity = step / dt;
+			if (updatePosition)
+			{
+				Vector3 p = transform.position + step;
+				p.y = Physics.GroundAt(p) + baseOffset;
+				transform.position = p;
+			}
+			if (updateRotation)
+				transform.rotation = Quaternion.LookRotation(to);
+		}
+	}
+}
