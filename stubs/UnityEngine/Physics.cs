@@ -9,9 +9,6 @@ namespace UnityEngine
 {
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
-	[Flags]
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 
 	public struct Ray
 	{
@@ -27,9 +24,7 @@ namespace UnityEngine
 		public Vector3 size { get { return extents * 2; } set { extents = value * 0.5f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
-		public bool Contains(Vector3 p) { Vector3 a = min, b = max; return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z; }
 		public bool Intersects(Bounds o) { Vector3 a = min, b = max, c = o.min, d = o.max; return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z; }
-		public void Encapsulate(Bounds o) { Vector3 a = Vector3.Min(min, o.min), b = Vector3.Max(max, o.max); center = (a + b) * 0.5f; extents = (b - a) * 0.5f; }
 		public bool IntersectRay(Ray ray, out float distance)
 		{
 			// slab test; a ray starting inside hits at 0
@@ -86,7 +81,6 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
 	}
 
 	public class Collision
@@ -99,13 +93,10 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
-	public class PhysicMaterial : Object { }
-
 	public class Collider : Component
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public PhysicMaterial material, sharedMaterial;
 		internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
 		internal virtual Vector3 LocalSize { get { return Vector3.one; } }
 		public Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
@@ -123,7 +114,6 @@ namespace UnityEngine
 				return new Bounds { center = t.TransformPoint(LocalCenter), extents = ext };
 			}
 		}
-		public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Physics.Test(this, bounds, ray, maxDistance, out hit); }
 		public Vector3 ClosestPointOnBounds(Vector3 p) { Bounds b = bounds; return Vector3.Max(b.min, Vector3.Min(b.max, p)); }
 	}
 
@@ -153,11 +143,9 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
-		public float mass = 1, drag, angularDrag = 0.05f, maxAngularVelocity = 7;
-		public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
-		public RigidbodyConstraints constraints;
+		public float mass = 1, drag, angularDrag = 0.05f;
+		public bool useGravity = true, isKinematic, freezeRotation;
 		public RigidbodyInterpolation interpolation;
-		public CollisionDetectionMode collisionDetectionMode;
 		internal Vector3 force, torque;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
@@ -181,20 +169,7 @@ namespace UnityEngine
 		public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.TransformDirection(f), mode); }
 		public void AddTorque(Vector3 t) { torque += t; }
 		public void AddTorque(Vector3 t, ForceMode mode) { torque += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? t / Time.fixedDeltaTime : t; }
-		public void AddRelativeTorque(Vector3 t) { torque += transform.TransformDirection(t); }
-		public void AddExplosionForce(float power, Vector3 at, float radius) { AddExplosionForce(power, at, radius, 0, ForceMode.Force); }
-		public void AddExplosionForce(float power, Vector3 at, float radius, float upwards) { AddExplosionForce(power, at, radius, upwards, ForceMode.Force); }
-		public void AddExplosionForce(float power, Vector3 at, float radius, float upwards, ForceMode mode)
-		{
-			Vector3 d = position - (at - Vector3.up * upwards);
-			float m = d.magnitude;
-			if (radius <= 0 || m <= radius)
-				AddForce(d.normalized * power * (radius > 0 ? 1 - m / radius : 1), mode);
-		}
 		public void MovePosition(Vector3 p) { position = p; }
-		public void MoveRotation(Quaternion r) { rotation = r; }
-		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
 
 		internal void Step(float dt)
 		{
@@ -206,15 +181,10 @@ namespace UnityEngine
 			if (useGravity)
 				velocity += Physics.gravity * dt;
 			velocity *= 1 / (1 + drag * dt);
-			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0;
-			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0;
-			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
 			position += velocity * dt;
-			if (!freezeRotation && (constraints & RigidbodyConstraints.FreezeRotation) == 0)
+			if (!freezeRotation)
 			{
 				angularVelocity = (angularVelocity + tq / Math.Max(mass, 1e-7f) * dt) * (1 / (1 + angularDrag * dt));
-				if (angularVelocity.magnitude > maxAngularVelocity)
-					angularVelocity = angularVelocity.normalized * maxAngularVelocity;
 				if (angularVelocity.sqrMagnitude > 1e-12f)
 					rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity) * rotation;
 			}
@@ -234,11 +204,9 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		public const int AllLayers = ~0;
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		/// <summary>Host side: the height of the ground where no Terrain is active.</summary>
 		public static float groundHeight;
-		public static bool queriesHitTriggers = true;
 		static readonly HashSet<int> ignored = new HashSet<int>();
 		static HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
 
@@ -257,11 +225,10 @@ namespace UnityEngine
 			if (ignore) { ignored.Add(a * 32 + b); ignored.Add(b * 32 + a); }
 			else { ignored.Remove(a * 32 + b); ignored.Remove(b * 32 + a); }
 		}
-		public static bool GetIgnoreLayerCollision(int a, int b) { return ignored.Contains(a * 32 + b); }
 
 		static List<Collider> Colliders(int mask)
 		{
-			return Engine.Find(typeof(Collider)).Cast<Collider>().Where(c => c.enabled && (mask & 1 << c.gameObject.layer) != 0 && (queriesHitTriggers || !c.isTrigger)).ToList();
+			return Engine.Find(typeof(Collider)).Cast<Collider>().Where(c => c.enabled && (mask & 1 << c.gameObject.layer) != 0).ToList();
 		}
 
 		internal static bool Test(Collider c, Bounds b, Ray ray, float maxDistance, out RaycastHit hit)
@@ -318,10 +285,6 @@ namespace UnityEngine
 		public static bool Linecast(Vector3 start, Vector3 end, int mask) { RaycastHit h; return Linecast(start, end, out h, mask); }
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit) { return Linecast(start, end, out hit, DefaultRaycastLayers); }
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit, int mask) { return Raycast(start, end - start, out hit, (end - start).magnitude, mask); }
-		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int mask)
-		{
-			return Cast(new Ray(origin, direction), Vector3.one * radius, maxDistance, mask, out hit);
-		}
 		public static bool CapsuleCast(Vector3 p1, Vector3 p2, float radius, Vector3 direction, out RaycastHit hit, float maxDistance) { return CapsuleCast(p1, p2, radius, direction, out hit, maxDistance, DefaultRaycastLayers); }
 		public static bool CapsuleCast(Vector3 p1, Vector3 p2, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int mask)
 		{
@@ -333,11 +296,6 @@ namespace UnityEngine
 		{
 			Bounds b = Capsule(p1, p2, radius);
 			return Colliders(mask).Any(c => c.bounds.Intersects(b));
-		}
-		public static Collider[] OverlapSphere(Vector3 p, float radius) { return OverlapSphere(p, radius, AllLayers); }
-		public static Collider[] OverlapSphere(Vector3 p, float radius, int mask)
-		{
-			return Colliders(mask).Where(c => (c.ClosestPointOnBounds(p) - p).sqrMagnitude <= radius * radius).ToArray();
 		}
 		static Bounds Capsule(Vector3 p1, Vector3 p2, float radius)
 		{
@@ -404,32 +362,24 @@ namespace UnityEngine
 				return;
 			Bounds a = self.bounds, b = other.bounds;
 			Vector3 point = (Vector3.Max(a.min, b.min) + Vector3.Min(a.max, b.max)) * 0.5f;
-			ContactPoint cp = new ContactPoint { point = point, normal = (a.center - b.center).normalized, thisCollider = self, otherCollider = other };
+			ContactPoint cp = new ContactPoint { point = point, normal = (a.center - b.center).normalized };
 			self.gameObject.SendMessage(message, new Collision { collider = other, relativeVelocity = rel, contacts = new[] { cp } }, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
 	// ---- joints, wheels, navigation: state holders
-	public struct SoftJointLimit { public float limit, bounciness, spring, damper; }
-	public class Joint : Component
+	public class CharacterJoint : Component
 	{
 		public Rigidbody connectedBody;
-		public Vector3 axis = Vector3.right, anchor, connectedAnchor;
-		public float breakForce = Mathf.Infinity, breakTorque = Mathf.Infinity;
-	}
-	public class CharacterJoint : Joint
-	{
-		public Vector3 swingAxis = Vector3.up;
-		public SoftJointLimit lowTwistLimit, highTwistLimit, swing1Limit, swing2Limit;
+		public Vector3 axis = Vector3.right, swingAxis = Vector3.up;
 	}
 
 	public struct WheelFrictionCurve { public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness; }
 	public struct JointSpring { public float spring, damper, targetPosition; }
 	public struct WheelHit
 	{
-		public Vector3 point, normal, forwardDir, sidewaysDir;
+		public Vector3 point, normal;
 		public float force, forwardSlip, sidewaysSlip;
-		public Collider collider;
 	}
 	public class WheelCollider : Collider
 	{
@@ -452,7 +402,7 @@ namespace UnityEngine
 		{
 			Bounds b = bounds;
 			float ground = Physics.GroundAt(b.center);
-			hit = new WheelHit { point = new Vector3(b.center.x, ground, b.center.z), normal = Vector3.up, forwardDir = transform.forward, sidewaysDir = transform.right };
+			hit = new WheelHit { point = new Vector3(b.center.x, ground, b.center.z), normal = Vector3.up };
 			return b.min.y - suspensionDistance <= ground;
 		}
 	}
@@ -462,21 +412,16 @@ namespace UnityEngine
 	{
 		internal Vector3[] points = new Vector3[0];
 		public NavMeshPathStatus status = NavMeshPathStatus.PathInvalid;
-		public Vector3[] corners { get { return points; } }
 	}
 
 	public class NavMeshAgent : Behaviour
 	{
 		Vector3 target;
-		bool hasTarget, stopped;
-		public float speed = 3.5f, angularSpeed = 120, acceleration = 8, stoppingDistance, radius = 0.5f, height = 2, baseOffset;
-		public bool updatePosition = true, updateRotation = true, autoBraking = true;
+		bool hasTarget;
+		public float speed = 3.5f;
 		public Vector3 velocity;
 		public Vector3 destination { get { return hasTarget ? target : transform.position; } set { SetDestination(value); } }
-		public bool hasPath { get { return hasTarget; } }
-		public bool pathPending { get { return false; } }
-		public float remainingDistance { get { return hasTarget ? Vector3.Distance(transform.position, target) : 0; } }
-		public bool isStopped { get { return stopped; } set { stopped = value; } }
+		public bool SetDestination(Vector3 p) { target = p; hasTarget = true; return true; }
 		// no navigation mesh: every place is reached in a straight line
 		public bool CalculatePath(Vector3 p, NavMeshPath path)
 		{
@@ -484,36 +429,21 @@ namespace UnityEngine
 			path.status = NavMeshPathStatus.PathComplete;
 			return true;
 		}
-		public bool SetDestination(Vector3 p) { target = p; hasTarget = true; return true; }
-		public void Stop() { stopped = true; velocity = Vector3.zero; }
-		public void Resume() { stopped = false; }
-		public void ResetPath() { hasTarget = false; velocity = Vector3.zero; }
-		public bool Warp(Vector3 p) { transform.position = p; return true; }
 
+		// each frame: a straight walk over the ground toward the destination, facing it
 		internal void Walk(float dt)
 		{
-			if (!hasTarget || stopped || !isActiveAndEnabled)
-			{
-				velocity = Vector3.zero;
-				return;
-			}
 			Vector3 to = target - transform.position;
 			to.y = 0;
-			if (to.magnitude <= Math.Max(stoppingDistance, 1e-3f))
-			{
-				velocity = Vector3.zero;
+			velocity = Vector3.zero;
+			if (!hasTarget || !isActiveAndEnabled || to.magnitude < 1e-3f || dt <= 0)
 				return;
-			}
 			Vector3 step = Vector3.MoveTowards(Vector3.zero, to, speed * dt);
 			velocity = step / dt;
-			if (updatePosition)
-			{
-				Vector3 p = transform.position + step;
-				p.y = Physics.GroundAt(p) + baseOffset;
-				transform.position = p;
-			}
-			if (updateRotation)
-				transform.rotation = Quaternion.LookRotation(to);
+			Vector3 p = transform.position + step;
+			p.y = Physics.GroundAt(p);
+			transform.position = p;
+			transform.rotation = Quaternion.LookRotation(to);
 		}
 	}
 }

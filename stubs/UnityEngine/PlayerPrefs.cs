@@ -1,4 +1,4 @@
-// Stand-in for Unity's PlayerPrefs: the preferences are kept in a JSON file (a dictionary of key to number or string),
+// Stand-in for Unity's PlayerPrefs: the preferences are kept in a JSON file (a dictionary of key to integer or string),
 // written on each Set and on Save. The file is PlayerPrefs.path, a host setting.
 using System.Collections.Generic;
 using System.IO;
@@ -27,8 +27,8 @@ namespace UnityEngine
 						int i;
 						if (p.Value.ValueKind == JsonValueKind.String)
 							prefs[p.Key] = p.Value.GetString();
-						else if (p.Value.ValueKind == JsonValueKind.Number)
-							prefs[p.Key] = p.Value.TryGetInt32(out i) ? (object)i : p.Value.GetSingle();
+						else if (p.Value.TryGetInt32(out i))
+							prefs[p.Key] = i;
 					}
 				return prefs;
 			}
@@ -38,17 +38,12 @@ namespace UnityEngine
 		static T Get<T>(string key, T fallback) { object v; return Prefs.TryGetValue(key, out v) && v is T ? (T)v : fallback; }
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float defaultValue) { object v; return Prefs.TryGetValue(key, out v) && (v is float || v is int) ? System.Convert.ToSingle(v) : defaultValue; }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
-		public static void DeleteAll() { Prefs.Clear(); Save(); }
 		public static void Save() { File.WriteAllText(path, JsonSerializer.Serialize(Prefs)); }
 	}
 }

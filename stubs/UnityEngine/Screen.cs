@@ -3,21 +3,16 @@ namespace UnityEngine
 {
 	public struct Resolution
 	{
-		public int width, height, refreshRate;
+		public int width, height;
 	}
 
 	public static class Screen
 	{
 		public static int width = 1280, height = 720;
 		public static bool fullScreen, showCursor = true, lockCursor;
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
+		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}
 
-	public enum CursorLockMode { None, Locked, Confined }
-	public static class Cursor
-	{
-		public static bool visible = true;
-		public static CursorLockMode lockState;
-	}
+	public static class Cursor { public static bool visible = true; }
 }

@@ -7,9 +7,6 @@ namespace UnityEngine
 	public struct TreeInstance
 	{
 		public Vector3 position;
-		public float widthScale, heightScale;
-		public int prototypeIndex;
-		public Color color, lightmapColor;
 	}
 
 	public class TerrainData : Object

@@ -55,6 +55,5 @@ namespace UnityEngine
 		public byte[] bytes { get { return isDone ? data : new byte[0]; } }
 		bool IWait.Ready { get { return isDone; } }
 		public void Dispose() { }
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 	}
 }
