@@ -613,7 +613,13 @@ namespace UnityEngine
 			else
 				Engine.pendingLevel = i;
 		}
-		public static void Quit() { Debug.Log("Application.Quit"); Engine.quit = true; }
+		public static void Quit()
+		{
+			Debug.Log("Application.Quit");
+			Engine.quit = true;
+			foreach (GameObject g in Engine.Scene().Where(g => g.transform.parent == null))
+				g.BroadcastMessage("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);
+		}
 		// the web page's bridge (sign-in, payments): only printed, nothing answers
 		public static void ExternalCall(string functionName, params object[] args)
 		{

@@ -11,6 +11,7 @@ namespace UnityEngine
 		static string clicked, clicking;
 		public static Color color = Color.white;
 
+#pragma warning disable CA2255 // the engine stand-in hooks itself into the frame loop when it loads
 		[System.Runtime.CompilerServices.ModuleInitializer]
 		internal static void Hook() { Engine.guiBegin += Begin; }
 

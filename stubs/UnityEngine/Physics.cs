@@ -146,17 +146,19 @@ namespace UnityEngine
 		public float mass = 1, drag, angularDrag = 0.05f;
 		public bool useGravity = true, isKinematic, freezeRotation;
 		public RigidbodyInterpolation interpolation;
-		internal Vector3 force, torque;
+		internal Vector3 force, torque, kick;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
+		// forces act over the next step; impulses and velocity changes at once on it
 		public void AddForce(Vector3 f, ForceMode mode)
 		{
-			float dt = Time.fixedDeltaTime;
-			// kept as a force over the next step: impulse and velocity change spread over one step give the same change
-			force += mode == ForceMode.Force ? f : mode == ForceMode.Acceleration ? f * mass : mode == ForceMode.Impulse ? f / dt : f * mass / dt;
+			if (mode == ForceMode.Force || mode == ForceMode.Acceleration)
+				force += mode == ForceMode.Force ? f : f * mass;
+			else
+				kick += mode == ForceMode.Impulse ? f / Math.Max(mass, 1e-7f) : f;
 		}
 		public void AddForceAtPosition(Vector3 f, Vector3 at) { AddForceAtPosition(f, at, ForceMode.Force); }
 		public void AddForceAtPosition(Vector3 f, Vector3 at, ForceMode mode)
@@ -168,16 +170,15 @@ namespace UnityEngine
 		public void AddRelativeForce(Vector3 f) { AddForce(transform.TransformDirection(f), ForceMode.Force); }
 		public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.TransformDirection(f), mode); }
 		public void AddTorque(Vector3 t) { torque += t; }
-		public void AddTorque(Vector3 t, ForceMode mode) { torque += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? t / Time.fixedDeltaTime : t; }
 		public void MovePosition(Vector3 p) { position = p; }
 
 		internal void Step(float dt)
 		{
-			Vector3 f = force, tq = torque;
-			force = torque = Vector3.zero;
+			Vector3 f = force, tq = torque, k = kick;
+			force = torque = kick = Vector3.zero;
 			if (isKinematic)
 				return;
-			velocity += f / Math.Max(mass, 1e-7f) * dt;
+			velocity += k + f / Math.Max(mass, 1e-7f) * dt;
 			if (useGravity)
 				velocity += Physics.gravity * dt;
 			velocity *= 1 / (1 + drag * dt);
@@ -210,6 +211,7 @@ namespace UnityEngine
 		static readonly HashSet<int> ignored = new HashSet<int>();
 		static HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
 
+#pragma warning disable CA2255 // the engine stand-in hooks itself into the frame loop when it loads
 		[System.Runtime.CompilerServices.ModuleInitializer]
 		internal static void Hook() { Engine.physicsStep += Step; }
 
@@ -343,8 +345,13 @@ namespace UnityEngine
 				}
 			}
 			foreach (KeyValuePair<Collider, Collider> p in touching)
-				if (!now.Contains(p) && (p.Key.isTrigger || p.Value.isTrigger) && !p.Key.destroyed && !p.Value.destroyed)
+				if (!now.Contains(p) && (p.Key.isTrigger || p.Value.isTrigger))
 					Both(p, "OnTriggerExit");
+				else if (!now.Contains(p))
+				{
+					Send(p.Key, p.Value, "OnCollisionExit", Vector3.zero);
+					Send(p.Value, p.Key, "OnCollisionExit", Vector3.zero);
+				}
 			touching = now;
 		}
 

@@ -44,30 +44,30 @@ namespace UnityEngine
 		public static T Load<T>(string name) where T : Object { return Load(name, typeof(T)) as T; }
 		public static Object Load(string name, Type type)
 		{
-			string key = name + "|" + type.FullName;
-			Object found;
-			if (cache.TryGetValue(key, out found))
-				return found;
-			string folder = Path.GetDirectoryName(AppContext.BaseDirectory + "Resources/" + name);
-			string[] files = Directory.Exists(folder) ? Directory.GetFiles(folder, Path.GetFileName(name) + ".*") : new string[0];
-			string prefab = files.FirstOrDefault(f => f.EndsWith(".prefab")), file = files.FirstOrDefault(f => kinds.ContainsKey(Path.GetExtension(f)));
-			Type kind = file != null ? kinds[Path.GetExtension(file)] : null;
 			bool general = type == typeof(Object) || type == typeof(GameObject);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				GameObject g = Load(name, typeof(GameObject)) as GameObject;
-				found = g != null ? g.GetComponent(type) : null;
+				return g != null ? g.GetComponent(type) : null;
 			}
-			else if (prefab != null && general)
+			string key = name + "|" + (general ? "" : type.FullName);
+			Object found;
+			if (cache.TryGetValue(key, out found))
+				return type.IsInstanceOfType(found) ? found : null;
+			string folder = Path.GetDirectoryName(AppContext.BaseDirectory + "Resources/" + name);
+			string[] files = Directory.Exists(folder) ? Directory.GetFiles(folder, Path.GetFileName(name) + ".*") : new string[0];
+			string prefab = files.FirstOrDefault(f => f.EndsWith(".prefab")), file = files.FirstOrDefault(f => kinds.ContainsKey(Path.GetExtension(f)));
+			Type kind = file != null ? kinds[Path.GetExtension(file)] : null;
+			if (prefab != null && general)
 				found = Prefab(name, File.ReadAllText(prefab));
-			else if (kind != null && type.IsAssignableFrom(kind))
+			else if (kind != null && (type == typeof(Object) || type.IsAssignableFrom(kind)))
 				found = Blank(kind, name, file);
 			else if (general)
 				found = Asset(() => new GameObject(Path.GetFileName(name)));
 			else
 				found = Blank(type, name, null);
 			cache[key] = found;
-			return found;
+			return type.IsInstanceOfType(found) ? found : null;
 		}
 
 		static Object Blank(Type type, string name, string file)
