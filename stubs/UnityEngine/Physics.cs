@@ -235,8 +235,12 @@ namespace UnityEngine
 
 		internal static bool Test(Collider c, Bounds b, Ray ray, float maxDistance, out RaycastHit hit)
 		{
+			// as in Unity, a ray starting inside a collider does not see it
 			hit = new RaycastHit();
 			float d;
+			Vector3 o = ray.origin - b.center;
+			if (Math.Abs(o.x) < b.extents.x && Math.Abs(o.y) < b.extents.y && Math.Abs(o.z) < b.extents.z)
+				return false;
 			if (!b.IntersectRay(ray, out d) || d > maxDistance)
 				return false;
 			Vector3 p = ray.GetPoint(d), n = Vector3.zero;
@@ -249,7 +253,7 @@ namespace UnityEngine
 				if (k > best) { best = k; axis = i; }
 			}
 			n[axis] = rel[axis] >= 0 ? 1 : -1;
-			hit = new RaycastHit { p = p, d = d, n = d == 0 ? -ray.direction : n, c = c };
+			hit = new RaycastHit { p = p, d = d, n = n, c = c };
 			return true;
 		}
 
@@ -317,17 +321,21 @@ namespace UnityEngine
 					a.Walk(Time.deltaTime);
 			List<Collider> all = Engine.Find(typeof(Collider)).Cast<Collider>().Where(c => c.enabled && !(c is WheelCollider)).ToList();
 			List<Bounds> boxes = all.Select(c => c.bounds).ToList();
+			// sweep along x; a pair is kept in scene order so that it reads the same each step
+			int[] order = Enumerable.Range(0, all.Count).OrderBy(i => boxes[i].min.x).ToArray();
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
-			for (int i = 0; i < all.Count; i++)
-				for (int j = i + 1; j < all.Count; j++)
+			for (int x = 0; x < order.Length; x++)
+				for (int y = x + 1; y < order.Length && boxes[order[y]].min.x <= boxes[order[x]].max.x; y++)
 				{
+					int i = Math.Min(order[x], order[y]), j = Math.Max(order[x], order[y]);
 					Collider a = all[i], b = all[j];
 					if (!boxes[i].Intersects(boxes[j]) || ignored.Contains(a.gameObject.layer * 32 + b.gameObject.layer))
 						continue;
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 					if (a.gameObject == b.gameObject || ra != null && ra == rb)
 						continue;
-					if (!a.isTrigger && !b.isTrigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic))
+					// as in Unity: triggers need a body on one side; collisions a moving (non-kinematic) body
+					if (ra == null && rb == null || !a.isTrigger && !b.isTrigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic))
 						continue;
 					now.Add(new KeyValuePair<Collider, Collider>(a, b));
 				}
