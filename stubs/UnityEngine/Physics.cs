@@ -138,7 +138,7 @@ namespace UnityEngine
 		internal override Vector3 LocalCenter { get { return center; } }
 		internal override Vector3 LocalSize { get { Vector3 s = Vector3.one * radius * 2; s[direction] = Math.Max(height, radius * 2); return s; } }
 	}
-	public class MeshCollider : Collider { public bool convex; }
+	public class MeshCollider : Collider { }
 
 	public class Rigidbody : Component
 	{
