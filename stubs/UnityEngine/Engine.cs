@@ -579,6 +579,7 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Engine.errors.Add("" + message); Console.WriteLine("Error: " + message); }
+		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Engine.errors.Add(e.ToString()); Console.WriteLine("Exception: " + e); }
 		public static void DrawLine(Vector3 a, Vector3 b) { }
 		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
@@ -612,7 +613,13 @@ namespace UnityEngine
 			else
 				Engine.pendingLevel = i;
 		}
-		public static void Quit() { Debug.Log("Application.Quit"); Engine.quit = true; }
+		public static void Quit()
+		{
+			Debug.Log("Application.Quit");
+			Engine.quit = true;
+			foreach (GameObject g in Engine.Scene().Where(g => g.transform.parent == null))
+				g.BroadcastMessage("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);
+		}
 		// the web page's bridge (sign-in, payments): only printed, nothing answers
 		public static void ExternalCall(string functionName, params object[] args)
 		{
