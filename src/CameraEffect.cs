@@ -6,23 +6,24 @@ public class CameraEffect : MonoBehaviour {
 	public float fade = 1.5f;
 
 	float strength;
-	Quaternion offset = Quaternion.identity;
+	float shakeX, shakeY;
 
 	void ApplyEffect (float amount) {
 		strength = Mathf.Clamp01(strength + amount);
 	}
 
 	void Update () {
-		transform.localRotation = transform.localRotation * Quaternion.Inverse(offset);
-		offset = Quaternion.identity;
+		transform.localRotation = transform.localRotation * Quaternion.Euler(-shakeX, 0f, 0f) * Quaternion.Euler(0f, -shakeY, 0f);
+		shakeX = shakeY = 0f;
 	}
 
 	void LateUpdate () {
 		if (strength <= 0f)
 			return;
 		float a = maxAngle * strength;
-		offset = Quaternion.Euler(Random.Range(-a, a), Random.Range(-a, a), 0f);
-		transform.localRotation = transform.localRotation * offset;
+		shakeX = Random.Range(-a, a);
+		shakeY = Random.Range(-a, a);
+		transform.localRotation = transform.localRotation * Quaternion.Euler(0f, shakeY, 0f) * Quaternion.Euler(shakeX, 0f, 0f);
 		strength = Mathf.Max(0f, strength - fade * Time.deltaTime);
 	}
 }

@@ -90,11 +90,6 @@ public class Network : MonoBehaviour {
 		return point ? point.transform : null;
 	}
 
-	void OnPhotonPlayerConnected (PhotonPlayer player) {
-		if (PhotonNetwork.isMasterClient && PLAYER)
-			PLAYER.GetComponent<PhotonView>().RPC("SetRoundTime", PhotonTargets.Others, (int)BaseLogic.GAME_TIME);
-	}
-
 	// a ban or the end of a round leaves the room: back to the menu (LocationTrigger disables this first)
 	void OnLeftRoom () {
 		Invoke("BackToMenu", 1f);

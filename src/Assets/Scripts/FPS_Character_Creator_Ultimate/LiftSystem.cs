@@ -24,7 +24,7 @@ public class LiftSystem : MonoBehaviour {
 
 	void Update () {
 		if (cabin)
-			cabin.localPosition = Vector3.MoveTowards(cabin.localPosition, up ? down + upOffset : down, speed * Time.deltaTime);
+			cabin.localPosition = Vector3.Lerp(cabin.localPosition, up ? down + upOffset : down, speed * Time.deltaTime);
 	}
 
 	void ActivateObject () {

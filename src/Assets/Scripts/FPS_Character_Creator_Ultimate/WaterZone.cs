@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // on "!Water Zone Trigger": the player in the water wades, swims deeper than swimDepth under the surface
-// (the trigger's top) and holds breath with the camera under it; OutWater ends it (leaving, death, respawn)
+// (the top of its box trigger) and holds breath with the camera under it; OutWater ends it (leaving, death, respawn)
 public class WaterZone : MonoBehaviour {
 	public float swimDepth = 1.2f;
 
@@ -23,7 +23,8 @@ public class WaterZone : MonoBehaviour {
 	void Update () {
 		if (!walker)
 			return;
-		float surface = GetComponent<Collider>().bounds.max.y;
+		BoxCollider box = GetComponent<BoxCollider>();
+		float surface = transform.position.y + (box.center.y + box.size.y / 2f) * transform.localScale.y;
 		bool swim = walker.transform.position.y < surface - swimDepth;
 		if (swim && !walker.swimming)
 			walker.swimStartTime = Time.time;
