@@ -14,7 +14,7 @@ public static class ClanUtils {
 			if (value is bool)
 				text = (bool)value ? "1" : "0";
 			else if (value is IDictionary || value is IList)
-				text = JsonFx.Json.JsonWriter.Serialize(value);
+				text = System.Text.Json.JsonSerializer.Serialize(value);
 			else
 				text = System.Convert.ToString(value, CultureInfo.InvariantCulture);
 			form.AddField(field.Key, text);
