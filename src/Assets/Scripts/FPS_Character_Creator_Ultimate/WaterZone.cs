@@ -29,7 +29,7 @@ public class WaterZone : MonoBehaviour {
 		if (swim && !walker.swimming)
 			walker.swimStartTime = Time.time;
 		walker.swimming = swim;
-		bool below = BaseLogic._mainCamera.transform.position.y < surface;
+		bool below = Camera.main.transform.position.y < surface;
 		if (below && !walker.holdingBreath)
 			walker.diveStartTime = Time.time;
 		walker.belowWater = below;

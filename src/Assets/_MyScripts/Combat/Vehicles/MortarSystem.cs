@@ -108,7 +108,7 @@ public class MortarSystem : MonoBehaviour {
 	void SetCameraView (bool view) {
 		MouseOrb orb = Camera.main.GetComponent<MouseOrb>();
 		Camera.main.GetComponent<CameraKick>().enabled = !view;
-		BaseLogic._mainCamera.transform.parent.GetComponent<SmoothMouseLook>().enabled = !view;
+		Camera.main.transform.parent.GetComponent<SmoothMouseLook>().enabled = !view;
 		orb.enabled = view;
 		orb.target = view ? transform : null;
 		orb.maxDistance = 6f;
