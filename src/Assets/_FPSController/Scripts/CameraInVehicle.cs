@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class CameraInVehicle : MonoBehaviour
+{
+	public float sensitivity = 4f;
+
+	public float maxYaw = 120f;
+
+	public float maxPitch = 60f;
+
+	public float eyeHeight = 0.9f;
+
+	private float yaw;
+
+	private float pitch;
+
+	private void OnEnable()
+	{
+		yaw = 0f;
+		pitch = 0f;
+	}
+
+	private void LateUpdate()
+	{
+		yaw = Mathf.Clamp(yaw + Input.GetAxis("Mouse X") * sensitivity, 0f - maxYaw, maxYaw);
+		pitch = Mathf.Clamp(pitch + Input.GetAxis("Mouse Y") * sensitivity, 0f - maxPitch, maxPitch);
+		if ((bool)BaseLogic._player)
+		{
+			base.transform.position = BaseLogic._player.transform.position + BaseLogic._player.transform.up * eyeHeight;
+		}
+		base.transform.localRotation = Quaternion.Euler(0f - pitch, yaw, 0f);
+		Camera mainCamera = Camera.main;
+		if ((bool)mainCamera && mainCamera.transform.parent == null)
+		{
+			mainCamera.transform.position = base.transform.position;
+			mainCamera.transform.rotation = base.transform.rotation;
+		}
+	}
+}

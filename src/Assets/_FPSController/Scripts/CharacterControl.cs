@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class CharacterControl : MonoBehaviour
+{
+	[HideInInspector]
+	public bool sprinting;
+
+	private void Update()
+	{
+		Animator animator = GetComponent<Animator>();
+		if ((bool)animator)
+		{
+			animator.SetBool("Run", sprinting);
+		}
+	}
+
+	private void Crouch()
+	{
+		Animator animator = GetComponent<Animator>();
+		if ((bool)animator)
+		{
+			animator.SetBool("Crouched", true);
+		}
+	}
+
+	private void Stand()
+	{
+		Animator animator = GetComponent<Animator>();
+		if ((bool)animator)
+		{
+			animator.SetBool("Crouched", false);
+		}
+	}
+}

@@ -1,0 +1,71 @@
+using System.Collections;
+using UnityEngine;
+
+public class PlayerMenu : MonoBehaviour
+{
+	private bool lookWasEnabled;
+
+	private void ShowInventory()
+	{
+		if (!BaseLogic._inventory2 || BaseLogic._inventory2.activeSelf)
+		{
+			return;
+		}
+		BaseLogic._inventory2.SetActive(true);
+		BaseLogic._inventory2.SendMessage("CheckInventory");
+		SmoothMouseLook mouseLook = BaseLogic._mainCamera.transform.parent.GetComponent<SmoothMouseLook>();
+		lookWasEnabled = mouseLook.enabled;
+		mouseLook.enabled = false;
+		BaseLogic._control = false;
+		Screen.lockCursor = false;
+		Cursor.visible = true;
+	}
+
+	private void HideInventory()
+	{
+		if (!BaseLogic._inventory2 || !BaseLogic._inventory2.activeSelf)
+		{
+			return;
+		}
+		BaseLogic._inventory2.SetActive(false);
+		if (lookWasEnabled)
+		{
+			BaseLogic._mainCamera.transform.parent.GetComponent<SmoothMouseLook>().enabled = true;
+			lookWasEnabled = false;
+		}
+		BaseLogic._control = true;
+		Screen.lockCursor = true;
+		Cursor.visible = false;
+	}
+
+	private void SaveGame()
+	{
+		BaseLogic.SaveBulletsLeft();
+		SaveProfile.SaveHero();
+	}
+
+	private void ExitGameFunc()
+	{
+		StartCoroutine(ExitGame());
+	}
+
+	private IEnumerator ExitGame()
+	{
+		if (PhotonNetwork.room != null)
+		{
+			PhotonNetwork.LeaveRoom();
+		}
+		yield return new WaitForSeconds(1f);
+		Application.LoadLevel(0);
+	}
+
+	private void RespawnPlayer()
+	{
+		if ((bool)Network.PLAYER)
+		{
+			Network.PLAYER.GetComponent<PhotonView>().RPC("SetSide", PhotonTargets.All, new Vector3(BaseLogic.SideReal, BaseLogic.LOCATION_ID, BaseLogic.SKIN_ID));
+			Network.PLAYER.SendMessage("AllRespawn");
+			Network.PLAYER.SendMessage("Bt2Respawn");
+		}
+	}
+}
