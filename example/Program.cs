@@ -1,0 +1,88 @@
+// The host's part (what the Unity player does): starts the web back end stand-in, registers the levels' objects,
+// loads level 0 and runs frames, reading one command a line from standard input or from the file named as argument.
+//   frames N | key K | release K | mouse N | unmouse N | axis NAME VALUE | click NAME | gui TEXT | look | quit
+// Options: --port N (the back end's port on 127.0.0.1, default 18765).
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		int port = 18765;
+		string script = null;
+		for (int i = 0; i < args.Length; i++)
+		{
+			if (args[i] == "--port")
+				port = int.Parse(args[++i]);
+			else
+				script = args[i];
+		}
+		BackEnd.Start(port, Scenes.KEY);
+		Scenes.Register(port);
+		Application.LoadLevel(0);
+		Engine.Frames(2);
+		TextReader input = script != null ? new StreamReader(script) : Console.In;
+		string line;
+		while (!Engine.quit && (line = input.ReadLine()) != null)
+			Run(line.Trim());
+		return 0;
+	}
+
+	public static void Run(string line)
+	{
+		if (line == "" || line.StartsWith("#"))
+			return;
+		Console.WriteLine("> " + line);
+		string[] words = line.Split(new[] { ' ' }, 2);
+		string rest = words.Length > 1 ? words[1] : "";
+		switch (words[0])
+		{
+		case "frames": Frames(int.Parse(rest)); break;
+		case "key": Input.Set(Key(rest), true); break;
+		case "release": Input.Set(Key(rest), false); break;
+		case "mouse": Input.Set(KeyCode.Mouse0 + int.Parse(rest), true); break;
+		case "unmouse": Input.Set(KeyCode.Mouse0 + int.Parse(rest), false); break;
+		case "axis":
+			string[] a = rest.Split(' ');
+			Input.SetAxis(string.Join(" ", a.Take(a.Length - 1)), float.Parse(a[a.Length - 1], System.Globalization.CultureInfo.InvariantCulture));
+			break;
+		case "click":
+			if (!UIButton.Click(rest))
+				Console.WriteLine("no active button " + rest);
+			Engine.Frame();
+			break;
+		case "gui": GUI.Click(rest); Engine.Frames(2); break;
+		case "look": Look(); break;
+		case "quit": Engine.quit = true; break;
+		default: Console.WriteLine("unknown command " + words[0]); break;
+		}
+	}
+
+	// frames run at the player's pace: a request to the back end is answered within the frames that wait for it
+	static void Frames(int n)
+	{
+		for (int i = 0; i < n && !Engine.quit; i++)
+		{
+			Engine.Frame();
+			System.Threading.Thread.Sleep(2);
+		}
+	}
+
+	static KeyCode Key(string name)
+	{
+		return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+	}
+
+	static void Look()
+	{
+		Console.WriteLine("level " + Application.loadedLevel + " (" + Application.loadedLevelName + "), time " + Time.time.ToString("F2"));
+		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
+			if (label.enabled && !string.IsNullOrEmpty(label.text))
+				Console.WriteLine("[" + label.name + "] " + label.text.Replace("\n", " / "));
+		foreach (string d in GUI.drawn)
+			Console.WriteLine(d);
+	}
+}
