@@ -1,9 +1,9 @@
 using UnityEngine;
 
-// on "!Water Zone Trigger": the player in the water wades, swims deeper than swimDepth under the surface
-// (the top of its box trigger) and holds breath with the camera under it; OutWater ends it (leaving, death, respawn)
+// on "!Water Zone Trigger": the player in the water wades, swims once the surface (the top of its box trigger)
+// is swimDepth over its middle, holds breath with the camera under it; OutWater ends it (leaving, death, respawn)
 public class WaterZone : MonoBehaviour {
-	public float swimDepth = 1.2f;
+	public float swimDepth = 0.4f;
 
 	FPSRigidBodyWalker walker;
 

@@ -19,7 +19,7 @@ public class MortarSystem : MonoBehaviour {
 	public float fireRate = 3f;
 	public float turnSpeed = 20f;
 
-	float fireTimer;
+	float fireTimer = -10f;
 	float enterTimer = -3f;
 	float slotsTimer;
 
