@@ -67,6 +67,8 @@ public class Network : MonoBehaviour {
 			fps.position = new Vector3(BaseLogic.player_posx, BaseLogic.player_posy, BaseLogic.player_posz);
 		}
 		PLAYER = PhotonNetwork.Instantiate(heroPrefab, fps.position, fps.rotation, 0);
+		if (!PLAYER)
+			return;
 		PLAYER.transform.parent = fps;
 		PLAYER.transform.localPosition = new Vector3(0f, -1.088882f, 0f);
 		PLAYER.transform.localEulerAngles = Vector3.zero;

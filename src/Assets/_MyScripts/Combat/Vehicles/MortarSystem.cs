@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // a mortar: "_STATIC_GUN_MORTAR" stands on its legs (_nogi) and is manned with the use key on its DamageZone
-// (the hero sits at pos_slot[0]); a car's CAR_MORTAR (vehicleGun) is worked by the car's gunner.
+// (the hero sits at pos_slot[0]); a car's mortar (vehicleGun: on the car, its CAR_MORTAR) is worked by the car's gunner.
 // A/D turn the base, W/S raise the barrel, the left button fires a shell (loaded by ButtonInventory: ammo).
 public class MortarSystem : MonoBehaviour {
 	public int ammo;
@@ -106,6 +106,8 @@ public class MortarSystem : MonoBehaviour {
 	}
 
 	void SetCameraView (bool view) {
+		if (vehicleGun)
+			return;
 		MouseOrb orb = Camera.main.GetComponent<MouseOrb>();
 		Camera.main.GetComponent<CameraKick>().enabled = !view;
 		Camera.main.transform.parent.GetComponent<SmoothMouseLook>().enabled = !view;
