@@ -14,7 +14,7 @@ public static partial class Scenes
 		BaseLogic.secretKey = KEY;
 		BaseLogic.updateScoreURL = url + "profile/save?";
 		BaseLogic.loadProfileURL = url + "profile/load?";
-		ClanUtils.URL = url + "clan";
+		ClanConfig.URL = url + "clan";
 		PlayerPrefs.path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "survival-playerprefs-" + port + ".json");
 		Engine.RegisterLevel(0, "MainMenu", MainMenu);
 		// other players' rooms on the stand-in Photon server
