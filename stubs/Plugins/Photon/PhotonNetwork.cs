@@ -4,10 +4,10 @@
 // the callbacks PUN sends (OnJoinedLobby, OnCreatedRoom, OnJoinedRoom, OnLeftRoom, ...) are sent as messages
 // (DontRequireReceiver) to every active GameObject before the call returns.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Hashtable = ExitGames.Client.Photon.Hashtable;
 
 public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
 
@@ -32,8 +32,9 @@ public static class PhotonNetwork
 	public static bool isMessageQueueRunning = true;
 
 	// ---- host side (not PUN's): the stand-in server's lobby
-	/// <summary>Puts a room of other players into the lobby (its properties e.g. "mode" and "gametime").</summary>
-	public static RoomInfo AddLobbyRoom(string name, int playerCount, int maxPlayers, Hashtable customProperties)
+	/// <summary>Puts a room of other players into the lobby (its properties e.g. "mode" and "gametime"; any
+	/// IDictionary: System.Collections.Hashtable or Photon's).</summary>
+	public static RoomInfo AddLobbyRoom(string name, int playerCount, int maxPlayers, IDictionary customProperties)
 	{
 		Room r = new Room(name, playerCount, maxPlayers, customProperties);
 		lobby.RemoveAll(x => x.name == name);

@@ -1,5 +1,6 @@
 // Stand-in for Photon PUN 1.x room and player types (RoomInfo, Room, RoomOptions, TypedLobby, PhotonPlayer)
 // and for ExitGames.Client.Photon.Hashtable, the properties table. Plain state kept by the in-process server (PhotonNetwork).
+using System.Collections;
 using System.Collections.Generic;
 
 namespace ExitGames.Client.Photon
@@ -24,7 +25,7 @@ public class RoomInfo
 	public bool visible { get; set; }
 	public ExitGames.Client.Photon.Hashtable customProperties { get; internal set; }
 
-	internal RoomInfo(string name, int playerCount, int maxPlayers, ExitGames.Client.Photon.Hashtable properties)
+	internal RoomInfo(string name, int playerCount, int maxPlayers, IDictionary properties)
 	{
 		this.name = name;
 		this.playerCount = playerCount;
@@ -32,14 +33,14 @@ public class RoomInfo
 		open = visible = true;
 		customProperties = new ExitGames.Client.Photon.Hashtable();
 		if (properties != null)
-			foreach (KeyValuePair<object, object> p in properties)
+			foreach (DictionaryEntry p in properties)
 				customProperties[p.Key] = p.Value;
 	}
 }
 
 public class Room : RoomInfo
 {
-	internal Room(string name, int playerCount, int maxPlayers, ExitGames.Client.Photon.Hashtable properties) : base(name, playerCount, maxPlayers, properties) { }
+	internal Room(string name, int playerCount, int maxPlayers, IDictionary properties) : base(name, playerCount, maxPlayers, properties) { }
 
 	// merges the given properties; a null value removes the key (as PUN does)
 	public void SetCustomProperties(ExitGames.Client.Photon.Hashtable propertiesToSet)
