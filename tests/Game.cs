@@ -1,0 +1,61 @@
+// The tests' host: the web back end stand-in started once, and for each test a fresh player running the example's
+// levels, as `dotnet run --project example` does.
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Game
+{
+	static Process server;
+	public static int Port;
+
+	public static void Start(int level = 0)
+	{
+		if (server == null)
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			server = BackEnd.Start(Port, Scenes.KEY);
+		}
+		Engine.Reset();
+		PhotonNetwork.Reset();
+		// the game's statics start over, as in a new player
+		foreach (Type t in typeof(BaseLogic).Assembly.GetTypes().Where(t => t.TypeInitializer != null && !t.IsGenericTypeDefinition))
+			t.TypeInitializer.Invoke(null, null);
+		Scenes.Register(Port);
+		System.IO.File.Delete(PlayerPrefs.path);
+		Application.LoadLevel(level);
+		Engine.Frame();
+	}
+
+	/// <summary>Runs frames until the condition holds (requests to the back end answer in real time).</summary>
+	public static bool Until(Func<bool> condition, int maxFrames = 500)
+	{
+		for (int i = 0; i < maxFrames; i++)
+		{
+			if (condition())
+				return true;
+			Engine.Frame();
+			System.Threading.Thread.Sleep(2);
+		}
+		return condition();
+	}
+
+	public static void Frames(int n) { Until(() => false, n); }
+
+	public static void Click(string name)
+	{
+		Assert.True(UIButton.Click(name), "no active button " + name);
+		Engine.Frame();
+	}
+
+	public static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
+}
