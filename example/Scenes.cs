@@ -76,6 +76,7 @@ public static partial class Scenes
 		GameObject hero = Obj("HeroPreview");
 		HeroRotate rotate = hero.AddComponent<HeroRotate>();
 		rotate.MALE = Obj("HeroMale", hero);
+		rotate.MALE.AddComponent<Animator>();
 		rotate.FEMALE = Obj("HeroFemale", hero);
 		rotate.FEMALE.SetActive(false);
 
