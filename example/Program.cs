@@ -82,6 +82,15 @@ public static class Program
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
 			if (label.enabled && !string.IsNullOrEmpty(label.text))
 				Console.WriteLine("[" + label.name + "] " + label.text.Replace("\n", " / "));
+		foreach (UISprite sprite in UnityEngine.Object.FindObjectsOfType<UISprite>())
+			if (sprite.alpha > 0 && !string.IsNullOrEmpty(sprite.spriteName))
+				Console.WriteLine("[" + sprite.name + "] " + sprite.spriteName);
+		if (BaseLogic._player)
+		{
+			Transform p = BaseLogic._player.transform;
+			Console.WriteLine(string.Format("player at ({0:F2}, {1:F2}, {2:F2}), eyes {3:F2} over it", p.position.x, p.position.y, p.position.z,
+				Camera.main.transform.position.y - p.position.y));
+		}
 		foreach (string d in GUI.drawn)
 			Console.WriteLine(d);
 	}

@@ -150,7 +150,7 @@ public class BaseLogic : MonoBehaviour
 	{
 		_player = gameObject;
 		_playerWeapon = GameObject.Find("!!!FPS Weapons");
-		_mainCamera = GameObject.Find("!!!FPS Camera");
+		_mainCamera = Camera.main.gameObject;
 		_respawnTimerGui = GameObject.Find("RESPAWN_LABEL");
 		_chatLabel = GameObject.Find("CHAT_LABEL");
 		_inventory2 = null;

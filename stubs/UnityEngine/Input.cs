@@ -40,7 +40,18 @@ namespace UnityEngine
 		public static bool GetButton(string name) { return GetAxisRaw(name) != 0; }
 		public static bool GetButtonDown(string name) { return Fresh && GetButton(name); }
 		public static float GetAxis(string name) { return GetAxisRaw(name); }
-		public static float GetAxisRaw(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
+		// as Unity's default input settings: Horizontal and Vertical follow the A/D and W/S keys unless the host set them
+		public static float GetAxisRaw(string name)
+		{
+			float v;
+			if (axes.TryGetValue(name, out v))
+				return v;
+			if (name == "Horizontal")
+				return (GetKey(KeyCode.D) ? 1 : 0) - (GetKey(KeyCode.A) ? 1 : 0);
+			if (name == "Vertical")
+				return (GetKey(KeyCode.W) ? 1 : 0) - (GetKey(KeyCode.S) ? 1 : 0);
+			return 0;
+		}
 		public static bool anyKey { get { return held.Count > 0; } }
 		public static bool anyKeyDown { get { return Fresh && down.Count > 0; } }
 

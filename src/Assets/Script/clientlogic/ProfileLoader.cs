@@ -27,9 +27,11 @@ public class ProfileLoader : MonoBehaviour
 			StartCoroutine(LoadProfile());
 	}
 
-	void LoadDataBaseAllways()
+	// the menu's button hides the menus while the profile loads: they come back when it is in
+	IEnumerator LoadDataBaseAllways()
 	{
-		StartCoroutine(LoadProfile());
+		yield return StartCoroutine(LoadProfile());
+		GameObject.Find("!!!FPS MainMenu GUI").SendMessage("ShowMainMenu");
 	}
 
 	IEnumerator LoadProfile()
