@@ -1,10 +1,12 @@
 // The tests' host: the web back end stand-in started once, and for each test a fresh player running the example's
 // levels, as `dotnet run --project example` does.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +15,7 @@ using Xunit;
 public static class Game
 {
 	static Process server;
+	static Dictionary<FieldInfo, object> statics;
 	public static int Port;
 
 	public static void Start(int level = 0)
@@ -27,9 +30,14 @@ public static class Game
 		}
 		Engine.Reset();
 		PhotonNetwork.Reset();
-		// the game's statics start over, as in a new player
-		foreach (Type t in typeof(BaseLogic).Assembly.GetTypes().Where(t => t.TypeInitializer != null && !t.IsGenericTypeDefinition))
-			t.TypeInitializer.Invoke(null, null);
+		// the game's statics start over, as in a new player (the runtime does not run a type initializer twice:
+		// their first values are kept and put back)
+		if (statics == null)
+			statics = typeof(BaseLogic).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition)
+				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+		foreach (KeyValuePair<FieldInfo, object> s in statics)
+			s.Key.SetValue(null, s.Value is Array ? ((Array)s.Value).Clone() : s.Value);
 		Scenes.Register(Port);
 		System.IO.File.Delete(PlayerPrefs.path);
 		Application.LoadLevel(level);
