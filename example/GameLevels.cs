@@ -92,8 +92,11 @@ public static partial class Scenes
 		go.AddComponent<Animation>();
 		GameObject mesh = Obj("Mesh", go);
 		mesh.AddComponent<Animation>();
-		mesh.AddComponent<MeshRenderer>();
 		WeaponBehavior w = go.AddComponent<WeaponBehavior>();
+		w._gunMaterial = Resources.Load<Material>("gun");
+		w._gunRenderer = new Renderer[] { mesh.AddComponent<MeshRenderer>() };
+		w._gunRenderer[0].sharedMaterial = w._gunMaterial;
+		w._gunTextures = new Texture[] { Resources.Load<Texture2D>("gun_clean"), Resources.Load<Texture2D>("gun_worn") };
 		w.weaponObj = weapons;
 		w.weaponMesh = mesh;
 		w.muzzleFlash = Obj("MuzzleFlash", go, 0, 0.05f, 0.6f).transform;
@@ -103,6 +106,11 @@ public static partial class Scenes
 		w.shellEjectPosition = Obj("ShellEject", go, 0.05f, 0.05f, 0.2f).transform;
 		w.shellPrefabRB = Resources.Load<GameObject>("SHELL_RB");
 		w.shellPrefabMesh = Resources.Load<GameObject>("SHELL_MESH");
+		w.TRACER = Resources.Load<GameObject>("_BULLET");
+		w.SmokeEffect = w._SmokeEffect = Resources.Load<GameObject>("EF_MuzzleSmoke");
+		w.Melee_Effect_Blood = Resources.Load<GameObject>("EF_Blood");
+		w.Melee_Effect_Wood = Resources.Load<GameObject>("EF_Wood");
+		w.Melee_Effect_Other = Resources.Load<GameObject>("EF_Sparks");
 		w.fireSnd = Clip("fire_" + name);
 		w.reloadSnd = Clip("reload");
 		w.reloadLastSnd = Clip("reload_last");
@@ -373,12 +381,17 @@ public static partial class Scenes
 		scenario.QUEST_TARGET = scenario.QUEST_TARGET2 = new[] { Obj("QuestTarget", mission, 0, 1, 60) };
 		scenario.enabled = BaseLogic.GAME_MODE == 2;
 
-		GameObject loot = Obj("Loot_Shed", null, 0, 0.3f, -60);
-		loot.tag = "Usable";
-		loot.AddComponent<MeshRenderer>();
-		Box(loot, new Vector3(0.6f, 0.4f, 0.6f), false);
-		ItemPickup item = loot.AddComponent<ItemPickup>();
-		item.inSceneObj = item.isLoot = true;
+		// a shed's shelves: each spot draws its loot (of its kind) when the level starts
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject loot = Obj("Loot_Shed" + i, null, i * 2 - 3, 0.3f, -60);
+			loot.tag = "Usable";
+			loot.AddComponent<MeshRenderer>();
+			Box(loot, new Vector3(0.6f, 0.4f, 0.6f), false);
+			ItemPickup item = loot.AddComponent<ItemPickup>();
+			item.inSceneObj = item.isLoot = true;
+			item.lootType = i;
+		}
 
 		Animal(sync);
 		Car();
@@ -465,9 +478,9 @@ public static partial class Scenes
 		cs.wheelsF = new[] { cs.m_WheelMeshes[0].transform, cs.m_WheelMeshes[1].transform };
 		cs.wheelsB = new[] { cs.m_WheelMeshes[2].transform, cs.m_WheelMeshes[3].transform };
 		// the driver's door: "use" on it gets in
-		GameObject door = Obj("DriverDoor", car, -1, 0, 0.5f);
+		GameObject door = Obj("DriverDoor", car, -1, 0.3f, 0.5f);
 		door.tag = "Usable";
-		Box(door, new Vector3(0.3f, 1, 1), false);
+		Box(door, new Vector3(0.2f, 1.4f, 1.2f), false);
 		door.AddComponent<DamageZone>().BaseVehicle = car;
 	}
 }
