@@ -22,7 +22,7 @@ namespace ManagedSteam
 
 		Steam() { }
 
-		public static Steam Initialize() { return new Steam(); }
+		public static Steam Initialize() { UnityEngine.Debug.Log("Steam: signed in as " + settingSteamId); return new Steam(); }
 
 		// the real call relaunches the game through the Steam client when it was not started by it; there is none here
 		public static bool RestartAppIfNecessary(uint appId) { return false; }
@@ -38,7 +38,11 @@ namespace ManagedSteam
 		public SteamID GetSteamID() { return new SteamID(Steam.settingSteamId); }
 
 		// licence and payment checks stay in force: never granted
-		public UserHasLicenseForAppResult UserHasLicenseForApp(SteamID steamID, uint appID) { return UserHasLicenseForAppResult.DoesNotHaveLicense; }
+		public UserHasLicenseForAppResult UserHasLicenseForApp(SteamID steamID, uint appID)
+		{
+			UnityEngine.Debug.Log("Steam: UserHasLicenseForApp(" + steamID.AsUInt64 + ", " + appID + ") -> DoesNotHaveLicense");
+			return UserHasLicenseForAppResult.DoesNotHaveLicense;
+		}
 	}
 
 	public class Utils

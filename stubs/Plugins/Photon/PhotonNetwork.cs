@@ -66,6 +66,7 @@ public static class PhotonNetwork
 		}
 		gameVersion = version;
 		connected = true;
+		Debug.Log("Photon: connected to the lobby (version " + version + "), " + lobby.Count + " rooms");
 		insideLobby = true;
 		SendCallback("OnConnectedToPhoton");
 		SendCallback("OnJoinedLobby");
@@ -205,6 +206,7 @@ public static class PhotonNetwork
 		room = r;
 		insideLobby = false;
 		player.ID = 1;
+		Debug.Log("Photon: in room " + r.name + " (" + r.playerCount + "/" + r.maxPlayers + ")");
 	}
 
 	static void Leave()
