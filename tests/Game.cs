@@ -1,10 +1,12 @@
 // The tests' host: the web back end stand-in started once, and for each test a fresh player running the example's
 // levels, as `dotnet run --project example` does.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,9 +15,10 @@ using Xunit;
 public static class Game
 {
 	static Process server;
+	static Dictionary<FieldInfo, object> initial;
 	public static int Port;
 
-	public static void Start(int level = 0)
+	public static void Start(int level = 0, Action settings = null)
 	{
 		if (server == null)
 		{
@@ -28,10 +31,16 @@ public static class Game
 		Engine.Reset();
 		PhotonNetwork.Reset();
 		// the game's statics start over, as in a new player
-		foreach (Type t in typeof(BaseLogic).Assembly.GetTypes().Where(t => t.TypeInitializer != null && !t.IsGenericTypeDefinition))
-			t.TypeInitializer.Invoke(null, null);
+		if (initial == null)
+			initial = typeof(BaseLogic).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition)
+				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+		foreach (KeyValuePair<FieldInfo, object> f in initial)
+			f.Key.SetValue(null, f.Value is Array ? ((Array)f.Value).Clone() : f.Value);
 		Scenes.Register(Port);
 		System.IO.File.Delete(PlayerPrefs.path);
+		if (settings != null)
+			settings();
 		Application.LoadLevel(level);
 		Engine.Frame();
 	}
