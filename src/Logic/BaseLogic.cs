@@ -238,9 +238,6 @@ public class BaseLogic : MonoBehaviour
 				return;
 			}
 		}
-		// no free slot: the item falls to the ground
-		if (Network.PLAYER)
-			Network.PLAYER.GetComponent<PhotonView>().RPC("CreateItem", PhotonTargets.All, new Vector2(id, count));
 	}
 
 	public static void RemoveItem(int slot, int count)

@@ -512,7 +512,7 @@ namespace UnityEngine
 				bool engineType = t.Assembly == typeof(Object).Assembly || t.Namespace != null;
 				foreach (FieldInfo f in t.GetFields(Inst | BindingFlags.DeclaredOnly))
 				{
-					if (bookkeeping.Contains(f.Name) && t.Assembly == typeof(Object).Assembly || f.IsNotSerialized || f.IsInitOnly)
+					if (bookkeeping.Contains(f.Name) && t.Assembly == typeof(Object).Assembly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly)
 						continue;
 					if (!f.IsPublic && !engineType && f.GetCustomAttributes(typeof(SerializeField), true).Length == 0)
 						continue;
