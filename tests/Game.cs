@@ -15,10 +15,10 @@ using Xunit;
 public static class Game
 {
 	static Process server;
-	static Dictionary<FieldInfo, object> statics;
+	static Dictionary<FieldInfo, object> initial;
 	public static int Port;
 
-	public static void Start(int level = 0)
+	public static void Start(int level = 0, Action settings = null)
 	{
 		if (server == null)
 		{
@@ -30,16 +30,17 @@ public static class Game
 		}
 		Engine.Reset();
 		PhotonNetwork.Reset();
-		// the game's statics start over, as in a new player (the runtime does not run a type initializer twice:
-		// their first values are kept and put back)
-		if (statics == null)
-			statics = typeof(BaseLogic).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition)
-				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+		// the game's statics start over, as in a new player
+		if (initial == null)
+			initial = typeof(BaseLogic).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition)
+				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
-		foreach (KeyValuePair<FieldInfo, object> s in statics)
-			s.Key.SetValue(null, s.Value is Array ? ((Array)s.Value).Clone() : s.Value);
+		foreach (KeyValuePair<FieldInfo, object> f in initial)
+			f.Key.SetValue(null, f.Value is Array ? ((Array)f.Value).Clone() : f.Value);
 		Scenes.Register(Port);
 		System.IO.File.Delete(PlayerPrefs.path);
+		if (settings != null)
+			settings();
 		Application.LoadLevel(level);
 		Engine.Frame();
 	}
