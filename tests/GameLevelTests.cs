@@ -130,28 +130,37 @@ public class GameLevelTests
 	[Fact]
 	public void TheSavedProfileLoadsBackTheSameInventoryAndMoney()
 	{
-		Game.Start();
-		Assert.True(Game.Until(() => BaseLogic.LOADING_COMPLETE));
-		Game.Frames(20);
-		Game.Click("Servers");
-		Game.Click("CreateRoom");
-		Assert.True(Game.Until(() => Network.PLAYER != null));
-		Game.Click("Respawn");
-		Game.Click("Slot2");
-		Game.Click("Use");
-		BaseLogic.SetMoney(750);
-		int[] slots = BaseLogic.PLAYER_SLOT_REAL.ToArray(), counts = BaseLogic.PLAYER_SLOT_COUNT_REAL.ToArray();
-		Game.Click("Exit");
-		Assert.True(Game.Until(() => Application.loadedLevel == 0));
-		Game.Frames(20);
-		BaseLogic.ClearLoot();
-		BaseLogic.SetMoney(0);
-		BaseLogic.LOADING_COMPLETE = false;
-		Game.Click("CustomServer");
-		Assert.True(Game.Until(() => GameObject.Find("MainMenu") != null));
-		Assert.True(BaseLogic.LOADING_COMPLETE);
-		Assert.Equal(slots, BaseLogic.PLAYER_SLOT_REAL);
-		Assert.Equal(counts, BaseLogic.PLAYER_SLOT_COUNT_REAL);
-		Assert.Equal(750, BaseLogic.PLAYER_MONEY);
+		// a player of his own: the other tests' players keep an empty profile on the shared back end
+		ulong steamId = ManagedSteam.Steam.settingSteamId;
+		try
+		{
+			Game.Start(0, () => ManagedSteam.Steam.settingSteamId = 76561190000000077UL);
+			Assert.True(Game.Until(() => BaseLogic.LOADING_COMPLETE));
+			Game.Frames(20);
+			Game.Click("Servers");
+			Game.Click("CreateRoom");
+			Assert.True(Game.Until(() => Network.PLAYER != null));
+			Game.Click("Respawn");
+			Game.Click("Slot2");
+			Game.Click("Use");
+			BaseLogic.SetMoney(750);
+			int[] slots = BaseLogic.PLAYER_SLOT_REAL.ToArray(), counts = BaseLogic.PLAYER_SLOT_COUNT_REAL.ToArray();
+			Game.Click("Exit");
+			Assert.True(Game.Until(() => Application.loadedLevel == 0));
+			Game.Frames(20);
+			BaseLogic.ClearLoot();
+			BaseLogic.SetMoney(0);
+			BaseLogic.LOADING_COMPLETE = false;
+			Game.Click("CustomServer");
+			Assert.True(Game.Until(() => GameObject.Find("MainMenu") != null));
+			Assert.True(BaseLogic.LOADING_COMPLETE);
+			Assert.Equal(slots, BaseLogic.PLAYER_SLOT_REAL);
+			Assert.Equal(counts, BaseLogic.PLAYER_SLOT_COUNT_REAL);
+			Assert.Equal(750, BaseLogic.PLAYER_MONEY);
+		}
+		finally
+		{
+			ManagedSteam.Steam.settingSteamId = steamId;
+		}
 	}
 }

@@ -35,7 +35,10 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject g in objects.ToList())
+			{
 				g.destroyed = true;
+				g.components.ForEach(c => c.destroyed = true);
+			}
 			objects.Clear(); behaviours.Clear(); pending.Clear(); doomed.Clear(); levels.Clear(); errors.Clear();
 			pendingLevel = loadedLevel = -1;
 			defer = 0;
