@@ -6,7 +6,7 @@ public class GameLevelTests
 {
 	static Transform Player { get { return BaseLogic._player.transform; } }
 
-	// the survival map entered directly, the hero in, the respawn button pressed (the inventory opens), walking allowed
+	// the survival map entered directly, the hero in, respawned (the inventory it opens closed again), the walker awake (2 s)
 	static void Spawn()
 	{
 		Game.Start(1);
