@@ -193,11 +193,16 @@ namespace UnityEngine
 			List<Collider> own = gameObject.GetComponentsInChildren<Collider>().Where(c => c.enabled && !c.isTrigger && c.attachedRigidbody == this).ToList();
 			float bottom = own.Count > 0 ? own.Min(c => c.bounds.min.y) : position.y;
 			float ground = Physics.GroundAt(position);
-			if (bottom < ground)
+			if (bottom < ground + 0.01f)
 			{
-				position += Vector3.up * (ground - bottom);
+				position += Vector3.up * Math.Max(ground - bottom, 0);
 				if (velocity.y < 0)
 					velocity.y = 0;
+				// friction on the ground slows the sliding (a plain coefficient of 0.6)
+				Vector3 slide = new Vector3(velocity.x, 0, velocity.z);
+				float slowed = Math.Max(slide.magnitude - 0.6f * -Physics.gravity.y * dt, 0);
+				slide = slide.normalized * slowed;
+				velocity = new Vector3(slide.x, velocity.y, slide.z);
 			}
 		}
 	}
