@@ -556,8 +556,6 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame { }
-	public sealed class WaitForFixedUpdate { }
 
 	public static class Time
 	{
@@ -566,7 +564,6 @@ namespace UnityEngine
 		internal static float levelLoaded;
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float timeSinceLevelLoad { get { return time - levelLoaded; } }
-		public static float fixedTime { get { return time; } }
 		internal static void Reset() { time = realtimeSinceStartup = levelLoaded = 0; timeScale = 1; frameCount = 0; deltaTime = fixedDeltaTime; }
 		internal static void Advance()
 		{
@@ -584,10 +581,6 @@ namespace UnityEngine
 		public static void LogError(object message) { Engine.errors.Add("" + message); Console.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Engine.errors.Add(e.ToString()); Console.WriteLine("Exception: " + e); }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d) { }
-		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 	}
 
 	public static class Application
@@ -595,12 +588,8 @@ namespace UnityEngine
 		public static string absoluteURL = "";
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isLoadingLevel { get { return Engine.pendingLevel >= 0; } }
 		public static int loadedLevel { get { return Engine.loadedLevel; } }
 		public static string loadedLevelName { get { return Engine.LevelName(Engine.loadedLevel); } }
-		public static int targetFrameRate;
-		public static bool runInBackground;
-		public static string persistentDataPath { get { return System.IO.Path.GetTempPath(); } }
 		public static void LoadLevel(int index)
 		{
 			if (!Engine.HasLevel(index))
@@ -620,15 +609,12 @@ namespace UnityEngine
 		{
 			Debug.Log("Application.Quit");
 			Engine.quit = true;
-			foreach (GameObject g in Engine.Scene().Where(g => g.transform.parent == null))
-				g.BroadcastMessage("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);
+			Engine.Message(Engine.Scene().ToList(), "OnApplicationQuit", Engine.NoValue, SendMessageOptions.DontRequireReceiver);
 		}
 		// the web page's bridge (sign-in, payments): only printed, nothing answers
 		public static void ExternalCall(string functionName, params object[] args)
 		{
 			Debug.Log("ExternalCall " + functionName + "(" + string.Join(", ", args.Select(a => "" + a)) + ")");
 		}
-		public static void ExternalEval(string script) { Debug.Log("ExternalEval " + script); }
-		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 	}
 }

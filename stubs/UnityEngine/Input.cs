@@ -8,7 +8,6 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static int heldFrame;
-		public static Vector3 mousePosition;
 
 		/// <summary>Host side: press (true) or release (false) a key or mouse button from the next frame on.</summary>
 		public static void Set(KeyCode key, bool pressed)
@@ -35,10 +34,6 @@ namespace UnityEngine
 		public static bool GetKey(string name) { return GetKey(Parse(name)); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
 		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
-		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
-		public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
-		public static bool GetButton(string name) { return GetAxisRaw(name) != 0; }
-		public static bool GetButtonDown(string name) { return Fresh && GetButton(name); }
 		public static float GetAxis(string name) { return GetAxisRaw(name); }
 		// as Unity's default input settings: Horizontal and Vertical follow the A/D and W/S keys unless the host set them
 		public static float GetAxisRaw(string name)
@@ -52,8 +47,6 @@ namespace UnityEngine
 				return (GetKey(KeyCode.W) ? 1 : 0) - (GetKey(KeyCode.S) ? 1 : 0);
 			return 0;
 		}
-		public static bool anyKey { get { return held.Count > 0; } }
-		public static bool anyKeyDown { get { return Fresh && down.Count > 0; } }
 
 		static KeyCode Parse(string name)
 		{

@@ -8,14 +8,12 @@ namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
-	public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
 
 	public class Object
 	{
 		internal bool destroyed;
 		string objName = "";
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public HideFlags hideFlags;
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -29,7 +27,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
@@ -37,7 +34,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position, rotation); }
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { if (obj != null) Engine.Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (obj != null) Engine.DestroyNow(obj); }
 		public static void DestroyObject(Object obj) { Destroy(obj, 0); }
 		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 		public static void DontDestroyOnLoad(Object obj)
@@ -100,12 +96,6 @@ namespace UnityEngine
 			activeFlag = value;
 			Engine.ActivationChanged(this, before);
 		}
-		public void SetActiveRecursively(bool value)
-		{
-			foreach (Transform t in transform.Descendants())
-				t.gameObject.SetActive(value);
-		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -155,13 +145,6 @@ namespace UnityEngine
 				gos.Add(t.gameObject);
 			Engine.Message(gos, method, value, options);
 		}
-		public void BroadcastMessage(string method) { BroadcastMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string method, object value) { BroadcastMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string method, SendMessageOptions options) { BroadcastMessage(method, null, options); }
-		public void BroadcastMessage(string method, object value, SendMessageOptions options)
-		{
-			Engine.Message(transform.Descendants().Select(t => t.gameObject).ToList(), method, value, options);
-		}
 
 		public static GameObject Find(string name)
 		{
@@ -174,9 +157,6 @@ namespace UnityEngine
 			}
 			return Engine.Scene().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { return Engine.Scene().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Scene().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 		public static GameObject CreatePrimitive(PrimitiveType type)
 		{
 			GameObject go = new GameObject(type.ToString());
@@ -194,12 +174,7 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 	}
 
 	public class Component : Object
@@ -209,7 +184,6 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string t) { return go.tag == t; }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
@@ -231,20 +205,12 @@ namespace UnityEngine
 		public void SendMessageUpwards(string method) { go.SendMessageUpwards(method); }
 		public void SendMessageUpwards(string method, object value) { go.SendMessageUpwards(method, value); }
 		public void SendMessageUpwards(string method, object value, SendMessageOptions options) { go.SendMessageUpwards(method, value, options); }
-		public void BroadcastMessage(string method) { go.BroadcastMessage(method); }
-		public void BroadcastMessage(string method, object value) { go.BroadcastMessage(method, value); }
-		public void BroadcastMessage(string method, object value, SendMessageOptions options) { go.BroadcastMessage(method, value, options); }
 
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Collider collider { get { return go.collider; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public AudioSource audio { get { return go.audio; } }
-		public Animation animation { get { return go.animation; } }
 		public Camera camera { get { return go.camera; } }
-		public Light light { get { return go.light; } }
-		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
-		public ParticleSystem particleSystem { get { return go.particleSystem; } }
-		public GUITexture guiTexture { get { return go.guiTexture; } }
 	}
 
 	public class Behaviour : Component
@@ -281,7 +247,6 @@ namespace UnityEngine
 		internal bool awoken, started;
 		internal List<Coroutine> coroutines = new List<Coroutine>();
 		internal List<KeyValuePair<string, float[]>> invokes = new List<KeyValuePair<string, float[]>>();
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -290,18 +255,10 @@ namespace UnityEngine
 			IEnumerator routine = (IEnumerator)Engine.CallMethod(this, methodName, value, value != null);
 			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.Where(c => c.methodName == methodName)) c.done = true; }
 		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines.Where(c => c.stack.Contains(routine))) c.done = true; }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
 		public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float[]>(methodName, new[] { Time.time + time, -1f })); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new KeyValuePair<string, float[]>(methodName, new[] { Time.time + time, repeatRate })); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.Key == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Any(i => i.Key == methodName); }
-		public bool IsInvoking() { return invokes.Count > 0; }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -329,11 +286,7 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.parent = null; }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 		public Transform Find(string path)
 		{
 			Transform t = this;
@@ -345,7 +298,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
 		internal IEnumerable<Transform> Descendants()
 		{
 			yield return this;
@@ -372,7 +324,6 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position);
@@ -398,15 +349,6 @@ namespace UnityEngine
 				rotation = q * rotation;
 		}
 		public void Rotate(Vector3 axis, float angle) { rotation = rotation * Quaternion.AngleAxis(angle, axis); }
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt(Transform target) { LookAt(target.position); }
-		public void LookAt(Vector3 target) { Vector3 d = target - position; if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d); }
-		public void LookAt(Vector3 target, Vector3 up) { LookAt(target); }
 	}
 
 	public enum Space { World, Self }

@@ -59,8 +59,6 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 		public static int NameToLayer(string name) { return Array.IndexOf(layerNames, name); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? layerNames[layer] : ""; }
-		public static int GetMask(params string[] names) { return names.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l); }
 	}
 
 	// properties, as in Unity: a hit that was never filled reads as empty rather than unassigned
@@ -73,7 +71,6 @@ namespace UnityEngine
 		public Vector3 normal { get { return n; } set { n = value; } }
 		public float distance { get { return d; } set { d = value; } }
 		public Collider collider { get { return c; } }
-		public Vector2 textureCoord { get { return Vector2.zero; } }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
@@ -167,10 +164,7 @@ namespace UnityEngine
 			torque += Vector3.Cross(at - transform.TransformPoint(centerOfMass), f);
 		}
 		public Vector3 GetPointVelocity(Vector3 p) { return velocity + Vector3.Cross(angularVelocity, p - transform.TransformPoint(centerOfMass)); }
-		public void AddRelativeForce(Vector3 f) { AddForce(transform.TransformDirection(f), ForceMode.Force); }
-		public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.TransformDirection(f), mode); }
 		public void AddTorque(Vector3 t) { torque += t; }
-		public void MovePosition(Vector3 p) { position = p; }
 
 		internal void Step(float dt)
 		{

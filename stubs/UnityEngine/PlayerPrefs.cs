@@ -38,12 +38,10 @@ namespace UnityEngine
 		static T Get<T>(string key, T fallback) { object v; return Prefs.TryGetValue(key, out v) && v is T ? (T)v : fallback; }
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
-		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 		public static void Save() { File.WriteAllText(path, JsonSerializer.Serialize(Prefs)); }
 	}
 }

@@ -18,7 +18,6 @@ namespace UnityEngine
 		internal Material() { }
 		public Material(Material source) { name = source.name; props = new Dictionary<string, object>(source.props); }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return Get<Texture>("_MainTex", null); } set { SetTexture("_MainTex", value); } }
 		public void SetColor(string prop, Color c) { props[prop] = c; }
 		public Color GetColor(string prop) { return Get(prop, Color.white); }
 		public void SetTexture(string prop, Texture t) { props[prop] = t; }
@@ -34,7 +33,6 @@ namespace UnityEngine
 		Material[] mats = new Material[0];
 		bool instanced;
 		public Material sharedMaterial { get { return mats.FirstOrDefault(); } set { mats = new[] { value }; instanced = false; } }
-		public Material[] sharedMaterials { get { return mats.ToArray(); } set { mats = value.ToArray(); instanced = false; } }
 		// material(s) gives this renderer's own copies, made on first use, as Unity does
 		public Material material { get { return materials.FirstOrDefault(); } set { mats = new[] { value }; instanced = true; } }
 		public Material[] materials
@@ -58,12 +56,12 @@ namespace UnityEngine
 		public float fieldOfView = 60, orthographicSize = 5;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		/// <summary>The first enabled camera tagged "MainCamera".</summary>
-		public static Camera main { get { return Engine.Find(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); } }
+		public static Camera main { get { return Engine.Find(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera"); } }
 		// a pinhole camera of fieldOfView over the screen; z is the distance in front of the camera
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-			float f = Screen.height * 0.5f / Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			float f = Screen.height * 0.5f / (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 			return l.z == 0 ? new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0)
 				: new Vector3(Screen.width * 0.5f + l.x / l.z * f, Screen.height * 0.5f + l.y / l.z * f, l.z);
 		}

@@ -9,7 +9,7 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1280, height = 720;
-		public static bool fullScreen, showCursor = true, lockCursor;
+		public static bool fullScreen, lockCursor;
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}

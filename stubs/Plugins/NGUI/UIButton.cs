@@ -38,7 +38,7 @@ public class UIButton : MonoBehaviour
 {
 	public GameObject tweenTarget;
 	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
-	public Color disabledColor = Color.grey;
+	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f);
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 	Color defaultCol;
 	bool initDone;

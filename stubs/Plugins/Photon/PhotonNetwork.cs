@@ -25,9 +25,6 @@ public static class PhotonNetwork
 	public static bool inRoom { get { return room != null; } }
 	public static bool isMasterClient { get { return inRoom; } }
 	public static readonly PhotonPlayer player = new PhotonPlayer(-1, "");
-	public static string playerName { get { return player.name; } set { player.name = value; } }
-	public static PhotonPlayer[] playerList { get { return inRoom ? new[] { player } : new PhotonPlayer[0]; } }
-	public static PhotonPlayer[] otherPlayers { get { return new PhotonPlayer[0]; } }
 	// nothing ever comes in from the in-process server, so pausing the queue holds nothing back
 	public static bool isMessageQueueRunning = true;
 
@@ -131,12 +128,6 @@ public static class PhotonNetwork
 		return true;
 	}
 
-	public static bool JoinOrCreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
-	{
-		if (lobby.Any(r => r.name == roomName))
-			return JoinRoom(roomName);
-		return CreateRoom(roomName, roomOptions, typedLobby);
-	}
 
 	public static bool LeaveRoom()
 	{

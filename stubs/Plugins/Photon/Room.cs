@@ -43,14 +43,6 @@ public class Room : RoomInfo
 	internal Room(string name, int playerCount, int maxPlayers, IDictionary properties) : base(name, playerCount, maxPlayers, properties) { }
 
 	// merges the given properties; a null value removes the key (as PUN does)
-	public void SetCustomProperties(ExitGames.Client.Photon.Hashtable propertiesToSet)
-	{
-		foreach (KeyValuePair<object, object> p in propertiesToSet)
-			if (p.Value == null)
-				customProperties.Remove(p.Key);
-			else
-				customProperties[p.Key] = p.Value;
-	}
 }
 
 public class RoomOptions
