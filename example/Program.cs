@@ -1,6 +1,6 @@
 // The host's part (what the Unity player does): starts the web back end stand-in, registers the levels' objects,
 // loads level 0 and runs frames, reading one command a line from standard input or from the file named as argument.
-//   frames N | key K | release K | mouse N | unmouse N | axis NAME VALUE | click NAME | gui TEXT | look | quit
+//   frames N | key K | release K | mouse N | unmouse N | axis NAME VALUE | click NAME | look | quit
 // Options: --port N (the back end's port on 127.0.0.1, default 18765).
 using System;
 using System.IO;
@@ -54,7 +54,6 @@ public static class Program
 				Console.WriteLine("no active button " + rest);
 			Engine.Frame();
 			break;
-		case "gui": GUI.Click(rest); Engine.Frames(2); break;
 		case "look": Look(); break;
 		case "quit": Engine.quit = true; break;
 		default: Console.WriteLine("unknown command " + words[0]); break;
