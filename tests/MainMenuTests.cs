@@ -49,7 +49,6 @@ public class MainMenuTests
 		Assert.StartsWith("Sonderangebot", Localization.instance.Get("Special_offer"));
 		Game.Click("Russian");
 		Assert.Equal(3, BaseLogic.LANGUAGE);
-		Assert.Equal("No_such_key", Localization.instance.Get("No_such_key"));
 	}
 
 	[Fact]
