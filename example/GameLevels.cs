@@ -432,6 +432,7 @@ public static partial class Scenes
 
 	static void Car()
 	{
+		Obj("Skidmarks").AddComponent<Skidmarks>();
 		GameObject car = Obj("_VEHICLE_UAZ_01", null, 20, 1.2f, 0);
 		car.tag = "Vehicle";
 		car.AddComponent<Rigidbody>().mass = 1500;
@@ -441,6 +442,8 @@ public static partial class Scenes
 		CarSystem cs = car.AddComponent<CarSystem>();
 		cs._VEH_ID = 6;
 		cs.maxSpeed = 90;
+		cs.maxAccel = 1500;
+		cs.maxBrake = 2000;
 		cs._respawnTime = 600;
 		cs.COM = Obj("COM", car, 0, -0.3f, 0).transform;
 		cs.EXIT_POS = Obj("ExitPos", car, -1.8f, 0, 0).transform;
@@ -464,23 +467,28 @@ public static partial class Scenes
 		cs._roadWheels = Clip("car_wheels");
 		for (int i = 0; i < cs.pos_slot.Length; i++)
 			cs.pos_slot[i] = Obj("Seat" + i, car, i % 2 == 0 ? -0.4f : 0.4f, 0.2f, 0.5f - i / 2).transform;
+		GameObject wheels = Obj("Wheels", car);
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject wheel = Obj("Wheel" + i, car, i % 2 == 0 ? -0.9f : 0.9f, -0.4f, i < 2 ? 1.4f : -1.4f);
+			GameObject wheel = Obj("Wheel" + i, wheels, i % 2 == 0 ? -0.9f : 0.9f, -0.4f, i < 2 ? 1.4f : -1.4f);
 			cs.m_WheelColliders[i] = wheel.AddComponent<WheelCollider>();
 			cs.m_WheelColliders[i].radius = 0.4f;
 			cs.m_WheelMeshes[i] = Obj("WheelMesh" + i, car, wheel.transform.localPosition.x, -0.4f, wheel.transform.localPosition.z);
 			cs.m_WheelMeshes[i].AddComponent<MeshRenderer>();
 			cs.m_WheelEffects[i] = wheel.AddComponent<WheelEffects>();
+			wheel.AddComponent<FCarWheel>().wheelTransform = cs.m_WheelMeshes[i].transform;
+			WheelSystem ws = wheel.AddComponent<WheelSystem>();
+			ws._CAR = car;
+			ws._wheel = i;
 		}
 		cs.WColForward = new[] { cs.m_WheelColliders[0], cs.m_WheelColliders[1] };
 		cs.WColBack = new[] { cs.m_WheelColliders[2], cs.m_WheelColliders[3] };
 		cs.wheelsF = new[] { cs.m_WheelMeshes[0].transform, cs.m_WheelMeshes[1].transform };
 		cs.wheelsB = new[] { cs.m_WheelMeshes[2].transform, cs.m_WheelMeshes[3].transform };
 		// the driver's door: "use" on it gets in
-		GameObject door = Obj("DriverDoor", car, -1, 0.3f, 0.5f);
+		GameObject door = Obj("DriverDoor", car, -1, 0.5f, 0.5f);
 		door.tag = "Usable";
-		Box(door, new Vector3(0.2f, 1.4f, 1.2f), false);
+		Box(door, new Vector3(0.2f, 2, 1.2f), false);
 		door.AddComponent<DamageZone>().BaseVehicle = car;
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics (PhysX), kept plain: colliders are axis-aligned boxes (their bounds), a Rigidbody moves by
 // its velocity and forces each step and falls to the ground height; casts test the boxes; overlapping boxes raise the
-// trigger and collision messages. Joints, wheels and the navigation agent hold the state the game sets.
+// trigger and collision messages. Wheels on the ground pull their body by their torque, brake and steer it (plain: full
+// side grip); joints and the navigation agent hold the state the game sets.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -144,6 +145,7 @@ namespace UnityEngine
 		public bool useGravity = true, isKinematic, freezeRotation;
 		public RigidbodyInterpolation interpolation;
 		internal Vector3 force, torque, kick;
+		internal bool rolling;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
@@ -192,6 +194,8 @@ namespace UnityEngine
 				position += Vector3.up * Math.Max(ground - bottom, 0);
 				if (velocity.y < 0)
 					velocity.y = 0;
+				if (rolling)
+					return;
 				// friction on the ground slows the sliding (a plain coefficient of 0.6)
 				Vector3 slide = new Vector3(velocity.x, 0, velocity.z);
 				float slowed = Math.Max(slide.magnitude - 0.6f * -Physics.gravity.y * dt, 0);
@@ -314,7 +318,10 @@ namespace UnityEngine
 			float dt = Time.fixedDeltaTime * Time.timeScale;
 			foreach (Rigidbody r in Engine.Find(typeof(Rigidbody)).Cast<Rigidbody>().ToList())
 				if (!r.destroyed)
+				{
+					r.rolling = !r.isKinematic && WheelCollider.Drive(r, dt);
 					r.Step(dt);
+				}
 			foreach (NavMeshAgent a in Engine.Find(typeof(NavMeshAgent)).Cast<NavMeshAgent>().ToList())
 				if (a.enabled)
 					a.Walk(Time.deltaTime);
@@ -412,12 +419,58 @@ namespace UnityEngine
 			quat = transform.rotation * Quaternion.Euler(0, steerAngle, 0);
 		}
 		public bool isGrounded { get { WheelHit h; return GetGroundHit(out h); } }
+		float load, forwardSlip, sidewaysSlip;
 		public bool GetGroundHit(out WheelHit hit)
 		{
 			Bounds b = bounds;
 			float ground = Physics.GroundAt(b.center);
-			hit = new WheelHit { point = new Vector3(b.center.x, ground, b.center.z), normal = Vector3.up };
-			return b.min.y - suspensionDistance <= ground;
+			hit = new WheelHit { point = new Vector3(b.center.x, ground, b.center.z), normal = Vector3.up, force = load, forwardSlip = forwardSlip, sidewaysSlip = sidewaysSlip };
+			return enabled && b.min.y - suspensionDistance <= ground;
+		}
+
+		// the body's wheels on the ground: each pulls along its heading by motorTorque / radius (a pull off the middle turns
+		// the body, as tracks do), brakes hold it back, steered wheels turn it about the other axle; the ground's grip
+		// (the load a wheel carries) keeps the body from sliding sideways; a pull, brake or turn past the grip is slip
+		internal static bool Drive(Rigidbody r, float dt)
+		{
+			Transform t = r.transform;
+			List<WheelCollider> all = r.GetComponentsInChildren<WheelCollider>().Where(w => w.attachedRigidbody == r).ToList();
+			List<WheelCollider> wheels = all.Where(w => w.isGrounded).ToList();
+			Vector3 fwd = new Vector3(t.forward.x, 0, t.forward.z).normalized;
+			float v = Vector3.Dot(r.velocity, fwd), m = Math.Max(r.mass, 1e-7f), g = -Physics.gravity.y;
+			float pull = 0, brake = 0, twist = 0, turn = 0;
+			int steered = 0;
+			foreach (WheelCollider w in all)
+				w.rpm = v / (2 * Mathf.PI * w.radius) * 60;
+			foreach (WheelCollider w in wheels)
+			{
+				Vector3 at = t.InverseTransformPoint(w.transform.position) - r.centerOfMass;
+				float f = w.motorTorque / w.radius;
+				pull += f * Mathf.Cos(w.steerAngle * Mathf.Deg2Rad);
+				brake += Math.Abs(w.brakeTorque) / w.radius;
+				twist -= at.x * f;
+				if (w.steerAngle != 0 && Math.Abs(at.z) > 0.01f)
+				{
+					turn += v * (float)Math.Tan(w.steerAngle * Mathf.Deg2Rad) / (2 * at.z);
+					steered++;
+				}
+				w.load = m * g / wheels.Count;
+				w.forwardSlip = (f - Math.Sign(v) * Math.Abs(w.brakeTorque) / w.radius) / w.load;
+			}
+			if (wheels.Count == 0)
+				return false;
+			turn = steered > 0 ? turn / steered : 0;
+			foreach (WheelCollider w in wheels)
+				w.sidewaysSlip = v * turn / g;
+			v += pull / m * dt;
+			float stop = (brake / m + 0.5f) * dt;
+			v = Math.Abs(v) <= stop ? 0 : v - Math.Sign(v) * stop;
+			r.velocity = fwd * v + Vector3.up * r.velocity.y;
+			float spin = steered > 0 ? turn : r.angularVelocity.y + twist / m * dt;
+			float spinStop = 0.6f * g * dt;
+			spin = steered > 0 || Math.Abs(spin) > spinStop ? spin - (steered > 0 ? 0 : Math.Sign(spin) * spinStop) : 0;
+			r.angularVelocity = new Vector3(r.angularVelocity.x, spin, r.angularVelocity.z);
+			return true;
 		}
 	}
 
