@@ -1,6 +1,6 @@
 // The host's part (what the Unity player does): starts the web back end stand-in, registers the levels' objects,
 // loads level 0 and runs frames, reading one command a line from standard input or from the file named as argument.
-//   frames N | key K | release K | mouse N | unmouse N | axis NAME VALUE | click NAME | look | quit
+//   frames N | key K | release K | mouse N | unmouse N | axis NAME VALUE | click NAME | other NAME X Z | look | quit
 // Options: --port N (the back end's port on 127.0.0.1, default 18765).
 using System;
 using System.IO;
@@ -54,6 +54,10 @@ public static class Program
 				Console.WriteLine("no active button " + rest);
 			Engine.Frame();
 			break;
+		case "other":
+			string[] o = rest.Split(' ');
+			Other(o[0], float.Parse(o[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(o[2], System.Globalization.CultureInfo.InvariantCulture));
+			break;
 		case "look": Look(); break;
 		case "quit": Engine.quit = true; break;
 		default: Console.WriteLine("unknown command " + words[0]); break;
@@ -68,6 +72,16 @@ public static class Program
 			Engine.Frame();
 			System.Threading.Thread.Sleep(2);
 		}
+	}
+
+	/// <summary>Another client joins the room and his hero (Network's prefab) appears at (x, z) on his side, as his
+	/// Network would send it; his later RPCs arrive through the hero's PhotonView.RpcFrom.</summary>
+	public static GameObject Other(string name, float x, float z)
+	{
+		PhotonPlayer other = PhotonNetwork.AddRemotePlayer(name);
+		GameObject hero = PhotonNetwork.InstantiateFor(other, "HeroMaleBT", new Vector3(x, 0, z), Quaternion.identity);
+		hero.GetComponent<PhotonView>().RpcFrom(other, "SetSide", new Vector3(BaseLogic.SideReal, BaseLogic.LOCATION_ID, 0));
+		return hero;
 	}
 
 	static KeyCode Key(string name)

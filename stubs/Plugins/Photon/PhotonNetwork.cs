@@ -1,6 +1,6 @@
 // Stand-in for Photon PUN 1.x PhotonNetwork, talking to a plain in-process server instead of Photon Cloud:
-// one lobby (rooms the host adds with AddLobbyRoom, plus the rooms this client creates), this client as the
-// only connected one (player ID 1 inside a room, the master client), no latency. Operations complete at once;
+// one lobby (rooms the host adds with AddLobbyRoom, plus the rooms this client creates), this client (player ID 1
+// inside a room, the master client) and the other clients the host puts in its room (AddRemotePlayer), no latency. Operations complete at once;
 // the callbacks PUN sends (OnJoinedLobby, OnCreatedRoom, OnJoinedRoom, OnLeftRoom, ...) are sent as messages
 // (DontRequireReceiver) to every active GameObject before the call returns.
 using System;
@@ -16,7 +16,10 @@ public static class PhotonNetwork
 	const int MAX_VIEW_IDS = 1000;
 	static readonly List<Room> lobby = new List<Room>();
 	static readonly List<GameObject> instantiated = new List<GameObject>();
+	static readonly List<PhotonPlayer> others = new List<PhotonPlayer>();
 	static int lastViewSubId;
+	/// <summary>Host side: the RPCs this client sent to the other players in the room ("view method(args)").</summary>
+	public static readonly List<string> sentToOthers = new List<string>();
 
 	public static string gameVersion { get; private set; }
 	public static bool connected { get; private set; }
@@ -39,11 +42,30 @@ public static class PhotonNetwork
 		return r;
 	}
 
+	/// <summary>Another client joins this client's room, as a second player would (OnPhotonPlayerConnected goes out).</summary>
+	public static PhotonPlayer AddRemotePlayer(string name)
+	{
+		PhotonPlayer p = new PhotonPlayer(others.Count + 2, name);
+		others.Add(p);
+		room.playerCount++;
+		Debug.Log("Photon: " + name + " (player " + p.ID + ") joined the room");
+		SendCallback("OnPhotonPlayerConnected", p);
+		return p;
+	}
+
+	/// <summary>Another client's networked object, as his Instantiate makes it appear here: its views are his.</summary>
+	public static GameObject InstantiateFor(PhotonPlayer owner, string prefabName, Vector3 position, Quaternion rotation)
+	{
+		return Spawn(owner, prefabName, position, rotation);
+	}
+
 	/// <summary>Empties the lobby, disconnects, forgets the player's name and views: a fresh server for the next run or test.</summary>
 	public static void Reset()
 	{
 		lobby.Clear();
 		instantiated.Clear();
+		others.Clear();
+		sentToOthers.Clear();
 		room = null;
 		connected = insideLobby = false;
 		isMessageQueueRunning = true;
@@ -144,6 +166,17 @@ public static class PhotonNetwork
 
 	public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, int group)
 	{
+		GameObject go = Spawn(player, prefabName, position, rotation);
+		if (go != null)
+			instantiated.Add(go);
+		return go;
+	}
+
+	// ---- the server's side
+	internal static bool HasOthers { get { return inRoom && others.Count > 0; } }
+
+	static GameObject Spawn(PhotonPlayer owner, string prefabName, Vector3 position, Quaternion rotation)
+	{
 		if (!inRoom)
 		{
 			Debug.LogError("Failed to Instantiate prefab: " + prefabName + ". Client should be in a room.");
@@ -162,8 +195,8 @@ public static class PhotonNetwork
 		int[] kept = views.Select(v => v.viewID).ToArray();
 		foreach (PhotonView v in views)
 		{
-			v.viewID = player.ID * MAX_VIEW_IDS + ++lastViewSubId;
-			v.owner = player;
+			v.viewID = owner.ID * MAX_VIEW_IDS + ++lastViewSubId;
+			v.owner = owner;
 		}
 		GameObject go;
 		try
@@ -178,11 +211,8 @@ public static class PhotonNetwork
 				views[i].owner = null;
 			}
 		}
-		instantiated.Add(go);
 		return go;
 	}
-
-	// ---- the server's side
 	static bool ReadyForRoom(string op)
 	{
 		if (connected && !inRoom)
@@ -202,7 +232,8 @@ public static class PhotonNetwork
 
 	static void Leave()
 	{
-		room.playerCount--;
+		room.playerCount -= 1 + others.Count;
+		others.Clear();
 		if (room.playerCount <= 0)
 			lobby.Remove(room);
 		room = null;

@@ -1,7 +1,8 @@
 // Stand-in for Photon PUN 1.x networked objects: Photon.MonoBehaviour, PhotonView (RPC, OnPhotonSerializeView),
-// PhotonStream and PhotonMessageInfo. This client is the only one connected to the in-process server, so an RPC
-// runs here when its target includes this client (All, MasterClient, the buffered and via-server kinds) and
-// nowhere for Others / OthersBuffered; what a view serializes is written each frame and sent to nobody.
+// PhotonStream and PhotonMessageInfo. An RPC runs here when its target includes this client (All, MasterClient, the
+// buffered and via-server kinds); one whose target includes the other clients in the room (AddRemotePlayer) is
+// recorded and printed as sent to them; RpcFrom runs one that another client sent. What a view serializes is
+// written each frame and sent to nobody.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,14 +33,27 @@ public class PhotonView : Photon.MonoBehaviour
 			Debug.LogWarning("Cannot send RPCs in Lobby! RPC dropped.");
 			return;
 		}
+		parameters = parameters ?? new object[0];
+		if (target != PhotonTargets.MasterClient && PhotonNetwork.HasOthers)
+		{
+			string sent = viewID + " " + methodName + "(" + string.Join(", ", parameters) + ")";
+			PhotonNetwork.sentToOthers.Add(sent);
+			Debug.Log("Photon: RPC to the others: " + sent);
+		}
 		if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered)
 			return;
-		ExecuteRpc(methodName, parameters ?? new object[0]);
+		ExecuteRpc(methodName, parameters, PhotonNetwork.player);
 	}
 
-	void ExecuteRpc(string methodName, object[] args)
+	/// <summary>Host side: an RPC another client in the room sent on this view arrives here.</summary>
+	public void RpcFrom(PhotonPlayer sender, string methodName, params object[] parameters)
 	{
-		PhotonMessageInfo info = new PhotonMessageInfo(PhotonNetwork.player, Time.time);
+		ExecuteRpc(methodName, parameters, sender);
+	}
+
+	void ExecuteRpc(string methodName, object[] args, PhotonPlayer sender)
+	{
+		PhotonMessageInfo info = new PhotonMessageInfo(sender, Time.time);
 		bool found = false;
 		foreach (UnityEngine.MonoBehaviour b in GetComponents<UnityEngine.MonoBehaviour>())
 		{
