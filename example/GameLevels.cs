@@ -430,65 +430,10 @@ public static partial class Scenes
 		ai.baseModel = Obj("boar", boar).AddComponent<MeshRenderer>();
 	}
 
+	// the UAZ (its prefab, also the one HeroBase brings back as the player's own car)
 	static void Car()
 	{
 		Obj("Skidmarks").AddComponent<Skidmarks>();
-		GameObject car = Obj("_VEHICLE_UAZ_01", null, 20, 1.2f, 0);
-		car.tag = "Vehicle";
-		car.AddComponent<Rigidbody>().mass = 1500;
-		Box(car, new Vector3(2, 1.2f, 4), false);
-		car.AddComponent<AudioSource>().loop = true;
-		car.AddComponent<PhotonView>();
-		CarSystem cs = car.AddComponent<CarSystem>();
-		cs._VEH_ID = 6;
-		cs.maxSpeed = 90;
-		cs.maxAccel = 1500;
-		cs.maxBrake = 2000;
-		cs._respawnTime = 600;
-		cs.COM = Obj("COM", car, 0, -0.3f, 0).transform;
-		cs.EXIT_POS = Obj("ExitPos", car, -1.8f, 0, 0).transform;
-		cs.base_model = Obj("Body", car).AddComponent<MeshRenderer>();
-		cs.base_model.materials = new[] { Resources.Load<Material>("uaz"), Resources.Load<Material>("uaz"), Resources.Load<Material>("uaz") };
-		cs.base_material = Resources.Load<Material>("uaz");
-		cs.fars_material = Resources.Load<Material>("uaz_lights");
-		cs.stopaki_material = Resources.Load<Material>("uaz_brakes");
-		cs.fars_light = Obj("Headlights", car, 0, 0, 2).AddComponent<Light>();
-		cs.fars_light.enabled = false;
-		cs.lensFlares = new LensFlare[4];
-		for (int i = 0; i < 4; i++)
-			cs.lensFlares[i] = Obj("Flare" + i, car, i % 2 == 0 ? -0.7f : 0.7f, 0, i < 2 ? 2 : -2).AddComponent<LensFlare>();
-		cs.smoke_small = Obj("SmokeSmall", car, 0.5f, -0.4f, -2).AddComponent<ParticleSystem>();
-		cs.smoke_gaz = Obj("SmokeGas", car, 0.5f, -0.4f, -2).AddComponent<ParticleSystem>();
-		cs._signal = Obj("Signal", car);
-		cs._signal.AddComponent<AudioSource>();
-		cs._signalSnd = Clip("car_horn");
-		cs._gearNew = Clip("car_gear");
-		cs._carDoor = Clip("car_door");
-		cs._roadWheels = Clip("car_wheels");
-		for (int i = 0; i < cs.pos_slot.Length; i++)
-			cs.pos_slot[i] = Obj("Seat" + i, car, i % 2 == 0 ? -0.4f : 0.4f, 0.2f, 0.5f - i / 2).transform;
-		GameObject wheels = Obj("Wheels", car);
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject wheel = Obj("Wheel" + i, wheels, i % 2 == 0 ? -0.9f : 0.9f, -0.4f, i < 2 ? 1.4f : -1.4f);
-			cs.m_WheelColliders[i] = wheel.AddComponent<WheelCollider>();
-			cs.m_WheelColliders[i].radius = 0.4f;
-			cs.m_WheelMeshes[i] = Obj("WheelMesh" + i, car, wheel.transform.localPosition.x, -0.4f, wheel.transform.localPosition.z);
-			cs.m_WheelMeshes[i].AddComponent<MeshRenderer>();
-			cs.m_WheelEffects[i] = wheel.AddComponent<WheelEffects>();
-			wheel.AddComponent<FCarWheel>().wheelTransform = cs.m_WheelMeshes[i].transform;
-			WheelSystem ws = wheel.AddComponent<WheelSystem>();
-			ws._CAR = car;
-			ws._wheel = i;
-		}
-		cs.WColForward = new[] { cs.m_WheelColliders[0], cs.m_WheelColliders[1] };
-		cs.WColBack = new[] { cs.m_WheelColliders[2], cs.m_WheelColliders[3] };
-		cs.wheelsF = new[] { cs.m_WheelMeshes[0].transform, cs.m_WheelMeshes[1].transform };
-		cs.wheelsB = new[] { cs.m_WheelMeshes[2].transform, cs.m_WheelMeshes[3].transform };
-		// the driver's door: "use" on it gets in
-		GameObject door = Obj("DriverDoor", car, -1, 0.5f, 0.5f);
-		door.tag = "Usable";
-		Box(door, new Vector3(0.2f, 2, 1.2f), false);
-		door.AddComponent<DamageZone>().BaseVehicle = car;
+		Object.Instantiate(Resources.Load("_VEHICLE_UAZ"), new Vector3(20, 1.2f, 0), Quaternion.identity).name = "_VEHICLE_UAZ_01";
 	}
 }
