@@ -21,11 +21,6 @@ public class VehicleTests
 	{
 		Player.position = at - new Vector3(0, 0.9f, 1.5f);
 		Engine.Frames(2);
-		RaycastHit h;
-		bool hit = Physics.Raycast(BaseLogic._mainCamera.transform.position, BaseLogic._mainCamera.transform.forward, out h, 3f, BaseLogic.layerSet);
-		System.Console.WriteLine("cam " + BaseLogic._mainCamera.transform.position + " fwd " + BaseLogic._mainCamera.transform.forward + " hit " + hit + " " + (hit ? h.collider.name + " " + h.distance : "") + " at " + at);
-		FPSRigidBodyWalker w = BaseLogic._player.GetComponent<FPSRigidBodyWalker>();
-		System.Console.WriteLine("t " + Time.time + " canRun " + w.canRun + " stop " + w.sprintStopTime + " ctl " + BaseLogic._control + " reload " + BaseLogic._player.GetComponent<Ironsights>().reloading + " sw " + BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().switching);
 		Input.Set(KeyCode.E, true);
 		Engine.Frame();
 		Input.Set(KeyCode.E, false);
@@ -68,5 +63,107 @@ public class VehicleTests
 		System.Console.WriteLine("player at " + Player.position + " exit " + car.EXIT_POS.position);
 		System.Console.WriteLine(string.Join("\n", Engine.errors));
 		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void ProbeTank()
+	{
+		Spawn();
+		TrackSystem tank = GameObject.Find("_VEHICLE_T40_01").GetComponent<TrackSystem>();
+		Use(tank.transform.Find("Hatch").position);
+		Engine.Frames(60);
+		System.Console.WriteLine("tank control " + tank._control + " at " + tank.transform.position + " parent " + Player.parent.name);
+		Vector3 start = tank.transform.position;
+		Input.SetAxis("Vertical", 1);
+		Engine.Frames(150);
+		System.Console.WriteLine("tank at " + tank.transform.position + " speed " + tank.speedcar);
+		Input.SetAxis("Vertical", 0);
+		Input.SetAxis("Horizontal", 1);
+		Engine.Frames(100);
+		System.Console.WriteLine("tank at " + tank.transform.position + " rot " + tank.transform.eulerAngles + " speed " + tank.speedcar);
+		Input.SetAxis("Horizontal", 0);
+		Engine.Frames(100);
+		System.Console.WriteLine("tank at " + tank.transform.position + " rot " + tank.transform.eulerAngles + " speed " + tank.speedcar);
+		System.Console.WriteLine(string.Join("\n", Engine.errors));
+	}
+
+	[Fact]
+	public void ProbeHeli()
+	{
+		Spawn();
+		HeliSystem heli = GameObject.Find("_VEHICLE_MI8_01").GetComponent<HeliSystem>();
+		Use(heli.transform.Find("Door").position);
+		Engine.Frames(60);
+		System.Console.WriteLine("heli control " + heli._control + " at " + heli.transform.position);
+		heli.FUEL = 50; heli.detail_accuma = true; heli.thrustInput = 0.3f;
+		heli.SendMessage("SetEngine");
+		Input.Set(KeyCode.LeftShift, true);
+		Engine.Frames(600);
+		System.Console.WriteLine("heli at " + heli.transform.position + " thrust " + heli.thrustInput);
+		Input.Set(KeyCode.LeftShift, false);
+		Input.SetAxis("Vertical", 0.5f);
+		Engine.Frames(100);
+		System.Console.WriteLine("heli at " + heli.transform.position + " rot " + heli.transform.eulerAngles);
+		Input.SetAxis("Vertical", 0);
+		Input.SetAxis("Horizontal", 1);
+		Engine.Frames(100);
+		System.Console.WriteLine("heli at " + heli.transform.position + " rot " + heli.transform.eulerAngles);
+		Input.SetAxis("Horizontal", 0);
+		Input.Set(KeyCode.Mouse0, true);
+		Engine.Frame();
+		Input.Set(KeyCode.Mouse0, false);
+		Engine.Frame();
+		System.Console.WriteLine("rockets " + GameObject.FindObjectsOfType<Ballistic>().Length + " expl " + GameObject.FindObjectsOfType<Explosion>().Length);
+		Engine.Frames(10);
+		System.Console.WriteLine("rockets " + GameObject.FindObjectsOfType<Ballistic>().Length + " expl " + GameObject.FindObjectsOfType<Explosion>().Length + " hp " + heli.hitPoints);
+		System.Console.WriteLine(string.Join("\n", Engine.errors));
+	}
+
+	[Fact]
+	public void ProbeMortar()
+	{
+		Spawn();
+		MortarSystem mortar = GameObject.Find("_STATIC_GUN_MORTAR_01").GetComponent<MortarSystem>();
+		Use(mortar.transform.Find("Body").position);
+		Engine.Frames(20);
+		System.Console.WriteLine("mortar control " + mortar._control + " hero parent " + Network.PLAYER.transform.parent.name + " label " + Game.Text("CHAT_LABEL"));
+		BaseLogic._player.SendMessage("ShowInventory");
+		BaseLogic.AddItem(102, 100);
+		BaseLogic.AddItem(102, 100);
+		int slot = System.Array.IndexOf(BaseLogic.PLAYER_SLOT_REAL, 102);
+		System.Console.WriteLine("slot " + slot + " count " + BaseLogic.PLAYER_SLOT_COUNT_REAL[slot]);
+		Game.Click("Slot" + slot);
+		Game.Click("Use");
+		Engine.Frames(20);
+		Game.Click("Slot" + (slot + 1));
+		Game.Click("Use");
+		System.Console.WriteLine("ammo " + mortar.ammo + " label " + Game.Text("CHAT_LABEL") + " count " + BaseLogic.PLAYER_SLOT_COUNT_REAL[slot] + " mortarbtn " + GameObject.Find("Mortar"));
+		Game.Click("Close");
+		Engine.Frames(20);
+		Quaternion r = mortar._stvol.rotation;
+		Input.Set(KeyCode.W, true);
+		Input.Set(KeyCode.D, true);
+		Engine.Frames(50);
+		Input.Set(KeyCode.W, false);
+		Input.Set(KeyCode.D, false);
+		System.Console.WriteLine("barrel " + mortar._stvol.eulerAngles + " base " + mortar.baseMortat.eulerAngles);
+		Input.Set(KeyCode.Mouse0, true);
+		Engine.Frame();
+		Input.Set(KeyCode.Mouse0, false);
+		Engine.Frame();
+		System.Console.WriteLine("ammo " + mortar.ammo + " shells " + GameObject.FindObjectsOfType<Ballistic>().Length);
+		Engine.Frames(300);
+		System.Console.WriteLine("shells " + GameObject.FindObjectsOfType<Ballistic>().Length + " expl " + GameObject.FindObjectsOfType<Explosion>().Length);
+		BaseLogic._player.SendMessage("ShowInventory");
+		System.Console.WriteLine("mortarbtn " + GameObject.Find("Mortar"));
+		Engine.Frames(300);
+		Game.Click("Mortar");
+		Engine.Frames(5);
+		System.Console.WriteLine("mortar gone " + (mortar == null) + " backpack " + BaseLogic._backpack + " player parent " + Player.parent.name + " hero parent " + Network.PLAYER.transform.parent.name + " walker " + Player.GetComponent<FPSRigidBodyWalker>().enabled);
+		BaseLogic._player.SendMessage("ShowInventory");
+		Engine.Frames(300);
+		Game.Click("Mortar");
+		System.Console.WriteLine("mortars " + string.Join(",", GameObject.FindObjectsOfType<MortarSystem>().Select(m => m.name + m.transform.position)) + " backpack " + BaseLogic._backpack);
+		System.Console.WriteLine(string.Join("\n", Engine.errors));
 	}
 }

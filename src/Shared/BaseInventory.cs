@@ -191,7 +191,7 @@ public class BaseInventory : MonoBehaviour
     {
       this.SERVER_NAME.text = "Survival: Postapocalypse Now, " + string.Format(Localization.instance.Get("Server_Online"), (object) PhotonNetwork.room.name, (object) PhotonNetwork.room.playerCount, (object) PhotonNetwork.room.maxPlayers) + ", Ping: " + (object) PhotonNetwork.GetPing();
     }
-    this._BUTTON_MORTAR.SetActive(false);
+    this._BUTTON_MORTAR.SetActive(BaseLogic._backpack == 15 || (UnityEngine.Object) Network.PLAYER != (UnityEngine.Object) null && (UnityEngine.Object) Network.PLAYER.GetComponent<HeroBase>().VEHICLE != (UnityEngine.Object) null && (UnityEngine.Object) Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>() != (UnityEngine.Object) null);
     this.SetBackPack();
     if ((UnityEngine.Object) BaseLogic._playerWeapon != (UnityEngine.Object) null && (double) BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().meleeSwingDelay == 0.0 && BaseLogic._weaponSlot1_real > 0)
     {

@@ -199,8 +199,12 @@ namespace UnityEngine
 		// ---- destruction
 		internal static void Destroy(Object obj, float t)
 		{
-			if (!doomed.Any(d => d.Key == (object)obj))
+			// as in Unity, the earliest of an object's Destroy calls is the one that counts
+			if (!doomed.Any(d => d.Key == (object)obj && d.Value <= Time.time + t))
+			{
+				doomed.RemoveAll(d => d.Key == (object)obj);
 				doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+			}
 		}
 
 		internal static void DestroyNow(Object obj)

@@ -146,6 +146,7 @@ namespace UnityEngine
 		public RigidbodyInterpolation interpolation;
 		internal Vector3 force, torque, kick;
 		internal bool rolling;
+		internal Vector3 impact;	// the velocity the step moved by, before the ground stopped it: what a collision meets
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
@@ -172,6 +173,7 @@ namespace UnityEngine
 		{
 			Vector3 f = force, tq = torque, k = kick;
 			force = torque = kick = Vector3.zero;
+			impact = Vector3.zero;
 			if (isKinematic)
 				return;
 			velocity += k + f / Math.Max(mass, 1e-7f) * dt;
@@ -179,6 +181,7 @@ namespace UnityEngine
 				velocity += Physics.gravity * dt;
 			velocity *= 1 / (1 + drag * dt);
 			position += velocity * dt;
+			impact = velocity;
 			if (!freezeRotation)
 			{
 				angularVelocity = (angularVelocity + tq / Math.Max(mass, 1e-7f) * dt) * (1 / (1 + angularDrag * dt));
@@ -353,7 +356,7 @@ namespace UnityEngine
 				else if (!was)
 				{
 					Rigidbody ra = p.Key.attachedRigidbody, rb = p.Value.attachedRigidbody;
-					Vector3 rel = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
+					Vector3 rel = (ra != null ? ra.impact : Vector3.zero) - (rb != null ? rb.impact : Vector3.zero);
 					Send(p.Key, p.Value, "OnCollisionEnter", -rel);
 					Send(p.Value, p.Key, "OnCollisionEnter", rel);
 				}

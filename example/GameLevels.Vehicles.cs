@@ -1,0 +1,30 @@
+// The survival start's vehicles (their prefabs, src/Resources): a T40 tank to the west of the spawn row, a Mi-8 at the
+// east and one parked beside it (no pilot: HeliPropeller idles its rotors), a static mortar to the south-west; the
+// vehicle list (AllVehicles, by _VEH_ID) the tank comes back from when destroyed. The UAZ is the level's Car().
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void Vehicles()
+	{
+		AllVehicles all = Obj("_ALL_VEHICLES").AddComponent<AllVehicles>();
+		all._VEHICLES = new GameObject[7];
+		all._VEHICLES[3] = Resources.Load<GameObject>("_VEHICLE_MI8");
+		all._VEHICLES[4] = Resources.Load<GameObject>("_VEHICLE_T40");
+		all._VEHICLES[6] = Resources.Load<GameObject>("_VEHICLE_UAZ");
+
+		Vehicle(all._VEHICLES[4], "_VEHICLE_T40_01", -18, 1.2f, -6).GetComponent<TrackSystem>().StandartPrefab = all.gameObject;
+		Vehicle(all._VEHICLES[3], "_VEHICLE_MI8_01", 16, 1.5f, -14);
+		GameObject parked = Vehicle(all._VEHICLES[3], "_VEHICLE_MI8_02", 28, 1.5f, -14);
+		parked.GetComponent<HeliSystem>().enabled = false;
+		parked.GetComponent<HeliPropeller>().rotorPitch = 0.3f;
+		Vehicle(Resources.Load<GameObject>("_STATIC_GUN_MORTAR"), "_STATIC_GUN_MORTAR_01", -14, 0.85f, -16);
+	}
+
+	static GameObject Vehicle(GameObject prefab, string name, float x, float y, float z)
+	{
+		GameObject v = (GameObject)Object.Instantiate(prefab, new Vector3(x, y, z), Quaternion.identity);
+		v.name = name;
+		return v;
+	}
+}
