@@ -1,3 +1,5 @@
+// The vehicles of the survival start (example/GameLevels.Vehicles.cs and the level's car): one test a job through the
+// game's own code (the use key at a door, the axes, the inventory's buttons), then the seat rules and the thresholds.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -6,9 +8,10 @@ public class VehicleTests
 {
 	static Transform Player { get { return BaseLogic._player.transform; } }
 
-	static void Spawn()
+	// the survival map, the hero respawned and the inventory closed (the button waits out its 0.3 s), the walker awake
+	static void Spawn(System.Action settings = null)
 	{
-		Game.Start(1);
+		Game.Start(1, settings);
 		Assert.True(Game.Until(() => Network.PLAYER != null));
 		Game.Click("Respawn");
 		Engine.Frames(20);
@@ -21,149 +24,377 @@ public class VehicleTests
 	{
 		Player.position = at - new Vector3(0, 0.9f, 1.5f);
 		Engine.Frames(2);
-		Input.Set(KeyCode.E, true);
+		Key(KeyCode.E);
+	}
+
+	static void Key(KeyCode key)
+	{
+		Input.Set(key, true);
 		Engine.Frame();
-		Input.Set(KeyCode.E, false);
+		Input.Set(key, false);
+		Engine.Frame();
+	}
+
+	static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	// the inventory opened, the item put in a slot (as a pickup does), picked and used
+	static void UseItem(int id)
+	{
+		BaseLogic._player.SendMessage("ShowInventory");
+		BaseLogic.AddItem(id, 100);
+		int slot = System.Array.IndexOf(BaseLogic.PLAYER_SLOT_REAL, id);
+		if (slot != BaseLogic.PLAYER_ACTIVE_SLOT_REAL)
+			Game.Click("Slot" + slot);
+		Game.Click("Use");
+		Game.Click("Close");
+		Engine.Frames(20);
+	}
+
+	static CarSystem EnterCar()
+	{
+		CarSystem car = Find<CarSystem>("_VEHICLE_UAZ_01");
+		Use(car.transform.Find("DriverDoor").position);
+		Engine.Frames(60);
+		return car;
 	}
 
 	[Fact]
-	public void ECarDrivesWithTheAxesAndGetsOutAtTheExit()
+	public void TheCarIsEnteredAtItsDoorDrivenWithTheAxesAndLeftAtItsExit()
 	{
 		Spawn();
-		CarSystem car = GameObject.Find("_VEHICLE_UAZ_01").GetComponent<CarSystem>();
-		Use(car.transform.Find("DriverDoor").position);
-		System.Console.WriteLine("control " + car._control + " slot0 " + car.allow_slot[0] + " walker " + BaseLogic._player.GetComponent<FPSRigidBodyWalker>().inputY+ " errors " + string.Join("\n", Engine.errors));
-		Engine.Frames(60);
-		System.Console.WriteLine("control " + car._control + " slot0 " + car.allow_slot[0] + " errors " + string.Join("\n", Engine.errors));
+		CarSystem car = EnterCar();
 		Assert.True(car._control);
-		Assert.Equal(car.transform, Network.PLAYER.transform.parent);
+		Assert.True(car.allow_slot[0]);
 		Assert.Equal(car.transform, Player.parent);
+		Assert.Equal(car.transform, Network.PLAYER.transform.parent);
 		Assert.True(Camera.main.GetComponent<MouseOrb>().enabled);
+		Assert.Equal(car.transform, Camera.main.GetComponent<MouseOrb>().target);
 		car.FUEL = 50;
-		car.detail_accuma = true;
 		car.SendMessage("SetEngine");
 		Vector3 start = car.transform.position;
 		Input.SetAxis("Vertical", 1);
 		Engine.Frames(150);
-		System.Console.WriteLine("car at " + car.transform.position + " speed " + car.speedcar);
+		Assert.InRange(car.transform.position.z - start.z, 10, 40);
 		Input.SetAxis("Horizontal", 1);
 		Engine.Frames(100);
-		System.Console.WriteLine("car at " + car.transform.position + " rot " + car.transform.eulerAngles + " speed " + car.speedcar);
 		Input.SetAxis("Vertical", 0);
 		Input.SetAxis("Horizontal", 0);
+		Assert.InRange(car.transform.eulerAngles.y, 20, 120);
 		Input.Set(KeyCode.Space, true);
 		Engine.Frames(150);
 		Input.Set(KeyCode.Space, false);
-		System.Console.WriteLine("car at " + car.transform.position + " rot " + car.transform.eulerAngles + " speed " + car.speedcar);
-		Input.Set(KeyCode.E, true);
-		Engine.Frame();
-		Input.Set(KeyCode.E, false);
+		Assert.Equal(0, car.speedcar, 1);
+		Key(KeyCode.E);
 		Engine.Frames(50);
 		Assert.False(car._control);
-		System.Console.WriteLine("player at " + Player.position + " exit " + car.EXIT_POS.position);
-		System.Console.WriteLine(string.Join("\n", Engine.errors));
+		Assert.Equal(car.EXIT_POS.position.x, Player.position.x, 1);
+		Assert.Equal(car.EXIT_POS.position.z, Player.position.z, 1);
+		Assert.Equal(BaseLogic._player.transform, Network.PLAYER.transform.parent);
+		Assert.True(Player.GetComponent<FPSRigidBodyWalker>().enabled);
 		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
-	public void ProbeTank()
+	public void ABatteryGasolineAndTheStarterFromTheInventoryRunTheCarItsLightsAndHorn()
 	{
 		Spawn();
-		TrackSystem tank = GameObject.Find("_VEHICLE_T40_01").GetComponent<TrackSystem>();
+		CarSystem car = EnterCar();
+		Key(KeyCode.L);
+		Assert.False(car.fars_light.enabled);
+		UseItem(76);
+		Assert.True(car.detail_accuma);
+		UseItem(78);
+		Assert.False(car.engine_start);
+		UseItem(77);
+		Assert.Equal(100, car.FUEL);
+		UseItem(78);
+		Assert.True(car.engine_start);
+		Key(KeyCode.L);
+		Assert.True(car.fars_light.enabled);
+		Engine.Frames(60);
+		Key(KeyCode.Mouse0);
+		Assert.True(car._signal.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal("car_horn", car._signal.GetComponent<AudioSource>().clip.name);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void AShotWheelSlowsTheSteeringUntilRepairedAndHardBrakingLeavesSkidMarks()
+	{
+		Spawn();
+		CarSystem car = EnterCar();
+		GameObject wheel = car.transform.Find("Wheels/Wheel0").gameObject;
+		wheel.SendMessage("DeadWheel");
+		Assert.True(car.WDead[0]);
+		Assert.True(wheel.GetComponent<FCarWheel>().damaged);
+		Assert.Equal(0.25f, wheel.GetComponent<WheelCollider>().radius);
+		wheel.SendMessage("RepairWheel");
+		Assert.False(car.WDead[0]);
+		Assert.False(wheel.GetComponent<FCarWheel>().damaged);
+		car.FUEL = 50;
+		car.SendMessage("SetEngine");
+		Input.SetAxis("Vertical", 1);
+		Engine.Frames(100);
+		Input.SetAxis("Vertical", 0);
+		Assert.Equal(-1, Skid(wheel));
+		Input.Set(KeyCode.Space, true);
+		Engine.Frames(5);
+		Assert.NotEqual(-1, Skid(wheel));
+		Input.Set(KeyCode.Space, false);
+		Assert.True(car.smoke_small.isPlaying);
+		Assert.Empty(Engine.errors);
+	}
+
+	static int Skid(GameObject wheel)
+	{
+		return (int)typeof(FCarWheel).GetField("lastSkidmark", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(wheel.GetComponent<FCarWheel>());
+	}
+
+	[Fact]
+	public void AtAThousandHitPointsTheCarBlowsUpEightSecondsLaterAndThrowsTheDriverOut()
+	{
+		Spawn();
+		CarSystem car = EnterCar();
+		car.SendMessage("ApplyDamage", 1499);
+		Engine.Frames(450);
+		Assert.True(car.enabled);
+		car.SendMessage("ApplyDamage", 1);
+		Engine.Frames(380);
+		Assert.True(car._control);
+		Engine.Frames(50);
+		Assert.False(car.enabled);
+		Assert.False(car._control);
+		Assert.Equal(BaseLogic._player.transform, Network.PLAYER.transform.parent);
+		Assert.Single(Object.FindObjectsOfType<Explosion>());
+		Assert.True(FPSPlayer.hitPointsReal < 100);
+	}
+
+	[Fact]
+	public void ThePlayersOwnCarComesBackWithItsFuelAndHimAtTheWheel()
+	{
+		Spawn(() => { BaseLogic._playerVehicleId = 6; BaseLogic._playerVehicleFuel = 40; });
+		CarSystem car = Object.FindObjectsOfType<CarSystem>().Single(c => c.name.StartsWith("_Vehicle_owner_"));
+		Assert.EndsWith("_id_6", car.name);
+		Assert.Equal(40, car.FUEL);
+		Assert.True(car.detail_accuma);
+		Assert.True(car.engine_start);
+		Assert.True(car._control);
+		Assert.Equal(car.transform, Network.PLAYER.transform.parent);
+		Assert.Equal(6, BaseLogic._playerVehicleId);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TheTankDrivesOnItsTracksAndItsGunnerTurnsTheTurretAndFiresShellsAndRockets()
+	{
+		Spawn();
+		TrackSystem tank = Find<TrackSystem>("_VEHICLE_T40_01");
 		Use(tank.transform.Find("Hatch").position);
 		Engine.Frames(60);
-		System.Console.WriteLine("tank control " + tank._control + " at " + tank.transform.position + " parent " + Player.parent.name);
+		Assert.True(tank._control);
 		Vector3 start = tank.transform.position;
 		Input.SetAxis("Vertical", 1);
-		Engine.Frames(150);
-		System.Console.WriteLine("tank at " + tank.transform.position + " speed " + tank.speedcar);
+		Engine.Frames(100);
 		Input.SetAxis("Vertical", 0);
+		Assert.InRange(tank.transform.position.z - start.z, 3, 30);
 		Input.SetAxis("Horizontal", 1);
-		Engine.Frames(100);
-		System.Console.WriteLine("tank at " + tank.transform.position + " rot " + tank.transform.eulerAngles + " speed " + tank.speedcar);
+		Engine.Frames(50);
 		Input.SetAxis("Horizontal", 0);
+		Assert.InRange(tank.transform.eulerAngles.y, 5, 180);
 		Engine.Frames(100);
-		System.Console.WriteLine("tank at " + tank.transform.position + " rot " + tank.transform.eulerAngles + " speed " + tank.speedcar);
-		System.Console.WriteLine(string.Join("\n", Engine.errors));
-	}
+		Key(KeyCode.E);
+		Engine.Frames(300);
+		Assert.False(tank._control);
 
-	[Fact]
-	public void ProbeHeli()
-	{
-		Spawn();
-		HeliSystem heli = GameObject.Find("_VEHICLE_MI8_01").GetComponent<HeliSystem>();
-		Use(heli.transform.Find("Door").position);
+		// another player takes the driver's seat: the next one in is the gunner
+		GameObject driver = Program.Other("Driver", tank.transform.position.x, tank.transform.position.z);
+		driver.GetComponent<PhotonView>().RpcFrom(driver.GetComponent<PhotonView>().owner, "InCar", tank.name + "\n0\n4");
+		Use(tank.transform.Find("Hatch").position);
 		Engine.Frames(60);
-		System.Console.WriteLine("heli control " + heli._control + " at " + heli.transform.position);
-		heli.FUEL = 50; heli.detail_accuma = true; heli.thrustInput = 0.3f;
-		heli.SendMessage("SetEngine");
-		Input.Set(KeyCode.LeftShift, true);
-		Engine.Frames(600);
-		System.Console.WriteLine("heli at " + heli.transform.position + " thrust " + heli.thrustInput);
-		Input.Set(KeyCode.LeftShift, false);
-		Input.SetAxis("Vertical", 0.5f);
-		Engine.Frames(100);
-		System.Console.WriteLine("heli at " + heli.transform.position + " rot " + heli.transform.eulerAngles);
-		Input.SetAxis("Vertical", 0);
-		Input.SetAxis("Horizontal", 1);
-		Engine.Frames(100);
-		System.Console.WriteLine("heli at " + heli.transform.position + " rot " + heli.transform.eulerAngles);
-		Input.SetAxis("Horizontal", 0);
-		Input.Set(KeyCode.Mouse0, true);
-		Engine.Frame();
-		Input.Set(KeyCode.Mouse0, false);
-		Engine.Frame();
-		System.Console.WriteLine("rockets " + GameObject.FindObjectsOfType<Ballistic>().Length + " expl " + GameObject.FindObjectsOfType<Explosion>().Length);
-		Engine.Frames(10);
-		System.Console.WriteLine("rockets " + GameObject.FindObjectsOfType<Ballistic>().Length + " expl " + GameObject.FindObjectsOfType<Explosion>().Length + " hp " + heli.hitPoints);
-		System.Console.WriteLine(string.Join("\n", Engine.errors));
-	}
-
-	[Fact]
-	public void ProbeMortar()
-	{
-		Spawn();
-		MortarSystem mortar = GameObject.Find("_STATIC_GUN_MORTAR_01").GetComponent<MortarSystem>();
-		Use(mortar.transform.Find("Body").position);
-		Engine.Frames(20);
-		System.Console.WriteLine("mortar control " + mortar._control + " hero parent " + Network.PLAYER.transform.parent.name + " label " + Game.Text("CHAT_LABEL"));
-		BaseLogic._player.SendMessage("ShowInventory");
-		BaseLogic.AddItem(102, 100);
-		BaseLogic.AddItem(102, 100);
-		int slot = System.Array.IndexOf(BaseLogic.PLAYER_SLOT_REAL, 102);
-		System.Console.WriteLine("slot " + slot + " count " + BaseLogic.PLAYER_SLOT_COUNT_REAL[slot]);
-		Game.Click("Slot" + slot);
-		Game.Click("Use");
-		Engine.Frames(20);
-		Game.Click("Slot" + (slot + 1));
-		Game.Click("Use");
-		System.Console.WriteLine("ammo " + mortar.ammo + " label " + Game.Text("CHAT_LABEL") + " count " + BaseLogic.PLAYER_SLOT_COUNT_REAL[slot] + " mortarbtn " + GameObject.Find("Mortar"));
-		Game.Click("Close");
-		Engine.Frames(20);
-		Quaternion r = mortar._stvol.rotation;
-		Input.Set(KeyCode.W, true);
+		Assert.True(tank._GunControl);
+		Quaternion turret = tank._TURRET.transform.localRotation;
 		Input.Set(KeyCode.D, true);
 		Engine.Frames(50);
-		Input.Set(KeyCode.W, false);
 		Input.Set(KeyCode.D, false);
-		System.Console.WriteLine("barrel " + mortar._stvol.eulerAngles + " base " + mortar.baseMortat.eulerAngles);
+		Assert.Equal(5, Quaternion.Angle(turret, tank._TURRET.transform.localRotation), 0);
 		Input.Set(KeyCode.Mouse0, true);
 		Engine.Frame();
 		Input.Set(KeyCode.Mouse0, false);
+		Assert.Single(Object.FindObjectsOfType<Ballistic>(), b => b.name.StartsWith("_TANK_SHELL"));
+		Input.Set(KeyCode.Mouse1, true);
 		Engine.Frame();
-		System.Console.WriteLine("ammo " + mortar.ammo + " shells " + GameObject.FindObjectsOfType<Ballistic>().Length);
-		Engine.Frames(300);
-		System.Console.WriteLine("shells " + GameObject.FindObjectsOfType<Ballistic>().Length + " expl " + GameObject.FindObjectsOfType<Explosion>().Length);
+		Input.Set(KeyCode.Mouse1, false);
+		Assert.Single(Object.FindObjectsOfType<Ballistic>(), b => b.name.StartsWith("_ROCKET"));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void ADestroyedTankComesBackAtItsPlaceFromTheVehicleList()
+	{
+		Spawn();
+		TrackSystem tank = Find<TrackSystem>("_VEHICLE_T40_01");
+		Vector3 place = tank.transform.position;
+		Use(tank.transform.Find("Hatch").position);
+		Engine.Frames(60);
+		tank.SendMessage("ApplyDamage", 4000);
+		Engine.Frames(450);
+		Assert.Equal("DESTROY_VEH", tank.name);
+		Assert.False(tank._control);
+		TrackSystem again = Find<TrackSystem>("_VEHICLE_T40_01");
+		Assert.NotSame(tank, again);
+		Assert.Equal(5000, again.hitPoints);
+		Assert.Equal(place.x, again.transform.position.x, 1);
+		Assert.Equal(place.z, again.transform.position.z, 1);
+		Engine.Frames(3000);
+		Assert.True(tank == null);
+	}
+
+	[Fact]
+	public void TheHelicopterLiftsOnItsFuelPitchesYawsFiresRocketsAndCrashes()
+	{
+		Spawn();
+		HeliSystem heli = Find<HeliSystem>("_VEHICLE_MI8_01");
+		Use(heli.transform.Find("Door").position);
+		Engine.Frames(60);
+		Assert.True(heli._control);
+		UseItem(76);
+		UseItem(77);
+		UseItem(78);
+		Assert.True(heli.engine_start);
+		Input.Set(KeyCode.LeftShift, true);
+		Engine.Frames(600);
+		Input.Set(KeyCode.LeftShift, false);
+		Assert.InRange(heli.transform.position.y, 3, 30);
+		Vector3 at = heli.transform.position;
+		Input.SetAxis("Vertical", 0.5f);
+		Engine.Frames(100);
+		Input.SetAxis("Vertical", 0);
+		Assert.InRange(heli.transform.position.z - at.z, 2, 30);
+		Input.SetAxis("Horizontal", 1);
+		Engine.Frames(50);
+		Input.SetAxis("Horizontal", 0);
+		Assert.InRange(heli.transform.eulerAngles.y, 5, 180);
+		Key(KeyCode.Mouse0);
+		Assert.Single(Object.FindObjectsOfType<Explosion>().Concat<Component>(Object.FindObjectsOfType<Ballistic>()));
+
+		// the engine stops at 0 fuel: the helicopter falls and breaks
+		heli.transform.position += Vector3.up * 30;
+		heli.FUEL = 0;
+		Assert.True(Game.Until(() => !heli.enabled, 400));
+		Assert.False(heli._control);
+		Assert.Equal(BaseLogic._player.transform, Network.PLAYER.transform.parent);
+	}
+
+	[Fact]
+	public void AParkedHelicoptersRotorsIdle()
+	{
+		Spawn();
+		HeliPropeller parked = Find<HeliPropeller>("_VEHICLE_MI8_02");
+		Quaternion rotor = parked.mainRotor.localRotation;
+		Engine.Frames(3);
+		Assert.NotEqual(rotor, parked.mainRotor.localRotation);
+	}
+
+	[Fact]
+	public void TheMortarIsManLoadedAimedFiredTakenDownAndSetUpAgain()
+	{
+		Spawn();
+		MortarSystem mortar = Find<MortarSystem>("_STATIC_GUN_MORTAR_01");
+		Use(mortar.transform.Find("Body").position);
+		Engine.Frames(20);
+		Assert.True(mortar._control);
+		Assert.Equal(mortar.transform, Network.PLAYER.transform.parent);
+		UseItem(102);
+		UseItem(102);
+		Assert.Equal(2, mortar.ammo);
+		Assert.Equal("Mortar: 2", Game.Text("CHAT_LABEL"));
+		Quaternion barrel = mortar._stvol.localRotation, turn = mortar.baseMortat.rotation;
+		Input.Set(KeyCode.W, true);
+		Input.Set(KeyCode.A, true);
+		Engine.Frames(50);
+		Input.Set(KeyCode.W, false);
+		Input.Set(KeyCode.A, false);
+		Assert.Equal(20, Quaternion.Angle(barrel, mortar._stvol.localRotation), 0);
+		Assert.Equal(20, Quaternion.Angle(turn, mortar.baseMortat.rotation), 0);
+		Key(KeyCode.Mouse0);
+		Assert.Equal(1, mortar.ammo);
+		Ballistic shell = Object.FindObjectsOfType<Ballistic>().Single();
+		Assert.True(Game.Until(() => shell == null, 600));
+		Assert.Single(Object.FindObjectsOfType<Explosion>());
+
 		BaseLogic._player.SendMessage("ShowInventory");
-		System.Console.WriteLine("mortarbtn " + GameObject.Find("Mortar"));
-		Engine.Frames(300);
 		Game.Click("Mortar");
 		Engine.Frames(5);
-		System.Console.WriteLine("mortar gone " + (mortar == null) + " backpack " + BaseLogic._backpack + " player parent " + Player.parent.name + " hero parent " + Network.PLAYER.transform.parent.name + " walker " + Player.GetComponent<FPSRigidBodyWalker>().enabled);
-		BaseLogic._player.SendMessage("ShowInventory");
+		Assert.True(mortar == null);
+		Assert.Equal(15, BaseLogic._backpack);
+		Assert.True(Player.GetComponent<FPSRigidBodyWalker>().enabled);
 		Engine.Frames(300);
+		BaseLogic._player.SendMessage("ShowInventory");
 		Game.Click("Mortar");
-		System.Console.WriteLine("mortars " + string.Join(",", GameObject.FindObjectsOfType<MortarSystem>().Select(m => m.name + m.transform.position)) + " backpack " + BaseLogic._backpack);
-		System.Console.WriteLine(string.Join("\n", Engine.errors));
+		Assert.Single(Object.FindObjectsOfType<MortarSystem>());
+		Assert.Equal(0, BaseLogic._backpack);
+		Assert.Empty(Engine.errors);
+	}
+
+	// ---- the rules
+
+	[Fact]
+	public void SeatsGoToTheFirstFreeOneAndAFullVehicleTakesNobody()
+	{
+		Spawn();
+		GameObject other = Program.Other("Driver", 0, 0);
+		PhotonView view = other.GetComponent<PhotonView>();
+		CarSystem car = Find<CarSystem>("_VEHICLE_UAZ_01");
+		view.RpcFrom(view.owner, "InCar", car.name + "\n0\n6");
+		Assert.True(car.allow_slot[0]);
+		Use(car.transform.Find("DriverDoor").position);
+		Engine.Frames(60);
+		Assert.False(car._control);
+		Assert.True(car._passenger);
+		Assert.Equal(1, car._choiceSlot);
+		Engine.Frames(200);
+		Key(KeyCode.E);
+		Engine.Frames(50);
+		Assert.False(car._passenger);
+		Assert.False(car.allow_slot[1]);
+
+		// the tank has three seats: driver, gunner, passenger; a fourth finds none
+		TrackSystem tank = Find<TrackSystem>("_VEHICLE_T40_01");
+		tank.allow_slot[0] = tank.allow_slot[1] = tank.allow_slot[2] = true;
+		Engine.Frames(300);
+		Use(tank.transform.Find("Hatch").position);
+		Engine.Frames(60);
+		Assert.False(tank._control || tank._passenger);
+		Assert.Equal(BaseLogic._player.transform, Network.PLAYER.transform.parent);
+	}
+
+	[Fact]
+	public void FuelBurnsAUnitEachTenSecondsOfThrottleAndTheEngineStopsAtNoneAndTheProfileKeepsTheCar()
+	{
+		Spawn();
+		CarSystem car = EnterCar();
+		car.FUEL = 2;
+		car.detail_accuma = true;
+		car.SendMessage("SetEngine");
+		Input.SetAxis("Vertical", 0.2f);
+		Assert.True(Game.Until(() => car.FUEL == 1));
+		Engine.Frames(490);
+		Assert.Equal(1, car.FUEL);
+		Assert.True(car.engine_start);
+		Engine.Frames(20);
+		Assert.Equal(0, car.FUEL);
+		Assert.False(car.engine_start);
+		Input.SetAxis("Vertical", 0);
+		Engine.Frames(100);
+
+		// the car he drives is saved with his profile; none is -1
+		Assert.Equal(6, BaseLogic._playerVehicleId);
+		string status = BaseLogic.hero_status;
+		BaseLogic._playerVehicleId = -1;
+		BaseLogic.SetDataBase(BaseLogic.item_slot, BaseLogic.item_count, status);
+		Assert.Equal(6, BaseLogic._playerVehicleId);
+		Assert.Equal(0, BaseLogic._playerVehicleFuel);
+		BaseLogic.SetDataBase("", "", "");
+		Assert.Equal(-1, BaseLogic._playerVehicleId);
 	}
 }

@@ -293,7 +293,8 @@ public class BaseLogic : MonoBehaviour
 	static int[] HeroStatus()
 	{
 		return new int[] { _weaponSlot1_real, _weaponSlot2_real, _weaponSlot3_real, _weaponAmmo1, _weaponAmmo2, _weaponAmmo3,
-			_weaponMod1, _weaponMod2, _weaponMod3, _ClothMask, _ClothPants, _ClothShirt, _ClothShoes, _helmet, _backpack, _bodyArmor };
+			_weaponMod1, _weaponMod2, _weaponMod3, _ClothMask, _ClothPants, _ClothShirt, _ClothShoes, _helmet, _backpack, _bodyArmor,
+			_playerVehicleId, _playerVehicleFuel };
 	}
 
 	// The profile read back: the same strings set the slots and the hero
@@ -319,6 +320,9 @@ public class BaseLogic : MonoBehaviour
 		_helmet = s[13];
 		_backpack = s[14];
 		_bodyArmor = s[15];
+		// the car he drove when saved (none: -1)
+		_playerVehicleId = s[16] > 0 ? s[16] : -1;
+		_playerVehicleFuel = s[17];
 		PLAYER_ACTIVE_SLOT_REAL = -1;
 		dataBaseCleared = false;
 	}

@@ -432,8 +432,8 @@ namespace UnityEngine
 		}
 
 		// the body's wheels on the ground: each pulls along its heading by motorTorque / radius (a pull off the middle turns
-		// the body, as tracks do), brakes hold it back, steered wheels turn it about the other axle; the ground's grip
-		// (the load a wheel carries) keeps the body from sliding sideways; a pull, brake or turn past the grip is slip
+		// the body, as tracks do), brakes (and a little rolling drag) hold it back, steered wheels turn it about the other
+		// axle; the ground keeps the body from sliding sideways; a pull, brake or turn past the load a wheel carries is slip
 		internal static bool Drive(Rigidbody r, float dt)
 		{
 			Transform t = r.transform;
@@ -469,9 +469,9 @@ namespace UnityEngine
 			float stop = (brake / m + 0.5f) * dt;
 			v = Math.Abs(v) <= stop ? 0 : v - Math.Sign(v) * stop;
 			r.velocity = fwd * v + Vector3.up * r.velocity.y;
-			float spin = steered > 0 ? turn : r.angularVelocity.y + twist / m * dt;
-			float spinStop = 0.6f * g * dt;
-			spin = steered > 0 || Math.Abs(spin) > spinStop ? spin - (steered > 0 ? 0 : Math.Sign(spin) * spinStop) : 0;
+			// steered wheels set the turn; a pull off the middle spins the body, the brakes stop the spin as they stop the run
+			float spin = r.angularVelocity.y + twist / m * dt;
+			spin = steered > 0 ? turn : Math.Abs(spin) <= stop ? 0 : spin - Math.Sign(spin) * stop;
 			r.angularVelocity = new Vector3(r.angularVelocity.x, spin, r.angularVelocity.z);
 			return true;
 		}

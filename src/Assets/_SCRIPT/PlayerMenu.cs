@@ -13,9 +13,11 @@ public class PlayerMenu : MonoBehaviour
 		}
 		BaseLogic._inventory2.SetActive(true);
 		BaseLogic._inventory2.SendMessage("CheckInventory");
-		SmoothMouseLook mouseLook = BaseLogic._mainCamera.transform.parent.GetComponent<SmoothMouseLook>();
-		lookWasEnabled = mouseLook.enabled;
-		mouseLook.enabled = false;
+		// in a vehicle the camera has no parent (it orbits the vehicle): no mouse look to hold
+		Transform look = BaseLogic._mainCamera.transform.parent;
+		lookWasEnabled = look && look.GetComponent<SmoothMouseLook>().enabled;
+		if (look)
+			look.GetComponent<SmoothMouseLook>().enabled = false;
 		BaseLogic._control = false;
 		Screen.lockCursor = false;
 		Cursor.visible = true;
