@@ -1,7 +1,7 @@
 // The host's part (what the Unity player does): starts the web back end stand-in, registers the levels' objects,
 // loads level 0 and runs frames, reading one command a line from standard input or from the file named as argument.
 //   frames N | key K | release K | mouse N | unmouse N | axis NAME VALUE | click NAME | look | quit
-// Options: --port N (the back end's port on 127.0.0.1, default 18765).
+// Options: --port N (the back end's port on 127.0.0.1, default 18765); --clans runs the clans example instead.
 using System;
 using System.IO;
 using System.Linq;
@@ -13,15 +13,23 @@ public static class Program
 	{
 		int port = 18765;
 		string script = null;
+		bool clans = false;
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--port")
 				port = int.Parse(args[++i]);
+			else if (args[i] == "--clans")
+				clans = true;
 			else
 				script = args[i];
 		}
 		BackEnd.Start(port, Scenes.KEY);
 		Scenes.Register(port);
+		if (clans)
+		{
+			ClanExample.Run();
+			return 0;
+		}
 		Application.LoadLevel(0);
 		Engine.Frames(2);
 		TextReader input = script != null ? new StreamReader(script) : Console.In;
