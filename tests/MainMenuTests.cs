@@ -126,7 +126,6 @@ public class MainMenuTests
 		Game.Click("HelpBack");
 		Game.Click("Clans");
 		Assert.True(Shown("ClanMenu"));
-		Assert.NotNull(GameObject.Find("!!!FPS MainMenu GUI").GetComponent<MainMenuGUI>().clan);
 		Game.Click("ClanBack");
 		int quality = QualitySettings.GetQualityLevel();
 		Game.Click("Shadows");

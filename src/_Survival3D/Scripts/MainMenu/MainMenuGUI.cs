@@ -12,7 +12,6 @@ public class MainMenuGUI : MonoBehaviour {
 	public GameObject[] GameModeMenus;
 	public GameObject DonateBackMenu;
 	public AudioSource MUSIC;
-	public Clan clan;
 
 	void Start(){
 		ShowMainMenu();
@@ -44,10 +43,7 @@ public class MainMenuGUI : MonoBehaviour {
 	void ShowGameMode2Menu(){Show(GameModeMenus[1]);}
 	void ShowGameMode3Menu(){Show(GameModeMenus[2]);}
 
-	void ShowClanMenu(){
-		Show(ClanMenu);
-		if(clan == null)clan = new Clan(BaseLogic.viewer_id, BaseLogic.game_mode == "vk.com" ? Clan.Social.vk : BaseLogic.game_mode == "ok.ru" ? Clan.Social.od : Clan.Social.fb);
-	}
+	void ShowClanMenu(){Show(ClanMenu);}
 
 	void SetShadows(){
 		QualitySettings.SetQualityLevel(QualitySettings.GetQualityLevel() == 0 ? 3 : 0);
