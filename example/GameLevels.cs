@@ -281,6 +281,7 @@ public static partial class Scenes
 		Label("HINT_LABEL", gui, "");
 		Label("CROSSHAIR_LABEL", gui, "");
 		Label("CHAT_LABEL", gui, "");
+		AdminGui(gui);
 	}
 
 	static void Inventory(GameObject gui)
@@ -401,6 +402,7 @@ public static partial class Scenes
 		LocationTrigger trigger = exit.AddComponent<LocationTrigger>();
 		trigger.location_id = 1;
 		trigger.ExitID = 1;
+		Upkeep();
 	}
 
 	static void Animal(GameObject parent)

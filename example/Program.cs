@@ -1,6 +1,6 @@
 // The host's part (what the Unity player does): starts the web back end stand-in, registers the levels' objects,
 // loads level 0 and runs frames, reading one command a line from standard input or from the file named as argument.
-//   frames N | key K | release K | mouse N | unmouse N | axis NAME VALUE | click NAME | other NAME X Z | look | quit
+//   frames N | key K | release K | mouse N | unmouse N | axis NAME VALUE | click NAME | other NAME X Z | rpc NAME METHOD ID | look | quit
 // Options: --port N (the back end's port on 127.0.0.1, default 18765).
 using System;
 using System.IO;
@@ -58,6 +58,10 @@ public static class Program
 			string[] o = rest.Split(' ');
 			Other(o[0], float.Parse(o[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(o[2], System.Globalization.CultureInfo.InvariantCulture));
 			break;
+		case "rpc":
+			string[] r = rest.Split(' ');
+			Rpc(r[0], r[1], int.Parse(r[2]));
+			break;
 		case "look": Look(); break;
 		case "quit": Engine.quit = true; break;
 		default: Console.WriteLine("unknown command " + words[0]); break;
@@ -84,6 +88,16 @@ public static class Program
 		return hero;
 	}
 
+	/// <summary>The other client NAME sends METHOD(ID) on his hero (an admin's Kill, Ban, Cheater): it arrives here.</summary>
+	public static void Rpc(string name, string method, int id)
+	{
+		PhotonView hero = UnityEngine.Object.FindObjectsOfType<HeroBase>().Select(h => h.GetComponent<PhotonView>()).FirstOrDefault(v => v.owner.name == name);
+		if (hero)
+			hero.RpcFrom(hero.owner, method, id);
+		else
+			Console.WriteLine("no other player " + name);
+	}
+
 	static KeyCode Key(string name)
 	{
 		return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
@@ -104,6 +118,7 @@ public static class Program
 			Console.WriteLine(string.Format("player at ({0:F2}, {1:F2}, {2:F2}), eyes {3:F2} over it", p.position.x, p.position.y, p.position.z,
 				Camera.main.transform.position.y - p.position.y));
 		}
+		Scenes.LookUpkeep();
 		foreach (string d in GUI.drawn)
 			Console.WriteLine(d);
 	}
