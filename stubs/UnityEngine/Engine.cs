@@ -45,6 +45,7 @@ namespace UnityEngine
 			quit = false;
 			Time.Reset();
 			Input.Reset();
+			QualitySettings.Reset();
 		}
 
 		public static void Frames(int n) { for (int i = 0; i < n && !quit; i++) Frame(); }
