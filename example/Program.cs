@@ -68,7 +68,8 @@ public static class Program
 			break;
 		case "rpc":
 			string[] r = rest.Split(' ');
-			Rpc(r[0], r[1], int.Parse(r[2]));
+			int id;
+			Rpc(r[0], r[1], int.TryParse(r[2], out id) ? (object)id : r[2].Replace('|', '\n'));
 			break;
 		case "look": Look(); break;
 		case "quit": Engine.quit = true; break;
@@ -96,8 +97,9 @@ public static class Program
 		return hero;
 	}
 
-	/// <summary>The other client NAME sends METHOD(ID) on his hero (an admin's Kill, Ban, Cheater): it arrives here.</summary>
-	public static void Rpc(string name, string method, int id)
+	/// <summary>The other client NAME sends METHOD(ID) on his hero (an admin's Kill, Ban, Cheater; a text argument, '|'
+	/// for its new lines, e.g. InCar CAR|SEAT|VEHICLE_ID): it arrives here.</summary>
+	public static void Rpc(string name, string method, object id)
 	{
 		PhotonView hero = UnityEngine.Object.FindObjectsOfType<HeroBase>().Select(h => h.GetComponent<PhotonView>()).FirstOrDefault(v => v.owner.name == name);
 		if (hero)
