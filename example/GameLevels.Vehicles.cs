@@ -1,6 +1,7 @@
 // The survival start's vehicles (their prefabs, src/Resources): a T40 tank to the west of the spawn row, a Mi-8 at the
 // east and one parked beside it (no pilot: HeliPropeller idles its rotors), a static mortar to the south-west; the
-// vehicle list (AllVehicles, by _VEH_ID) the tank comes back from when destroyed. The UAZ is the level's Car().
+// vehicle list (AllVehicles, by _VEH_ID) the tank comes back from when destroyed. The UAZ is the level's Car(). Beside
+// the car and the helicopter, at eye height, what starts them: a battery, a can of gasoline, a screwdriver; mortar shells.
 using UnityEngine;
 
 public static partial class Scenes
@@ -19,6 +20,26 @@ public static partial class Scenes
 		parked.GetComponent<HeliSystem>().enabled = false;
 		parked.GetComponent<HeliPropeller>().rotorPitch = 0.3f;
 		Vehicle(Resources.Load<GameObject>("_STATIC_GUN_MORTAR"), "_STATIC_GUN_MORTAR_01", -14, 0.85f, -16);
+
+		// item: 76 battery, 77 gasoline (its count in litres), 78 screwdriver (the starter), 102 a mortar shell
+		foreach (float x in new[] { 24f, 11f })
+		{
+			Supply(76, 100, x, -3);
+			Supply(77, 60, x, -4);
+			Supply(78, 100, x, -5);
+		}
+		Supply(102, 100, -17, -16);
+		Supply(102, 100, -17, -17);
+	}
+
+	// an item lying where a player picks it up with the use key (E), as HeroBase drops one ("_ITEM_BS" showing it)
+	static void Supply(int id, int count, float x, float z)
+	{
+		GameObject item = (GameObject)Object.Instantiate(Resources.Load<GameObject>("_ITEM_BS"), new Vector3(x, 2, z), Quaternion.identity);
+		item.GetComponent<Rigidbody>().isKinematic = true;
+		item.SendMessage("ShowItem", id);
+		item.GetComponent<ItemPickup>().ITEM_COUNT = count;
+		item.name = "ITEM_SUPPLY_" + id + "_" + x + "_" + z;
 	}
 
 	static GameObject Vehicle(GameObject prefab, string name, float x, float y, float z)
