@@ -22,14 +22,14 @@ public static partial class Scenes
 		Vehicle(Resources.Load<GameObject>("_STATIC_GUN_MORTAR"), "_STATIC_GUN_MORTAR_01", -14, 0.85f, -16);
 
 		// item: 76 battery, 77 gasoline (its count in litres), 78 screwdriver (the starter), 102 a mortar shell
-		foreach (float x in new[] { 24f, 11f })
+		foreach (float x in new[] { 23f, 10f })
 		{
-			Supply(76, 100, x, -3);
-			Supply(77, 60, x, -4);
-			Supply(78, 100, x, -5);
+			Supply(76, 100, x, -4);
+			Supply(77, 60, x + 1, -4);
+			Supply(78, 100, x + 2, -4);
 		}
 		Supply(102, 100, -17, -16);
-		Supply(102, 100, -17, -17);
+		Supply(102, 100, -18, -16);
 	}
 
 	// an item lying where a player picks it up with the use key (E), as HeroBase drops one ("_ITEM_BS" showing it)
