@@ -90,6 +90,9 @@ public static class Program
 			Console.WriteLine(string.Format("player at ({0:F2}, {1:F2}, {2:F2}), eyes {3:F2} over it", p.position.x, p.position.y, p.position.z,
 				Camera.main.transform.position.y - p.position.y));
 		}
+		if (Terrain.activeTerrain)
+			Console.WriteLine("trees " + UnityEngine.Object.FindObjectsOfType<DestroyableTree>().Length + ", buildings: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Transform>()
+				.Where(t => t.name.StartsWith("BLD_")).Select(t => string.Format("{0} at ({1:F1}, {2:F1}, {3:F1})", t.name, t.position.x, t.position.y, t.position.z))));
 		foreach (string d in GUI.drawn)
 			Console.WriteLine(d);
 	}

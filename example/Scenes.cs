@@ -15,6 +15,7 @@ public static partial class Scenes
 		BaseLogic.updateScoreURL = url + "profile/save?";
 		BaseLogic.loadProfileURL = url + "profile/load?";
 		ClanConfig.URL = url + "clan";
+		BuildsUrl = url + "builds";
 		PlayerPrefs.path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "survival-playerprefs-" + port + ".json");
 		Engine.RegisterLevel(0, "MainMenu", MainMenu);
 		// other players' rooms on the stand-in Photon server

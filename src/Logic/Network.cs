@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class Network : MonoBehaviour {
 
@@ -73,6 +74,17 @@ public class Network : MonoBehaviour {
 		PLAYER.transform.localPosition = new Vector3(0f, -1.088882f, 0f);
 		PLAYER.transform.localEulerAngles = Vector3.zero;
 		PLAYER.GetComponent<PhotonView>().RPC("SetSide", PhotonTargets.AllBuffered, new Vector3(BaseLogic.SideReal, BaseLogic.LOCATION_ID, BaseLogic.SKIN_ID));
+		StartCoroutine(LoadBuilds());
+	}
+
+	// the buildings stored for this server and map come back as BuildHouse builds them
+	IEnumerator LoadBuilds () {
+		BuildsLoaderOperation builds = BuildsLoader.Get(PhotonNetwork.room.name, BaseLogic.game_mode, BaseLogic.LOCATION_ID);
+		yield return builds;
+		if (builds.Results() == null || !PLAYER)
+			yield break;
+		foreach (BuildsDataResponse b in builds.Results())
+			PLAYER.SendMessage("BuildHouse", b.pos_x + ":" + b.pos_y + ":" + b.pos_z + ":" + b.rot_x + ":" + b.rot_y + ":" + b.rot_z + ":" + b.type + ":BLD_" + b.build_id);
 	}
 
 	// as HeroBase places a respawn: the way out of the last location, else the saved place, else SPWAN10..19

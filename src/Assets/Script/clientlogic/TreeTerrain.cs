@@ -20,7 +20,7 @@ public class TreeTerrain : MonoBehaviour
 			capCol.height = 10;
 			DestroyableTree treeCollider = tree.AddComponent(typeof(DestroyableTree)) as DestroyableTree;
 			treeCollider.terrainIndex = i;
-			tree.transform.position = Vector3.Scale(currTree.position, terrain.terrainData.size);
+			tree.transform.position = Vector3.Scale(currTree.position, terrain.terrainData.size) + terrain.transform.position;
 			tree.tag = "Tree";
 			tree.transform.parent = (terrain.transform);
 			
