@@ -31,11 +31,11 @@ public static partial class Scenes
 		GameObject shovel = weapons.GetComponent<PlayerWeapons>().weaponOrder[3] = Weapon("M_SHOVEL", weapons, w => w.meleeSwingDelay = 0.5f);
 		shovel.GetComponent<WeaponBehavior>().playerObj = player;
 
-		// facing +x from the wood's way out: a shelf with the shovel and two planks, then snow, where a foundation may stand
+		// facing +x from the wood's way out: a shelf with the shovel and three planks, then snow, where a foundation may stand
 		WeaponPickup tool = Row("Shovel", -148.7f, 1.9f, 8, 0.4f).AddComponent<WeaponPickup>();
 		tool.weaponNumber = 3;
 		tool.pickupSound = Clip("pickup");
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < 3; i++)
 		{
 			GameObject plank = Row("Planks" + i, -148.4f + i * 0.3f, 1.9f, 8, 0.4f);
 			ItemPickup planks = plank.AddComponent<ItemPickup>();
@@ -49,16 +49,19 @@ public static partial class Scenes
 		snow.tag = "Snow";
 		Box(snow, new Vector3(7, 0.5f, 24), false);
 
-		// facing -x: a door, a generator (in the bunker: no fuel needed), the lift's button and its cabin
+		// facing -x: a door (it slides up), past it the lift's button at eye height and its generator on the ground below
+		// (in the bunker: no fuel needed), the lift's cabin beyond
 		GameObject door = Row("Door_01", -151.3f, 1.2f, 8, 2.4f);
 		door.AddComponent<DynamicDoor>();
-		door.AddComponent<DoorInteractive>();
-		LiftSystem generator = Row("Generator_01", -153.6f, 1.2f, 8, 2.4f).AddComponent<LiftSystem>();
+		DoorInteractive doorway = door.AddComponent<DoorInteractive>();
+		doorway.Rotating = false;
+		doorway.openOffset = new Vector3(0, 2.6f, 0);
+		LiftSystem generator = Row("Generator_01", -152.8f, 0.45f, 8, 0.9f).AddComponent<LiftSystem>();
 		generator.isGenerator = generator.isGeneratorInBunker = true;
 		generator.sound = Clip("generator");
-		LiftSystem lift = Row("LiftButton_01", -155.9f, 1.6f, 8, 1).AddComponent<LiftSystem>();
+		LiftSystem lift = Row("LiftButton_01", -153.6f, 1.9f, 8, 0.4f).AddComponent<LiftSystem>();
 		lift.generator = generator;
-		lift.cabin = Obj("LiftCabin_01", null, -158, 0, 8).transform;
+		lift.cabin = Obj("LiftCabin_01", null, -156, 0, 8).transform;
 		lift.sound = Clip("lift");
 
 		// the ways out: 2 m behind the survival start into the wood; behind the wood's way out to the village; behind the
