@@ -1,7 +1,8 @@
 // The host's part (what the Unity player does): starts the web back end stand-in, registers the levels' objects,
 // loads level 0 and runs frames, reading one command a line from standard input or from the file named as argument.
 //   frames N | key K | release K | mouse N | unmouse N | axis NAME VALUE | click NAME | look | quit
-// Options: --port N (the back end's port on 127.0.0.1, default 18765).
+// Options: --port N (the back end's port on 127.0.0.1, default 18765), --mode N (the game mode the menu starts with, as
+// BaseLogic.GAME_MODE: 2 is the tutorial, which the menu does not offer).
 using System;
 using System.IO;
 using System.Linq;
@@ -17,6 +18,8 @@ public static class Program
 		{
 			if (args[i] == "--port")
 				port = int.Parse(args[++i]);
+			else if (args[i] == "--mode")
+				BaseLogic.GAME_MODE = int.Parse(args[++i]);
 			else
 				script = args[i];
 		}
@@ -93,6 +96,10 @@ public static class Program
 		if (Terrain.activeTerrain)
 			Console.WriteLine("trees " + UnityEngine.Object.FindObjectsOfType<DestroyableTree>().Length + ", buildings: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Transform>()
 				.Where(t => t.name.StartsWith("BLD_")).Select(t => string.Format("{0} at ({1:F1}, {2:F1}, {3:F1})", t.name, t.position.x, t.position.y, t.position.z))));
+		foreach (DoorInteractive door in UnityEngine.Object.FindObjectsOfType<DoorInteractive>())
+			Console.WriteLine(door.name + (door.isOpen ? " open" : " closed"));
+		foreach (LiftSystem lift in UnityEngine.Object.FindObjectsOfType<LiftSystem>())
+			Console.WriteLine(lift.name + (lift.isGenerator ? (lift.isGeneratorOn ? " on" : " off") : ", cabin at " + lift.cabin.position.y.ToString("F1") + " m"));
 		foreach (string d in GUI.drawn)
 			Console.WriteLine(d);
 	}
