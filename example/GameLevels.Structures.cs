@@ -95,7 +95,7 @@ public static partial class Scenes
 	}
 
 	// the tutorial (MissionScenario's mission -1): a quest's target every 3 m ahead of the survival start, a place to
-	// reach or a thing to pick up (E) as the quest asks; the wolf (quest 6) and the bear (16) are not in this level
+	// reach or a thing to pick up (E) as the quest asks, and the wolf to kill (quest 6); the bear (16) is not in this level
 	static readonly int[] pickQuests = { 2, 3, 4, 8, 9, 10, 13, 14, 19, 20, 25, 26 };
 
 	static void Tutorial()
@@ -126,5 +126,11 @@ public static partial class Scenes
 			target.AddComponent<MissionObject>().QUEST_ID = q;
 			scenario.QUEST_TARGET[q] = target;
 		}
+		// a second boar, the wolf of quest 6
+		Animal(GameObject.Find("_BASEPARENTSYNC"));
+		GameObject wolf = Object.FindObjectsOfType<AnimalAI>().Last(a => a.name == "_ANIMAL_BOAR_01").gameObject;
+		wolf.name = "_ANIMAL_WOLF_03";
+		wolf.transform.position = new Vector3(-20, 0, 30);
+		wolf.AddComponent<MissionObject>().QUEST_ID = 6;
 	}
 }
