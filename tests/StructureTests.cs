@@ -193,16 +193,22 @@ public class StructureTests
 		Assert.Contains(Enumerable.Range(0, 5), i => Vector3.Distance(GameObject.Find("SPWAN" + i).transform.position, Player.position) < 0.2f);
 		Engine.Frames(120);
 
-		// the door: E opens and closes it; the other players' RPCs too
+		// the door: E opens it (it slides up), E on it up there closes it; the other players' RPCs too
 		DoorInteractive door = GameObject.Find("Door_01").GetComponent<DoorInteractive>();
 		Turn(-90);
-		Press(KeyCode.E, 60);
+		Press(KeyCode.E, 100);
+		Assert.True(door.isOpen);
+		Assert.True(door.transform.position.y > 3.5f);
+		Turn(40, "Mouse Y");
+		Press(KeyCode.E, 100);
+		Turn(-40, "Mouse Y");
+		Assert.False(door.isOpen);
+		Network.PLAYER.GetComponent<PhotonView>().RPC("OpenDynamicDoor", PhotonTargets.All, "Door_01");
 		Assert.True(door.isOpen);
 		Network.PLAYER.GetComponent<PhotonView>().RPC("CloseDynamicDoor", PhotonTargets.All, "Door_01");
 		Assert.False(door.isOpen);
 		Network.PLAYER.GetComponent<PhotonView>().RPC("OpenDynamicDoor", PhotonTargets.All, "Door_01");
 		Engine.Frames(100);
-		Assert.True(door.transform.position.y > 3.5f);
 
 		// past it the lift's button does nothing till the generator below runs
 		Walk(KeyCode.W, 30);
