@@ -74,6 +74,18 @@ public static partial class Scenes
 			Tutorial();
 	}
 
+	// look: the trees, the buildings, doors, lifts and generators
+	public static void LookStructures()
+	{
+		if (Terrain.activeTerrain)
+			System.Console.WriteLine("trees " + Object.FindObjectsOfType<DestroyableTree>().Length + ", buildings: " + string.Join(", ", Object.FindObjectsOfType<Transform>()
+				.Where(t => t.name.StartsWith("BLD_")).Select(t => string.Format("{0} at ({1:F1}, {2:F1}, {3:F1})", t.name, t.position.x, t.position.y, t.position.z))));
+		foreach (DoorInteractive door in Object.FindObjectsOfType<DoorInteractive>())
+			System.Console.WriteLine(door.name + (door.isOpen ? " open" : " closed"));
+		foreach (LiftSystem lift in Object.FindObjectsOfType<LiftSystem>())
+			System.Console.WriteLine(lift.name + (lift.isGenerator ? (lift.isGeneratorOn ? " on" : " off") : ", cabin at " + lift.cabin.position.y.ToString("F1") + " m"));
+	}
+
 	// a usable thing as wide as the row of spawn points it faces (the player comes out at one of them)
 	static GameObject Row(string name, float x, float y, float z, float height)
 	{

@@ -1,8 +1,8 @@
 // The host's part (what the Unity player does): starts the web back end stand-in, registers the levels' objects,
 // loads level 0 and runs frames, reading one command a line from standard input or from the file named as argument.
-//   frames N | key K | release K | mouse N | unmouse N | axis NAME VALUE | click NAME | look | quit
-// Options: --port N (the back end's port on 127.0.0.1, default 18765), --mode N (the game mode the menu starts with, as
-// BaseLogic.GAME_MODE: 2 is the tutorial, which the menu does not offer).
+//   frames N | key K | release K | mouse N | unmouse N | axis NAME VALUE | click NAME | other NAME X Z | rpc NAME METHOD ID | look | quit
+// Options: --port N (the back end's port on 127.0.0.1, default 18765); --mode N (the game mode the menu starts with, as
+// BaseLogic.GAME_MODE: 2 is the tutorial, which the menu does not offer); --clans runs the clans example instead.
 using System;
 using System.IO;
 using System.Linq;
@@ -14,10 +14,13 @@ public static class Program
 	{
 		int port = 18765;
 		string script = null;
+		bool clans = false;
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--port")
 				port = int.Parse(args[++i]);
+			else if (args[i] == "--clans")
+				clans = true;
 			else if (args[i] == "--mode")
 				BaseLogic.GAME_MODE = int.Parse(args[++i]);
 			else
@@ -25,6 +28,11 @@ public static class Program
 		}
 		BackEnd.Start(port, Scenes.KEY);
 		Scenes.Register(port);
+		if (clans)
+		{
+			ClanExample.Run();
+			return 0;
+		}
 		Application.LoadLevel(0);
 		Engine.Frames(2);
 		TextReader input = script != null ? new StreamReader(script) : Console.In;
@@ -57,6 +65,14 @@ public static class Program
 				Console.WriteLine("no active button " + rest);
 			Engine.Frame();
 			break;
+		case "other":
+			string[] o = rest.Split(' ');
+			Other(o[0], float.Parse(o[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(o[2], System.Globalization.CultureInfo.InvariantCulture));
+			break;
+		case "rpc":
+			string[] r = rest.Split(' ');
+			Rpc(r[0], r[1], int.Parse(r[2]));
+			break;
 		case "look": Look(); break;
 		case "quit": Engine.quit = true; break;
 		default: Console.WriteLine("unknown command " + words[0]); break;
@@ -71,6 +87,26 @@ public static class Program
 			Engine.Frame();
 			System.Threading.Thread.Sleep(2);
 		}
+	}
+
+	/// <summary>Another client joins the room and his hero (Network's prefab) appears at (x, z) on his side, as his
+	/// Network would send it; his later RPCs arrive through the hero's PhotonView.RpcFrom.</summary>
+	public static GameObject Other(string name, float x, float z)
+	{
+		PhotonPlayer other = PhotonNetwork.AddRemotePlayer(name);
+		GameObject hero = PhotonNetwork.InstantiateFor(other, "HeroMaleBT", new Vector3(x, 0, z), Quaternion.identity);
+		hero.GetComponent<PhotonView>().RpcFrom(other, "SetSide", new Vector3(BaseLogic.SideReal, BaseLogic.LOCATION_ID, 0));
+		return hero;
+	}
+
+	/// <summary>The other client NAME sends METHOD(ID) on his hero (an admin's Kill, Ban, Cheater): it arrives here.</summary>
+	public static void Rpc(string name, string method, int id)
+	{
+		PhotonView hero = UnityEngine.Object.FindObjectsOfType<HeroBase>().Select(h => h.GetComponent<PhotonView>()).FirstOrDefault(v => v.owner.name == name);
+		if (hero)
+			hero.RpcFrom(hero.owner, method, id);
+		else
+			Console.WriteLine("no other player " + name);
 	}
 
 	static KeyCode Key(string name)
@@ -93,13 +129,8 @@ public static class Program
 			Console.WriteLine(string.Format("player at ({0:F2}, {1:F2}, {2:F2}), eyes {3:F2} over it", p.position.x, p.position.y, p.position.z,
 				Camera.main.transform.position.y - p.position.y));
 		}
-		if (Terrain.activeTerrain)
-			Console.WriteLine("trees " + UnityEngine.Object.FindObjectsOfType<DestroyableTree>().Length + ", buildings: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Transform>()
-				.Where(t => t.name.StartsWith("BLD_")).Select(t => string.Format("{0} at ({1:F1}, {2:F1}, {3:F1})", t.name, t.position.x, t.position.y, t.position.z))));
-		foreach (DoorInteractive door in UnityEngine.Object.FindObjectsOfType<DoorInteractive>())
-			Console.WriteLine(door.name + (door.isOpen ? " open" : " closed"));
-		foreach (LiftSystem lift in UnityEngine.Object.FindObjectsOfType<LiftSystem>())
-			Console.WriteLine(lift.name + (lift.isGenerator ? (lift.isGeneratorOn ? " on" : " off") : ", cabin at " + lift.cabin.position.y.ToString("F1") + " m"));
+		Scenes.LookUpkeep();
+		Scenes.LookStructures();
 		foreach (string d in GUI.drawn)
 			Console.WriteLine(d);
 	}

@@ -103,6 +103,7 @@ namespace UnityEngine
 	public static class QualitySettings
 	{
 		static int level = 3;
+		internal static void Reset() { level = 3; }
 		public static int GetQualityLevel() { return level; }
 		public static void SetQualityLevel(int index) { level = index; }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
