@@ -66,9 +66,9 @@ public static partial class Scenes
 
 		// the ways out: 2 m behind the survival start into the wood; behind the wood's way out to the village; 3 m to the
 		// left of the village's (SPWAN5..9, x = 150) back to the wood
-		Location("LocationTrigger_Wood", -1, -12.5f, 0, 1, 1);
-		Location("LocationTrigger_Village", -150, -6, 0, 2, 2);
-		Location("LocationTrigger_WoodBack", 147, 8, 90, 1, 1);
+		Location("LocationTrigger_Wood", -1, -12.5f, 0, 24, 1, 1);
+		Location("LocationTrigger_Village", -150, -6, 0, 24, 2, 2);
+		Location("LocationTrigger_WoodBack", 147, 8, 90, 60, 1, 1);
 
 		if (BaseLogic.GAME_MODE == 2)
 			Tutorial();
@@ -96,11 +96,11 @@ public static partial class Scenes
 		return go;
 	}
 
-	static void Location(string name, float x, float z, float turn, int location, int exit)
+	static void Location(string name, float x, float z, float turn, float length, int location, int exit)
 	{
 		GameObject go = Obj(name, null, x, 1, z);
 		go.transform.rotation = Quaternion.Euler(0, turn, 0);
-		Box(go, new Vector3(24, 10, 1), true);
+		Box(go, new Vector3(length, 10, 1), true);
 		LocationTrigger trigger = go.AddComponent<LocationTrigger>();
 		trigger.location_id = location;
 		trigger.ExitID = exit;
