@@ -138,11 +138,14 @@ public static partial class Scenes
 			target.AddComponent<MissionObject>().QUEST_ID = q;
 			scenario.QUEST_TARGET[q] = target;
 		}
-		// a second boar, the wolf of quest 6
-		Animal(GameObject.Find("_BASEPARENTSYNC"));
-		GameObject wolf = Object.FindObjectsOfType<AnimalAI>().Last(a => a.name == "_ANIMAL_BOAR_01").gameObject;
-		wolf.name = "_ANIMAL_WOLF_03";
-		wolf.transform.position = new Vector3(-20, 0, 30);
-		wolf.AddComponent<MissionObject>().QUEST_ID = 6;
+		// two more boars: the wolf of quest 6 and the bear of quest 16
+		foreach (int q in new[] { 6, 16 })
+		{
+			Animal(GameObject.Find("_BASEPARENTSYNC"));
+			GameObject beast = Object.FindObjectsOfType<AnimalAI>().Last(a => a.name == "_ANIMAL_BOAR_01").gameObject;
+			beast.name = q == 6 ? "_ANIMAL_WOLF_03" : "_ANIMAL_BEAR_01";
+			beast.transform.position = new Vector3(q == 6 ? -20 : -25, 0, 30);
+			beast.AddComponent<MissionObject>().QUEST_ID = q;
+		}
 	}
 }

@@ -279,7 +279,7 @@ public class StructureTests
 	}
 
 	[Fact]
-	public void TheTutorialsQuestsComeInOrderTheWolfDiesForItsQuestAMissingBearIsSkippedAndTheLastLeavesForTheMenu()
+	public void TheTutorialsQuestsComeInOrderTheWolfAndTheBearDieForTheirQuestsAndTheLastLeavesForTheMenu()
 	{
 		Spawn(() => BaseLogic.GAME_MODE = 2);
 		GameObject logic = GameObject.Find("_missionLogic");
@@ -293,24 +293,24 @@ public class StructureTests
 			hints[scenario.ID_QUEST] = hint.activeSelf;
 			texts[scenario.ID_QUEST] = TargetGUI.TARGET_TEXT;
 			hint.SetActive(false);
-			if (scenario.ID_QUEST == 6)
+			if (scenario.ID_QUEST == 6 || scenario.ID_QUEST == 16)
 			{
-				// the wolf: the target till it is killed
-				Assert.Equal("_ANIMAL_WOLF_03", TargetGUI.target.name);
+				// the wolf and the bear: the target till it is killed
+				int next = scenario.ID_QUEST + 1;
+				Assert.Equal(next == 7 ? "_ANIMAL_WOLF_03" : "_ANIMAL_BEAR_01", TargetGUI.target.name);
 				TargetGUI.target.SendMessage("ApplyDamage", 1000f);
-				texts[7] = TargetGUI.TARGET_TEXT;
-				Assert.Equal("Quest7", TargetGUI.target.name);
+				texts[next] = TargetGUI.TARGET_TEXT;
+				Assert.Equal("Quest" + next, TargetGUI.target.name);
 			}
 			else if (scenario.ID_QUEST < 29)
 				Assert.Equal("Quest" + scenario.ID_QUEST, TargetGUI.target.name);
 			if (scenario.ID_QUEST >= 28)
 				break;
 		}
-		// no bear here: quest 16 passes at once (its hint stays)
 		Assert.Equal(28, scenario.ID_QUEST);
 		Assert.Equal("УНИЧТОЖИТЬ", texts[6]);
-		Assert.Null(texts[16]);
-		Assert.Equal(new[] { 1, 2, 4, 5, 6, 12, 14, 15, 17, 21, 27, 28 }, Enumerable.Range(0, 30).Where(i => hints[i]));
+		Assert.Equal("УНИЧТОЖИТЬ", texts[16]);
+		Assert.Equal(new[] { 1, 2, 4, 5, 6, 12, 14, 15, 16, 21, 27, 28 }, Enumerable.Range(0, 30).Where(i => hints[i]));
 		Assert.Equal(new[] { "ВЗЯТЬ ПРЕДМЕТ", "НАЙТИ ТРАНСПОРТ", "СЕСТЬ В ВЕРТОЛЕТ", "ДВИЖЕНИЕ" }, new[] { texts[3], texts[11], texts[27], texts[28] });
 
 		Assert.Empty(Engine.errors);

@@ -155,6 +155,7 @@ public class MissionScenario : MonoBehaviour {
 				}else{
 					CompleteQuest();
 				}
+				TargetGUI.target = targetSostav;
 				ShowHint("Подсказка:\n\nБудьте осторожны, впереди опасный враг. Цельтесь в голову, чтобы добиться максимального урона.");
 			}
 			if (ID_QUEST == 17) {
