@@ -5,6 +5,23 @@ public class PlayerMenu : MonoBehaviour
 {
 	private bool lookWasEnabled;
 
+	public KeyCode inventoryKey = KeyCode.I;
+
+	private void Update()
+	{
+		if (Input.GetKeyDown(inventoryKey) && (bool)BaseLogic._inventory2)
+		{
+			if (BaseLogic._inventory2.activeSelf)
+			{
+				HideInventory();
+			}
+			else
+			{
+				ShowInventory();
+			}
+		}
+	}
+
 	private void ShowInventory()
 	{
 		if (!BaseLogic._inventory2 || BaseLogic._inventory2.activeSelf)

@@ -93,7 +93,7 @@ public class ClothPickup : MonoBehaviour
 	
 	private void GenerateClothes (int randSpawn)
 	{
-		if (BaseLogic.LOCATION_ID >= 200)
+		if (BaseLogic.LOCATION_ID >= 200 || !isLoot)
 		{ }
 		else
 		{
