@@ -53,6 +53,17 @@ public static partial class Scenes
 			Gear("_ITEM_MASKS_BS", rack, 0, 0, 2.4f).GetComponent<MaskPickup>().MASK_ID = 1;
 		}
 
+		// the weapons' attachments (a scope, a rail or a flashlight; a silencer), shown when fitted from the inventory; no
+		// belt of bullets to show (an empty list, as the inspector keeps it)
+		foreach (WeaponBehavior w in GameObject.Find("!!!FPS Weapons").GetComponentsInChildren<WeaponBehavior>(true))
+		{
+			w.MOD = Obj("Mod", w.gameObject);
+			w.MOD.AddComponent<MeshRenderer>();
+			w.MOD_SIL = Obj("Silencer", w.gameObject);
+			w.MOD_SIL.AddComponent<MeshRenderer>();
+			w.bullets = new Renderer[0];
+		}
+
 		// walking in opens the weapon shop in the inventory; Close leaves it
 		GameObject zone = Obj("BuyZone", null, -1, 2, 3);
 		zone.layer = 2;

@@ -1,5 +1,6 @@
 // Stand-in for NGUI 3.x UIButton and EventDelegate. NGUI's UICamera sends OnClick to the clicked object; the
-// button then runs its onClick list. The host clicks with UIButton.Click(name) (not NGUI's: there is no mouse).
+// button then runs its onClick list. The host clicks with UIButton.Click(name) (not NGUI's: there is no mouse); the
+// pointer is over the button it clicks, so UICamera's OnHover comes first.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -79,11 +80,21 @@ public class UIButton : MonoBehaviour
 
 	/// <summary>Host side: a click on the active object of that name, as NGUI's UICamera gives it (OnClick, which
 	/// runs the UIButton's onClick list). False when no active object has that name.</summary>
+	static GameObject hovered;
+
 	public static bool Click(string objectName)
 	{
 		GameObject go = GameObject.Find(objectName);
 		if (go == null)
 			return false;
+		// the pointer moves onto the button first: the one it leaves gets OnHover(false), this one OnHover(true)
+		if (hovered != go)
+		{
+			if (hovered != null)
+				hovered.SendMessage("OnHover", false, SendMessageOptions.DontRequireReceiver);
+			hovered = go;
+			go.SendMessage("OnHover", true, SendMessageOptions.DontRequireReceiver);
+		}
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		return true;
 	}
