@@ -7,8 +7,8 @@ public static partial class Scenes
 {
 	static void Loot()
 	{
-		// the yard, south-east of the start (40 m and more from where the player may stand): item spots of each kind (1039: a lighter, always), weapon crates, clothes,
-		// helmets, backpacks, masks and an AK74 whose condition is drawn
+		// the yard, south-east of the start (40 m and more from where the player may stand): item spots of each kind
+		// (1039: a lighter, always), weapon crates, clothes, helmets, backpacks, masks and an AK74 whose condition is drawn
 		GameObject yard = Obj("Loot_Yard", null, 44, 0, -40);
 		int[] itemTypes = { 0, 1, 3, 4, 5, 7, 1039 };
 		for (int i = 0; i < itemTypes.Length; i++)

@@ -78,10 +78,10 @@ public class UIButton : MonoBehaviour
 			EventDelegate.Execute(onClick);
 	}
 
-	/// <summary>Host side: a click on the active object of that name, as NGUI's UICamera gives it (OnClick, which
-	/// runs the UIButton's onClick list). False when no active object has that name.</summary>
 	static GameObject hovered;
 
+	/// <summary>Host side: a click on the active object of that name, as NGUI's UICamera gives it (OnHover, then
+	/// OnClick, which runs the UIButton's onClick list). False when no active object has that name.</summary>
 	public static bool Click(string objectName)
 	{
 		GameObject go = GameObject.Find(objectName);
