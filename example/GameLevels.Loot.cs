@@ -1,6 +1,6 @@
 // The survival map's loot, pickups and weapon shop: a loot yard whose spots draw their loot when the level starts (past
-// the 40 m the game keeps loot away from the player), a rack of dropped gear at eye height in front of each survival
-// start spawn point (E picks the nearest up) and the buy zone a few metres ahead of them.
+// the 40 m the game keeps loot away from the player), a rack of dropped gear at eye height behind each survival start
+// spawn point (E picks the nearest up) and the buy zone a few metres ahead of them.
 using UnityEngine;
 
 public static partial class Scenes
@@ -39,18 +39,19 @@ public static partial class Scenes
 		}
 		Gear("_WEAPON_AK74", yard, 0, 0.3f, 6);
 
-		// the rack: before each survival start spawn point (SPWAN10..19, x = -10..8, z = -10), at the eyes' height, nearest
-		// first: 9x19 cartridges (20, then 15 that top the stack up), a Glock, a shirt, a cap, a backpack, a gas mask
+		// the rack: behind each survival start spawn point (SPWAN10..19, x = -10..8, z = -10; the hero turns round to it),
+		// at the eyes' height, nearest first: 9x19 cartridges (20, then 15 that top the stack up), a Glock, a shirt, a cap,
+		// a backpack, a gas mask
 		for (int i = 10; i < 20; i++)
 		{
 			GameObject rack = Obj("Rack" + i, null, (i - 15) * 2, 2, -10);
-			Item(rack, 0.8f, 26, 20);
-			Item(rack, 1.1f, 26, 15);
-			Gear("_WEAPON_GLOCK", rack, 0, 0, 1.55f);
-			Gear("_ITEM_CLOTH_BS", rack, 0, 0, 1.85f).GetComponent<ClothPickup>().CLOTH_ID = 30;
-			Gear("_ITEM_HELMETS_BS", rack, 0, 0, 2f).GetComponent<HelmetPickup>().HELMET_ID = 1;
-			Gear("_ITEM_BACKPACK_BS", rack, 0, 0, 2.2f).GetComponent<BackPackPickup>().BACKPACK_ID = 1;
-			Gear("_ITEM_MASKS_BS", rack, 0, 0, 2.4f).GetComponent<MaskPickup>().MASK_ID = 1;
+			Item(rack, -0.8f, 26, 20);
+			Item(rack, -1.1f, 26, 15);
+			Gear("_WEAPON_GLOCK", rack, 0, 0, -1.55f);
+			Gear("_ITEM_CLOTH_BS", rack, 0, 0, -1.85f).GetComponent<ClothPickup>().CLOTH_ID = 30;
+			Gear("_ITEM_HELMETS_BS", rack, 0, 0, -2f).GetComponent<HelmetPickup>().HELMET_ID = 1;
+			Gear("_ITEM_BACKPACK_BS", rack, 0, 0, -2.2f).GetComponent<BackPackPickup>().BACKPACK_ID = 1;
+			Gear("_ITEM_MASKS_BS", rack, 0, 0, -2.4f).GetComponent<MaskPickup>().MASK_ID = 1;
 		}
 
 		// the weapons' attachments (a scope, a rail or a flashlight; a silencer), shown when fitted from the inventory; no

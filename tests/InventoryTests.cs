@@ -27,6 +27,15 @@ public class InventoryTests
 		Engine.Frames(wait);
 	}
 
+	// the hero faces the rack behind him (the mouse turns him 180 degrees)
+	static void TurnRound()
+	{
+		Input.SetAxis("Mouse X", 45);
+		Engine.Frame();
+		Input.SetAxis("Mouse X", 0);
+		Engine.Frames(10);
+	}
+
 	static int Slot(int id) { return System.Array.IndexOf(BaseLogic.PLAYER_SLOT_REAL, id); }
 
 	static int Count(int id) { return BaseLogic.PLAYER_SLOT_COUNT_REAL[Slot(id)]; }
@@ -79,6 +88,7 @@ public class InventoryTests
 		BaseLogic._helmet = 5;
 		BaseLogic._backpack = 3;
 		Network.PLAYER.GetComponent<PhotonView>().RPC("SetCloth_Shirt_RPC", PhotonTargets.All, 10);
+		TurnRound();
 		Press(KeyCode.E, 60);
 		Assert.Equal(20, Count(26));
 		Press(KeyCode.E, 60);
@@ -232,6 +242,7 @@ public class InventoryTests
 			if (BaseLogic.PLAYER_SLOT_REAL[i] == 0)
 				BaseLogic.AddItem(11, 100);
 		int[] slots = BaseLogic.PLAYER_SLOT_REAL.ToArray();
+		TurnRound();
 		Press(KeyCode.E, 60);
 		Assert.Equal(slots, BaseLogic.PLAYER_SLOT_REAL);
 		Assert.True(Rack.GetComponentsInChildren<ItemPickup>()[0].GetComponent<Collider>().enabled);
