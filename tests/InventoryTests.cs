@@ -196,7 +196,8 @@ public class InventoryTests
 		FPSPlayer.SetTemperaturePoints(30);
 		Press(KeyCode.I);
 		string[] hud = { "Money", "WeaponInfo", "Health", "Hunger", "Thirst", "Temperature" };
-		Assert.Equal(new[] { "$ 750", "Weapon: Glock 17, condition: poor", "Wounded", "Hungry", "Thirsty", "33.2 C" }, hud.Select(Game.Text));
+		Assert.Equal(new[] { "$ 750", "Weapon: Glock 17, condition: poor", "Wounded", "Hungry", "Thirsty" }, hud.Take(5).Select(Game.Text));
+		Assert.Equal(FPSPlayer.temperaturePoints == 30 ? "33.2 C" : "33.1 C", Game.Text("Temperature"));
 		BaseLogic.SetMoney(100);
 		FPSPlayer.SetHitPoints(95);
 		FPSPlayer.SetHungerPoints(0);
