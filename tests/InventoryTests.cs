@@ -206,6 +206,21 @@ public class InventoryTests
 	}
 
 	[Fact]
+	public void TheLanguageChosenInTheMenuNamesTheItemsAndTheHealth()
+	{
+		Game.Start();
+		Assert.True(Game.Until(() => BaseLogic.LOADING_COMPLETE));
+		Game.Frames(20);
+		Game.Click("German");
+		Game.Click("Servers");
+		Game.Click("CreateRoom");
+		Assert.True(Game.Until(() => Network.PLAYER != null));
+		Game.Click("Respawn");
+		Game.Click("Slot1");
+		Assert.Equal(new[] { "Mineralwasser (100%)", "Gesund" }, new[] { Game.Text("ItemName"), Game.Text("Health") });
+	}
+
+	[Fact]
 	public void CombineMakesMagazinesOpensCansLightsFireAndArmsAmmonal()
 	{
 		Spawn();

@@ -31,6 +31,18 @@ public class Localization : MonoBehaviour
 		}
 	}
 
+	// as NGUI's: the first one lives on through the levels (the language chosen in the menu stays), later ones go
+	void Awake()
+	{
+		if (mInst == null)
+		{
+			mInst = this;
+			DontDestroyOnLoad(gameObject);
+		}
+		else if (mInst != this)
+			Destroy(gameObject);
+	}
+
 	// setting it loads that language's file; a language with no file leaves no texts (Get answers the keys)
 	public string currentLanguage
 	{
