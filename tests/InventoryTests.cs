@@ -47,7 +47,7 @@ public class InventoryTests
 		Engine.Frames(40);
 	}
 
-	// the rack of gear before the spawn point the hero stands on
+	// the rack of gear behind the spawn point the hero stands on
 	static Transform Rack { get { return GameObject.Find("Rack" + (15 + (int)System.Math.Round(Player.position.x / 2))).transform; } }
 
 	static void Combine(int id, int with)
