@@ -404,6 +404,8 @@ public static partial class Scenes
 		trigger.ExitID = 1;
 		Upkeep();
 		Structures();
+
+		Loot();
 	}
 
 	static void Animal(GameObject parent)
