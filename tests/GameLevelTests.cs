@@ -6,14 +6,15 @@ public class GameLevelTests
 {
 	static Transform Player { get { return BaseLogic._player.transform; } }
 
-	// the survival map entered directly, the hero in, respawned (the inventory it opens closed again), the walker awake (2 s)
+	// the survival map entered directly, the hero in, respawned (the inventory it opens closed again after the buttons' 0.3 s), the walker awake (2 s)
 	static void Spawn()
 	{
 		Game.Start(1);
 		Assert.True(Game.Until(() => Network.PLAYER != null));
 		Game.Click("Respawn");
+		Engine.Frames(20);
 		Game.Click("Close");
-		Engine.Frames(110);
+		Engine.Frames(90);
 	}
 
 	[Fact]
