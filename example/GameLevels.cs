@@ -401,6 +401,7 @@ public static partial class Scenes
 		LocationTrigger trigger = exit.AddComponent<LocationTrigger>();
 		trigger.location_id = 1;
 		trigger.ExitID = 1;
+		Combat();
 	}
 
 	static void Animal(GameObject parent)

@@ -28,6 +28,8 @@ public class PlayerWeapons : MonoBehaviour
 
 	private int switchTo;
 
+	private int holstered;
+
 	private void Awake()
 	{
 		for (int i = 0; i < weaponOrder.Length; i++)
@@ -83,6 +85,22 @@ public class PlayerWeapons : MonoBehaviour
 		{
 			StartCoroutine(SelectWeapon(0));
 		}
+		else if (Input.GetKeyDown(player.selectNextWeapon) || Input.GetKeyDown(player.selectPreviousWeapon))
+		{
+			int step = Input.GetKeyDown(player.selectNextWeapon) ? 1 : weaponOrder.Length - 1;
+			for (int i = (currentWeaponReal + step) % weaponOrder.Length; i != currentWeaponReal; i = (i + step) % weaponOrder.Length)
+			{
+				if (i != 0 && (bool)weaponOrder[i] && weaponOrder[i].GetComponent<WeaponBehavior>().haveWeapon == 1)
+				{
+					StartCoroutine(SelectWeapon(i));
+					break;
+				}
+			}
+		}
+		else if (Input.GetKeyDown(player.holsterWeapon) && (currentWeaponReal != 0 ? FreeSlot(currentWeaponReal) != 0 : holstered != 0))
+		{
+			StartCoroutine(SelectWeapon(currentWeaponReal != 0 ? 0 : holstered));
+		}
 		else if (Input.GetKeyDown(player.dropWeapon) && currentWeaponReal != 0)
 		{
 			WeaponBehavior weapon = weaponInHands.GetComponent<WeaponBehavior>();
@@ -121,6 +139,7 @@ public class PlayerWeapons : MonoBehaviour
 			index = 0;
 		}
 		KeepInSlot(currentWeaponReal, index);
+		holstered = index == 0 ? currentWeaponReal : 0;
 		currentWeaponReal = index;
 		weaponInHands = weaponOrder[index];
 		for (int i = 0; i < weaponOrder.Length; i++)

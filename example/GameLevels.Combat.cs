@@ -1,0 +1,68 @@
+// Step 6's level parts: behind the survival start's spawn row (turn round from a spawn point to face them) a rack of
+// weapons and their magazines at eye height, a low plank wall (a building piece), farther a bird circling and the
+// waypoints of the wood's bot; the car gets a second damage zone behind its door (what a round passes on to).
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void Combat()
+	{
+		// nearest first: "use" takes one at a time, the next behind it comes into reach; the weapons are new (no jams
+		// until worn below 1100)
+		Rack("Rack_GLOCK", "_WEAPON_GLOCK", -11.6f);
+		Rack("Rack_AXE", "_WEAPON_AXE", -11.8f);
+		Magazines("Magazines_GLOCK", 14, 15, -12.0f);
+		Magazines("Magazines_AK74", 13, 30, -12.2f);
+		Rack("Rack_AK74", "_WEAPON_AK74", -12.4f);
+		// the firearms' magazines (the one a reload swaps goes back into the inventory); no cartridge belts
+		foreach (WeaponBehavior w in GameObject.Find("!!!FPS Weapons").GetComponentsInChildren<WeaponBehavior>())
+		{
+			w.bullets = new Renderer[0];
+			if (!w.unarmed && w.meleeSwingDelay == 0)
+				w.MAGAZINE = Obj("Magazine", w.weaponMesh).AddComponent<MeshRenderer>();
+		}
+
+		GameObject wall = Obj("BuildWall_1", null, -1, 0.6f, -16);
+		wall.tag = "Wood";
+		Box(wall, new Vector3(22, 1.2f, 0.3f), false);
+		wall.AddComponent<MeshRenderer>();
+		wall.AddComponent<RigidBodyExplore>().isDestroyedObject = true;
+
+		GameObject bird = Obj("_BIRD_01", null, -60, 12, -10);
+		bird.tag = "armAnimal";
+		Box(bird, new Vector3(0.4f, 0.3f, 0.6f), false);
+		bird.AddComponent<MeshRenderer>();
+		bird.AddComponent<Bird>();
+
+		// the wood's bot walks between these two (HeroBase.SetTargetAnimal finds them by the bot's name)
+		Obj("_BOT_WOOD_WP00", null, -30, 0, -60);
+		Obj("_BOT_WOOD_WP01", null, -30, 0, -80);
+
+		GameObject car = GameObject.Find("_VEHICLE_UAZ_01");
+		GameObject engine = Obj("EngineZone", car, 0, 0.2f, 1.4f);
+		engine.tag = "Usable";
+		Box(engine, new Vector3(1.6f, 0.6f, 1), false);
+		engine.AddComponent<DamageZone>().BaseVehicle = car;
+	}
+
+	static void Rack(string name, string prefab, float z)
+	{
+		GameObject rack = (GameObject)Object.Instantiate(Resources.Load(prefab));
+		rack.name = name;
+		rack.transform.position = new Vector3(-1, 2, z);
+		rack.GetComponent<Rigidbody>().isKinematic = true;
+		rack.GetComponent<BoxCollider>().size = new Vector3(22, 0.3f, 0.1f);
+		rack.GetComponent<WeaponPickup>()._repair = 1500;
+	}
+
+	static void Magazines(string name, int item, int rounds, float z)
+	{
+		GameObject box = (GameObject)Object.Instantiate(Resources.Load("_ITEM_BS"));
+		box.name = name;
+		box.transform.position = new Vector3(-1, 2, z);
+		box.GetComponent<Rigidbody>().isKinematic = true;
+		box.GetComponent<BoxCollider>().size = new Vector3(22, 0.3f, 0.1f);
+		box.SendMessage("ShowItem", item);
+		box.GetComponent<ItemPickup>().ITEM_COUNT = rounds;
+	}
+}
