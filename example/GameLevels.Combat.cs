@@ -1,6 +1,6 @@
 // Step 6's level parts: behind the survival start's spawn row (turn round from a spawn point to face them) a rack of
 // weapons and their magazines at eye height, a low plank wall (a building piece), farther a bird circling and the
-// waypoints of the wood's bot; the car gets a second damage zone behind its door (what a round passes on to).
+// waypoints of the wood's bot; the car gets damage zones at its front.
 using UnityEngine;
 
 public static partial class Scenes
@@ -39,10 +39,14 @@ public static partial class Scenes
 		Obj("_BOT_WOOD_WP01", null, -30, 0, -80);
 
 		GameObject car = GameObject.Find("_VEHICLE_UAZ_01");
-		GameObject engine = Obj("EngineZone", car, 0, 0.2f, 1.4f);
-		engine.tag = "Usable";
-		Box(engine, new Vector3(1.6f, 0.6f, 1), false);
-		engine.AddComponent<DamageZone>().BaseVehicle = car;
+		// the front's damage zones: a round passes through the bumper and hurts the car in the grille behind it
+		foreach (string zone in new[] { "Bumper", "Grille" })
+		{
+			GameObject part = Obj(zone, car, 0, -0.2f, zone == "Bumper" ? 2.4f : 2.15f);
+			part.tag = "Usable";
+			Box(part, new Vector3(1.6f, 0.5f, 0.1f), false);
+			part.AddComponent<DamageZone>().BaseVehicle = car;
+		}
 	}
 
 	static void Rack(string name, string prefab, float z)

@@ -15,6 +15,53 @@ public class CombatTests
 		Engine.Frames(frames);
 	}
 
+	// turns the view (the mouse, a frame at a time) until the weapon in hands points at a point: a firearm's muzzle
+	// (its rounds leave half a degree up), else the eyes
+	static void Aim(Vector3 at)
+	{
+		for (int i = 0; i < 3; i++)
+		{
+			bool gun = InHands.meleeSwingDelay == 0 && !InHands.unarmed;
+			Transform from = gun ? InHands.muzzleFlash : BaseLogic._mainCamera.transform;
+			Vector3 d = at - from.position, f = from.forward;
+			float yaw = Mathf.DeltaAngle(Mathf.Atan2(f.x, f.z) * Mathf.Rad2Deg, Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg);
+			float pitch = Mathf.Asin(d.normalized.y) * Mathf.Rad2Deg - Mathf.Asin(f.y) * Mathf.Rad2Deg - (gun ? 0.5f : 0);
+			Input.SetAxis("Mouse X", yaw / 4);
+			Input.SetAxis("Mouse Y", pitch / 4);
+			Engine.Frames(1);
+			Input.SetAxis("Mouse X", 0);
+			Input.SetAxis("Mouse Y", 0);
+			Engine.Frames(1);
+		}
+	}
+
+	// stands the player at (x, z) and fires one round (aiming down the sights) or swings at the point
+	static void Shoot(float x, float z, Vector3 at)
+	{
+		BaseLogic._player.transform.position = new Vector3(x, 1.1f, z);
+		Input.Set(KeyCode.Mouse1, true);
+		Engine.Frames(30);
+		Aim(at);
+		Press(KeyCode.Mouse0, 40);
+		Input.Set(KeyCode.Mouse1, false);
+		Engine.Frames(10);
+	}
+
+	// the rack's Glock and axe and the Glock's magazine; the Glock loaded in hands
+	static GameObject Armed()
+	{
+		GameObject other = Spawn();
+		Press(KeyCode.E, 120);
+		Press(KeyCode.E, 120);
+		Press(KeyCode.E, 120);
+		Press(KeyCode.Alpha2);
+		Press(KeyCode.R, 200);
+		Assert.Equal(15, InHands.bulletsLeftReal);
+		return other;
+	}
+
+	static Vector3 Part(GameObject go, string name) { return go.GetComponentsInChildren<Transform>().First(t => t.name == name).position; }
+
 	static int Slot(int item) { return System.Array.IndexOf(BaseLogic.PLAYER_SLOT_REAL, item); }
 
 	// from the menu into a room (another player in it too), spawned and turned round to the rack behind the spawn row
@@ -25,7 +72,7 @@ public class CombatTests
 		Game.Click("Servers");
 		Game.Click("CreateRoom");
 		Assert.True(Game.Until(() => Network.PLAYER != null));
-		GameObject other = Program.Other("Bob", 100, 100);
+		GameObject other = Program.Other("Bob", 0, 0);
 		Game.Click("Respawn");
 		Game.Click("Close");
 		Engine.Frames(110);
@@ -77,6 +124,32 @@ public class CombatTests
 		Assert.Equal(0, BaseLogic._weaponSlot3_real);
 		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("CreateWeapon((8.0, "));
 		Assert.Contains(Object.FindObjectsOfType<WeaponPickup>(), w => w.weaponNumber == 8 && w.name != "Rack_GLOCK");
+		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
+	}
+
+	[Fact]
+	public void FiredRoundsHurtAnAnimalAnotherPlayerAndTheCar()
+	{
+		GameObject bob = Armed();
+		AnimalAI boar = GameObject.Find("_ANIMAL_BOAR_01").GetComponent<AnimalAI>();
+		Shoot(-40, 36, Part(boar.gameObject, "spine1_loResSpine2"));
+		// (a round checks its hits as it starts and as it flies the frame after: a close one can hit twice)
+		Assert.InRange(120 - boar.HP, 34.5f, 69f);
+		Assert.Equal(0, (120 - boar.HP) % 34.5f);
+		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("SetTargetAnimal(_ANIMAL_BOAR_01:"));
+
+		// Bob (his position never synced: where the game's own sync keeps him), of the other side, 3 m off: a round in his chest (body armour 10: no less) less 1 a 20 m
+		bob.GetComponent<PhotonView>().RpcFrom(bob.GetComponent<PhotonView>().owner, "SetSide", new Vector3(2, BaseLogic.LOCATION_ID, 0));
+		Engine.Frames(100);
+		HeroBase hero = bob.GetComponent<HeroBase>();
+		Shoot(0, 3, Part(bob, "mixamorig:Spine2"));
+		Assert.InRange(100 - hero.hitPointsReal, 23, 46);
+		Assert.Equal(0, (100 - hero.hitPointsReal) % 23);
+		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("Attack(23)"));
+
+		Vector3 bumper = GameObject.Find("Bumper").transform.position;
+		Shoot(bumper.x, bumper.z + 3, bumper);
+		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("ApplyVehicleDamage(_VEHICLE_UAZ_01\n23)"));
 		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
 	}
 }

@@ -197,10 +197,13 @@ namespace UnityEngine
 		}
 
 		// ---- destruction
+		// an object already doomed later goes at the sooner time
 		internal static void Destroy(Object obj, float t)
 		{
-			if (!doomed.Any(d => d.Key == (object)obj))
-				doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+			if (doomed.Any(d => d.Key == (object)obj && d.Value <= Time.time + t))
+				return;
+			doomed.RemoveAll(d => d.Key == (object)obj);
+			doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
 
 		internal static void DestroyNow(Object obj)
