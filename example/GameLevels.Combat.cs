@@ -26,7 +26,9 @@ public static partial class Scenes
 		wall.tag = "Wood";
 		Box(wall, new Vector3(22, 1.2f, 0.3f), false);
 		wall.AddComponent<MeshRenderer>();
-		wall.AddComponent<RigidBodyExplore>().isDestroyedObject = true;
+		RigidBodyExplore planks = wall.AddComponent<RigidBodyExplore>();
+		planks.isDestroyedObject = true;
+		planks.hp = 45;
 
 		GameObject bird = Obj("_BIRD_01", null, -60, 12, -10);
 		bird.tag = "armAnimal";

@@ -1031,6 +1031,10 @@ public class WeaponBehavior : MonoBehaviour
         {
             canZoom = false;
         }
+        if (meleeSwingDelay > 0f)
+        {
+            SetBulletsLeft(bulletsPerClipReal);
+        }
 	}
 
 	private void OnEnable()

@@ -152,4 +152,37 @@ public class CombatTests
 		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("ApplyVehicleDamage(_VEHICLE_UAZ_01\n23)"));
 		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
 	}
+
+	[Fact]
+	public void TheAxeBreaksAPlankWallAndChopsATreeForFirewood()
+	{
+		Spawn();
+		Press(KeyCode.E, 120);
+		Press(KeyCode.E, 120);
+		Assert.Equal("M_AXE", Weapons.weaponInHands.name);
+		RigidBodyExplore wall = GameObject.Find("BuildWall_1").GetComponent<RigidBodyExplore>();
+		Shoot(0, -14.8f, new Vector3(0, 0.9f, -15.85f));
+		Assert.Equal(45 - 15, wall.hp);
+		Shoot(0, -14.8f, new Vector3(0, 0.9f, -15.85f));
+		Shoot(0, -14.8f, new Vector3(0, 0.9f, -15.85f));
+		Assert.True(wall == null);
+		Assert.Equal(100, BaseLogic.PLAYER_SLOT_COUNT_REAL[Slot(33)]);
+
+		// crouched by a tree, the axe on the ground at its foot: five blows fell it
+		Input.Set(KeyCode.LeftControl, true);
+		Engine.Frames(60);
+		// (TreeTerrain stands its trees' colliders without the terrain's offset, off the terrain: this one goes where
+		// its tree stands on it)
+		DestroyableTree tree = Object.FindObjectsOfType<DestroyableTree>()[0];
+		Terrain terrain = Terrain.activeTerrain;
+		tree.transform.position += terrain.transform.position;
+		Vector3 foot = tree.transform.position;
+		BaseLogic.RemoveItem(Slot(33), 100);
+		for (int i = 0; i < 5; i++)
+			Shoot(foot.x + 1.5f, foot.z, foot + new Vector3(0.8f, 0, 0));
+		Assert.True(tree == null);
+		Assert.Equal(100, BaseLogic.PLAYER_SLOT_COUNT_REAL[Slot(33)]);
+		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("DestroyTree("));
+		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
+	}
 }
