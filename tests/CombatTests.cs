@@ -185,4 +185,24 @@ public class CombatTests
 		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("DestroyTree("));
 		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
 	}
+
+	[Fact]
+	public void TheBoarNoticesChasesAndBitesThenDiesToRoundsAndLeavesMeat()
+	{
+		Armed();
+		AnimalAI boar = GameObject.Find("_ANIMAL_BOAR_01").GetComponent<AnimalAI>();
+		BaseLogic._player.transform.position = new Vector3(-40, 1.1f, 45.5f);
+		Assert.True(Game.Until(() => boar.target == Network.PLAYER, 250));
+		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("SetTargetAnimal(_ANIMAL_BOAR_01:"));
+		Assert.True(Game.Until(() => FPSPlayer.hitPointsReal < 100, 400));
+		Assert.Equal(88, FPSPlayer.hitPointsReal);
+		Assert.InRange(Vector3.Distance(boar.transform.position, BaseLogic._player.transform.position), 0, 2);
+		for (int i = 0; i < 6 && !boar.isDead; i++)
+			Shoot(BaseLogic._player.transform.position.x, BaseLogic._player.transform.position.z, Part(boar.gameObject, "spine1_loResSpine2"));
+		Assert.True(boar.isDead);
+		ItemPickup meat = GameObject.Find("ITEM: _ANIMAL_BOAR_01. Meat").GetComponent<ItemPickup>();
+		Assert.Equal(55, meat.ITEM_ID);
+		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("DeadAnimal(_ANIMAL_BOAR_01)"));
+		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
+	}
 }
