@@ -205,4 +205,35 @@ public class CombatTests
 		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("DeadAnimal(_ANIMAL_BOAR_01)"));
 		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
 	}
+
+	[Fact]
+	public void TheWoodsBotWalksAttacksAndDiesAndABirdFalls()
+	{
+		GameObject bob = Armed();
+		PhotonView view = bob.GetComponent<PhotonView>();
+		// Bob's client found the wood's bot (type 100) and tells the room: here it is made, his hero its target
+		view.RpcFrom(view.owner, "SetTargetAnimal", "_BOT_WOOD:-30:0:-60:100");
+		SoldierAI bot = GameObject.Find("_BOT_WOOD").GetComponent<SoldierAI>();
+		Assert.Equal(bob.transform, bot.fireTarget);
+		Engine.Frames(150);
+		Assert.InRange(bot.transform.position.z, -80, -62);
+
+		// a round in him: he turns on the shooter, who takes his fire
+		Shoot(-30, bot.transform.position.z + 5, Part(bot.gameObject, "mixamorig:Spine2"));
+		Assert.Equal(BaseLogic._player.transform, bot.fireTarget);
+		Assert.InRange(bot.GetComponent<HeroBase>().hitPointsReal, 54, 77);
+		Assert.True(Game.Until(() => FPSPlayer.hitPointsReal < 100, 500));
+		Assert.Equal(0, (100 - FPSPlayer.hitPointsReal) % 12);
+		for (int i = 0; i < 4 && !bot.dead; i++)
+			Shoot(BaseLogic._player.transform.position.x, BaseLogic._player.transform.position.z, Part(bot.gameObject, "mixamorig:Head"));
+		Assert.True(bot.dead);
+		Assert.Contains(Object.FindObjectsOfType<WeaponPickup>(), w => w.weaponNumber == 5 && w.name != "Rack_AK74");
+
+		Bird bird = GameObject.Find("_BIRD_01").GetComponent<Bird>();
+		view.RpcFrom(view.owner, "DeadAnimal", "_BIRD_01");
+		Assert.True(bird.dead);
+		Engine.Frames(100);
+		Assert.InRange(bird.transform.position.y, 0, 2);
+		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
+	}
 }

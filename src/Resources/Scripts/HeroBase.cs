@@ -1856,7 +1856,7 @@ public class HeroBase : MonoBehaviour {
 		}else { // Gun
 			ltem = (GameObject)Instantiate(WEAPONS[cweaponID], new Vector3(transform.position.x + Random.Range(-0.5f, 0.5f), transform.position.y + Random.Range(0.5f, 1.3f), transform.position.z), transform.rotation);
 			ltem.GetComponent<WeaponPickup>()._repair = cweaponCount;
-			ltem.name = "WEAPON: " + photonView.owner.name + ". " + cweaponID + ". " + cweaponCount;
+			ltem.name = "WEAPON: " + (BOT ? name : photonView.owner.name) + ". " + cweaponID + ". " + cweaponCount;
 		}
 		
         if (ltem) {
