@@ -62,6 +62,15 @@ public class CombatTests
 
 	static Vector3 Part(GameObject go, string name) { return go.GetComponentsInChildren<Transform>().First(t => t.name == name).position; }
 
+	// a round of this damage fired 6.3 m before a part: it flies a frame and hits it once
+	static void Round(GameObject target, string part, int damage)
+	{
+		GameObject round = (GameObject)Object.Instantiate(Resources.Load("_BULLET"), Part(target, part) + new Vector3(0, 0, 6.3f), Quaternion.LookRotation(Vector3.back));
+		round.GetComponent<Ballistic>().weaponObj = BaseLogic._playerWeapon;
+		round.GetComponent<Ballistic>().SetDamage(damage);
+		Engine.Frames(3);
+	}
+
 	static int Slot(int item) { return System.Array.IndexOf(BaseLogic.PLAYER_SLOT_REAL, item); }
 
 	// from the menu into a room (another player in it too), spawned and turned round to the rack behind the spawn row
@@ -93,6 +102,12 @@ public class CombatTests
 		Assert.Equal("M_AXE", Weapons.weaponInHands.name);
 		Assert.Equal(new[] { 1, 0, 8 }, new[] { BaseLogic._weaponSlot1_real, BaseLogic._weaponSlot2_real, BaseLogic._weaponSlot3_real });
 		Assert.Equal(15, BaseLogic.PLAYER_SLOT_COUNT_REAL[Slot(14)]);
+		// the hero shows them to the others (every 10 s); Bob's hero shows what his client says he holds and carries
+		Assert.True(Game.Until(() => PhotonNetwork.sentToOthers.Any(x => x.EndsWith(" SetWeapons((1.0, 0.0, 0.0, 8.0))")), 600));
+		PhotonView bob = GameObject.FindObjectsOfType<HeroBase>().First(h => h.gameObject != Network.PLAYER).photonView;
+		bob.RpcFrom(bob.owner, "SetWeapons", new Quaternion(5, 0, 0, 8));
+		Engine.Frames(1);
+		Assert.Equal(new[] { "W5", "W8" }, bob.GetComponentsInChildren<Transform>().Where(t => t.name[0] == 'W' && t.name.Length == 2 && t.gameObject.activeSelf).Select(t => t.name).OrderBy(n => n));
 		Press(KeyCode.Alpha2);
 		Assert.Equal("P_GLOCK", Weapons.weaponInHands.name);
 		Assert.Equal(0, InHands.bulletsLeftReal);
@@ -234,6 +249,54 @@ public class CombatTests
 		Assert.True(bird.dead);
 		Engine.Frames(100);
 		Assert.InRange(bird.transform.position.y, 0, 2);
+		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
+	}
+
+	[Fact]
+	public void HitsOnAPlayerFollowMultipliersArmourSidesAndModesAndAKillPays()
+	{
+		GameObject bob = Spawn();
+		PhotonView view = bob.GetComponent<PhotonView>();
+		HeroBase hero = bob.GetComponent<HeroBase>();
+		Assert.True(Game.Until(() => !hero._godMode));
+		// his side is ours (survival: side 0): no damage
+		Round(bob, "mixamorig:Spine2", 23);
+		Assert.Equal(100, hero.hitPointsReal);
+		view.RpcFrom(view.owner, "SetSide", new Vector3(2, BaseLogic.LOCATION_ID, 0));
+		// chest x1, thigh x0.85 (both over the body armour coefficient, 10: no less), arm x0.7; less 1 a 20 m flown
+		Round(bob, "mixamorig:Spine2", 23);
+		Assert.Equal(77, hero.hitPointsReal);
+		Round(bob, "mixamorig:LeftUpLeg", 23);
+		Assert.Equal(77 - 19, hero.hitPointsReal);
+		Round(bob, "mixamorig:LeftArm", 23);
+		Assert.Equal(58 - 16, hero.hitPointsReal);
+		Assert.Contains(PhotonNetwork.sentToOthers, x => x.EndsWith(" Attack(16)"));
+		// the head x4, halved by his helmet 14
+		view.RpcFrom(view.owner, "SetHP", 100);
+		view.RpcFrom(view.owner, "SetHelmet", 14);
+		Round(bob, "mixamorig:Head", 23);
+		Assert.Equal(100 - 46, hero.hitPointsReal);
+		// mode 2 (no fights between players): no damage
+		BaseLogic.GAME_MODE = 2;
+		Round(bob, "mixamorig:Spine2", 23);
+		Assert.Equal(54, hero.hitPointsReal);
+		BaseLogic.GAME_MODE = 0;
+		// the kill: armed, shot in the head: 50 and 25 for the head; his death to everyone
+		view.RpcFrom(view.owner, "SetWeapons", new Quaternion(5, 0, 0, 0));
+		Round(bob, "mixamorig:Head", 30);
+		Assert.Equal(75, BaseLogic.PLAYER_MONEY);
+		Assert.Contains(PhotonNetwork.sentToOthers, x => x.EndsWith(" Death(" + PhotonNetwork.player.ID + ")"));
+		Assert.True(hero._syncDead);
+
+		// his client's side: he hits this player (30), then kills him; the dead player's view turns to his killer
+		PhotonView mine = Network.PLAYER.GetComponent<PhotonView>();
+		mine.RpcFrom(view.owner, "Attack", 30);
+		Assert.Equal(70, FPSPlayer.hitPointsReal);
+		mine.RpcFrom(view.owner, "Death", view.owner.ID);
+		Assert.True(BaseLogic.PLAYER_DEATH);
+		Engine.Frames(200);
+		Assert.Equal("Bob", BaseLogic.target_playerID);
+		Assert.Equal(bob.transform, Camera.main.GetComponent<MouseOrb>().target);
 		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
 	}
 }
