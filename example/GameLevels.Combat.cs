@@ -9,11 +9,11 @@ public static partial class Scenes
 	{
 		// nearest first: "use" takes one at a time, the next behind it comes into reach; the weapons are new (no jams
 		// until worn below 1100)
-		Rack("Rack_GLOCK", "_WEAPON_GLOCK", -11.6f);
-		Rack("Rack_AXE", "_WEAPON_AXE", -11.8f);
-		Magazines("Magazines_GLOCK", 14, 15, -12.0f);
-		Magazines("Magazines_AK74", 13, 30, -12.2f);
-		Rack("Rack_AK74", "_WEAPON_AK74", -12.4f);
+		Rack("Rack_GLOCK", "_WEAPON_GLOCK", -11.4f);
+		Rack("Rack_AXE", "_WEAPON_AXE", -11.6f);
+		Magazines("Magazines_GLOCK", 14, 15, -11.8f);
+		Magazines("Magazines_AK74", 13, 30, -12.0f);
+		Rack("Rack_AK74", "_WEAPON_AK74", -12.2f);
 		// the firearms' magazines (the one a reload swaps goes back into the inventory); no cartridge belts
 		foreach (WeaponBehavior w in GameObject.Find("!!!FPS Weapons").GetComponentsInChildren<WeaponBehavior>())
 		{

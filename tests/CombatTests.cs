@@ -299,4 +299,80 @@ public class CombatTests
 		Assert.Equal(bob.transform, Camera.main.GetComponent<MouseOrb>().target);
 		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
 	}
+
+	[Fact]
+	public void ReloadSwapsMagazinesAWornGunJamsAndTamperingBans()
+	{
+		Armed();
+		// the first reload put the empty magazine it swapped out into the inventory
+		int empty = Slot(14);
+		Assert.Equal(0, BaseLogic.PLAYER_SLOT_COUNT_REAL[empty]);
+		Press(KeyCode.Mouse0, 10);
+		Press(KeyCode.Mouse0, 10);
+		BaseLogic.AddItem(14, 15);
+		Press(KeyCode.R, 200);
+		Assert.Equal(15, InHands.bulletsLeftReal);
+		Assert.Equal(new[] { 0, 13 }, Enumerable.Range(0, 24).Where(i => BaseLogic.PLAYER_SLOT_REAL[i] == 14).Select(i => BaseLogic.PLAYER_SLOT_COUNT_REAL[i]).OrderBy(c => c));
+		// no magazine fuller than the clip: R does nothing
+		Press(KeyCode.R, 200);
+		Assert.Equal(new[] { 0, 13 }, Enumerable.Range(0, 24).Where(i => BaseLogic.PLAYER_SLOT_REAL[i] == 14).Select(i => BaseLogic.PLAYER_SLOT_COUNT_REAL[i]).OrderBy(c => c));
+		// worn out, it jams: a click, no round
+		InHands._weaponRepair = 0;
+		Press(KeyCode.Mouse0, 10);
+		Assert.Equal(15, InHands.bulletsLeftReal);
+		// a clip changed behind the anti-cheat's back: emptied, the player banned and out of the room
+		InHands.bulletsLeftReal = 99;
+		Engine.Frames(2);
+		Assert.Equal(0, InHands.bulletsLeftReal);
+		Assert.Equal(9999, BaseLogic.BAN2);
+		Assert.Null(PhotonNetwork.room);
+	}
+
+	[Fact]
+	public void TheAk74NeedsClothesAndSwitchesItsFireMode()
+	{
+		Spawn();
+		for (int i = 0; i < 5; i++)
+			Press(KeyCode.E, 120);
+		// no shirt, no trousers: the rifle in hands kills
+		Assert.True(BaseLogic.PLAYER_DEATH);
+		Spawn();
+		BaseLogic.SetClothShirt(30);
+		for (int i = 0; i < 5; i++)
+			Press(KeyCode.E, 120);
+		Assert.Equal("R_AK74", Weapons.weaponInHands.name);
+		Assert.False(BaseLogic.PLAYER_DEATH);
+		Assert.False(InHands.semiAuto);
+		Press(KeyCode.F);
+		Assert.True(InHands.semiAuto);
+		Press(KeyCode.F);
+		Assert.False(InHands.semiAuto);
+	}
+
+	[Fact]
+	public void TheBoarNoticesWithinSixAndAHalfMetresBitesWithinOneAndAHalfAndPaysInDeathmatch()
+	{
+		Spawn();
+		AnimalAI boar = GameObject.Find("_ANIMAL_BOAR_01").GetComponent<AnimalAI>();
+		BaseLogic._player.transform.position = new Vector3(-40, 1.1f, 47);
+		Engine.Frames(250);
+		Assert.Null(boar.target);
+		BaseLogic._player.transform.position = new Vector3(-40, 1.1f, 46);
+		Assert.True(Game.Until(() => boar.target == Network.PLAYER, 250));
+		Assert.True(Game.Until(() => FPSPlayer.hitPointsReal < 100, 400));
+		Assert.InRange((Network.PLAYER.transform.position - boar.transform.position).sqrMagnitude, 0, 2.5f);
+		// stepped away: it runs after him again, no bite from there
+		int hp = FPSPlayer.hitPointsReal;
+		BaseLogic._player.transform.position += new Vector3(0, 0, 4);
+		Engine.Frames(2);
+		Assert.True(Game.Until(() => boar.status == "Run", 200));
+		Assert.Equal(hp, FPSPlayer.hitPointsReal);
+		// hurt, it hunts from 200 m; in deathmatch its death pays 50
+		BaseLogic.GAME_MODE = 6;
+		boar.SendMessage("ApplyDamage", 100f);
+		Assert.Equal(40000, boar.AttackRadius);
+		boar.SendMessage("ApplyDamage", 100f);
+		Assert.True(boar.isDead);
+		Assert.Equal(50, BaseLogic.PLAYER_MONEY);
+	}
 }
