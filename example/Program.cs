@@ -104,6 +104,13 @@ public static class Program
 			Console.WriteLine(string.Format("player at ({0:F2}, {1:F2}, {2:F2}), eyes {3:F2} over it", p.position.x, p.position.y, p.position.z,
 				Camera.main.transform.position.y - p.position.y));
 		}
+		if (BaseLogic._playerWeapon && BaseLogic._playerWeapon.activeInHierarchy)
+		{
+			WeaponBehavior w = BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>();
+			Console.WriteLine("in hands " + w.name + (w.unarmed || w.meleeSwingDelay > 0 ? "" : ", " + w.bulletsLeftReal + " rounds" + (w.semiAuto ? ", single shots" : ", automatic"))
+				+ (BaseLogic._player.GetComponent<FPSPlayer>().zoomed ? ", aiming" : "") + "; health " + FPSPlayer.hitPointsReal + "; inventory "
+				+ string.Join(" ", Enumerable.Range(0, BaseLogic.PLAYER_ALLSLOTS).Where(i => BaseLogic.PLAYER_SLOT_REAL[i] != 0).Select(i => BaseLogic.PLAYER_SLOT_REAL[i] + "x" + BaseLogic.PLAYER_SLOT_COUNT_REAL[i])));
+		}
 		foreach (string d in GUI.drawn)
 			Console.WriteLine(d);
 	}
