@@ -48,9 +48,9 @@ public class CombatTests
 	}
 
 	// the rack's Glock and axe and the Glock's magazine; the Glock loaded in hands
-	static GameObject Armed()
+	static GameObject Armed(System.Action settings = null)
 	{
-		GameObject other = Spawn();
+		GameObject other = Spawn(settings);
 		Press(KeyCode.E, 120);
 		Press(KeyCode.E, 120);
 		Press(KeyCode.E, 120);
@@ -74,9 +74,9 @@ public class CombatTests
 	static int Slot(int item) { return System.Array.IndexOf(BaseLogic.PLAYER_SLOT_REAL, item); }
 
 	// from the menu into a room (another player in it too), spawned and turned round to the rack behind the spawn row
-	static GameObject Spawn()
+	static GameObject Spawn(System.Action settings = null)
 	{
-		Game.Start();
+		Game.Start(0, settings);
 		Game.Frames(20);
 		Game.Click("Servers");
 		Game.Click("CreateRoom");
@@ -303,7 +303,21 @@ public class CombatTests
 	[Fact]
 	public void ReloadSwapsMagazinesAWornGunJamsAndTamperingBans()
 	{
-		Armed();
+		// a player of his own: the ban is saved with his profile on the shared back end
+		ulong steamId = ManagedSteam.Steam.settingSteamId;
+		try
+		{
+			Armed(() => ManagedSteam.Steam.settingSteamId = 76561190000000066UL);
+			ReloadJamAndBan();
+		}
+		finally
+		{
+			ManagedSteam.Steam.settingSteamId = steamId;
+		}
+	}
+
+	static void ReloadJamAndBan()
+	{
 		// the first reload put the empty magazine it swapped out into the inventory
 		int empty = Slot(14);
 		Assert.Equal(0, BaseLogic.PLAYER_SLOT_COUNT_REAL[empty]);
