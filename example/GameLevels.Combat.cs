@@ -14,8 +14,11 @@ public static partial class Scenes
 		Magazines("Magazines_GLOCK", 14, 15, -11.8f);
 		Magazines("Magazines_AK74", 13, 30, -12.0f);
 		Rack("Rack_AK74", "_WEAPON_AK74", -12.2f);
+		// the shotgun (weapon 3, loaded a shell at a time: a profile's weapon, no pickup of its own)
+		GameObject weapons = GameObject.Find("!!!FPS Weapons");
+		weapons.GetComponent<PlayerWeapons>().weaponOrder[3] = Weapon("R_SHOTGUN", weapons, w => w.playerObj = GameObject.Find("!!!FPS Player"));
 		// the firearms' magazines (the one a reload swaps goes back into the inventory); no cartridge belts
-		foreach (WeaponBehavior w in GameObject.Find("!!!FPS Weapons").GetComponentsInChildren<WeaponBehavior>())
+		foreach (WeaponBehavior w in weapons.GetComponentsInChildren<WeaponBehavior>())
 		{
 			w.bullets = new Renderer[0];
 			if (!w.unarmed && w.meleeSwingDelay == 0)

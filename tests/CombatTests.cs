@@ -244,9 +244,11 @@ public class CombatTests
 		Assert.True(bot.dead);
 		Assert.Contains(Object.FindObjectsOfType<WeaponPickup>(), w => w.weaponNumber == 5 && w.name != "Rack_AK74");
 
+		// a round in the bird (no hitboxes: it takes the damage itself): it falls, the others hear of it
 		Bird bird = GameObject.Find("_BIRD_01").GetComponent<Bird>();
-		view.RpcFrom(view.owner, "DeadAnimal", "_BIRD_01");
+		Round(bird.gameObject, "_BIRD_01", 23);
 		Assert.True(bird.dead);
+		Assert.Contains(PhotonNetwork.sentToOthers, x => x.EndsWith(" DeadAnimal(_BIRD_01)"));
 		Engine.Frames(100);
 		Assert.InRange(bird.transform.position.y, 0, 2);
 		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
@@ -330,10 +332,20 @@ public class CombatTests
 		// no magazine fuller than the clip: R does nothing
 		Press(KeyCode.R, 200);
 		Assert.Equal(new[] { 0, 13 }, Enumerable.Range(0, 24).Where(i => BaseLogic.PLAYER_SLOT_REAL[i] == 14).Select(i => BaseLogic.PLAYER_SLOT_COUNT_REAL[i]).OrderBy(c => c));
+		// the shotgun (a saved profile's second weapon) takes a shell from the inventory a reload
+		BaseLogic.SetWeaponSlot2(3);
+		BaseLogic.CheckWeapons();
+		Press(KeyCode.Alpha1);
+		Assert.Equal("R_SHOTGUN", Weapons.weaponInHands.name);
+		BaseLogic.AddItem(16, 3);
+		Press(KeyCode.R, 100);
+		Press(KeyCode.R, 100);
+		Assert.Equal(2, InHands.bulletsLeftReal);
+		Assert.Equal(1, BaseLogic.PLAYER_SLOT_COUNT_REAL[Slot(16)]);
 		// worn out, it jams: a click, no round
 		InHands._weaponRepair = 0;
 		Press(KeyCode.Mouse0, 10);
-		Assert.Equal(15, InHands.bulletsLeftReal);
+		Assert.Equal(2, InHands.bulletsLeftReal);
 		// a clip changed behind the anti-cheat's back: emptied, the player banned and out of the room
 		InHands.bulletsLeftReal = 99;
 		Engine.Frames(2);
