@@ -48,9 +48,9 @@ public class CombatTests
 	}
 
 	// the rack's Glock and axe and the Glock's magazine; the Glock loaded in hands
-	static GameObject Armed(System.Action settings = null)
+	static GameObject Armed()
 	{
-		GameObject other = Spawn(settings);
+		GameObject other = Spawn();
 		Press(KeyCode.E, 120);
 		Press(KeyCode.E, 120);
 		Press(KeyCode.E, 120);
@@ -71,12 +71,27 @@ public class CombatTests
 		Engine.Frames(3);
 	}
 
+	// a test whose player's profile keeps what it earns (money, a ban) runs as a player of his own
+	static void AsPlayer(ulong steamId, System.Action test)
+	{
+		ulong id = ManagedSteam.Steam.settingSteamId;
+		try
+		{
+			ManagedSteam.Steam.settingSteamId = steamId;
+			test();
+		}
+		finally
+		{
+			ManagedSteam.Steam.settingSteamId = id;
+		}
+	}
+
 	static int Slot(int item) { return System.Array.IndexOf(BaseLogic.PLAYER_SLOT_REAL, item); }
 
 	// from the menu into a room (another player in it too), spawned and turned round to the rack behind the spawn row
-	static GameObject Spawn(System.Action settings = null)
+	static GameObject Spawn()
 	{
-		Game.Start(0, settings);
+		Game.Start();
 		Game.Frames(20);
 		Game.Click("Servers");
 		Game.Click("CreateRoom");
@@ -257,6 +272,12 @@ public class CombatTests
 	[Fact]
 	public void HitsOnAPlayerFollowMultipliersArmourSidesAndModesAndAKillPays()
 	{
+		// his death saves the money earned with his profile
+		AsPlayer(76561190000000067UL, HitsAndKills);
+	}
+
+	static void HitsAndKills()
+	{
 		GameObject bob = Spawn();
 		PhotonView view = bob.GetComponent<PhotonView>();
 		HeroBase hero = bob.GetComponent<HeroBase>();
@@ -306,20 +327,12 @@ public class CombatTests
 	public void ReloadSwapsMagazinesAWornGunJamsAndTamperingBans()
 	{
 		// a player of his own: the ban is saved with his profile on the shared back end
-		ulong steamId = ManagedSteam.Steam.settingSteamId;
-		try
-		{
-			Armed(() => ManagedSteam.Steam.settingSteamId = 76561190000000066UL);
-			ReloadJamAndBan();
-		}
-		finally
-		{
-			ManagedSteam.Steam.settingSteamId = steamId;
-		}
+		AsPlayer(76561190000000066UL, ReloadJamAndBan);
 	}
 
 	static void ReloadJamAndBan()
 	{
+		Armed();
 		// the first reload put the empty magazine it swapped out into the inventory
 		int empty = Slot(14);
 		Assert.Equal(0, BaseLogic.PLAYER_SLOT_COUNT_REAL[empty]);
