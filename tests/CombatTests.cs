@@ -184,9 +184,9 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void TheAxeBreaksAPlankWallAndChopsATreeForFirewood()
+	public void TheAxeBreaksAPlankWallChopsATreeForFirewoodAndHurtsAPlayer()
 	{
-		Spawn();
+		GameObject bob = Spawn();
 		Press(KeyCode.E, 120);
 		Press(KeyCode.E, 120);
 		Assert.Equal("M_AXE", Weapons.weaponInHands.name);
@@ -213,6 +213,15 @@ public class CombatTests
 		Assert.True(tree == null);
 		Assert.Equal(100, BaseLogic.PLAYER_SLOT_COUNT_REAL[Slot(33)]);
 		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("DestroyTree("));
+		Input.Set(KeyCode.LeftControl, false);
+		Engine.Frames(60);
+
+		// Bob, of the other side: a blow in the chest (15, x1)
+		PhotonView view = bob.GetComponent<PhotonView>();
+		view.RpcFrom(view.owner, "SetSide", new Vector3(2, BaseLogic.LOCATION_ID, 0));
+		Shoot(0, 1.2f, Part(bob, "mixamorig:Spine2"));
+		Assert.Equal(85, bob.GetComponent<HeroBase>().hitPointsReal);
+		Assert.Contains(PhotonNetwork.sentToOthers, s => s.EndsWith(" Attack(15)"));
 		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
 	}
 
