@@ -402,10 +402,10 @@ public static partial class Scenes
 		LocationTrigger trigger = exit.AddComponent<LocationTrigger>();
 		trigger.location_id = 1;
 		trigger.ExitID = 1;
-		Upkeep();
-		Structures();
-
 		Loot();
+		Combat();
+		Structures();
+		Upkeep();
 	}
 
 	static void Animal(GameObject parent)

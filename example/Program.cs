@@ -131,6 +131,14 @@ public static class Program
 		}
 		Scenes.LookUpkeep();
 		Scenes.LookStructures();
+
+		if (BaseLogic._playerWeapon && BaseLogic._playerWeapon.activeInHierarchy)
+		{
+			WeaponBehavior w = BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>();
+			Console.WriteLine("in hands " + w.name + (w.unarmed || w.meleeSwingDelay > 0 ? "" : ", " + w.bulletsLeftReal + " rounds" + (w.semiAuto ? ", single shots" : ", automatic"))
+				+ (BaseLogic._player.GetComponent<FPSPlayer>().zoomed ? ", aiming" : "") + "; health " + FPSPlayer.hitPointsReal + "; inventory "
+				+ string.Join(" ", Enumerable.Range(0, BaseLogic.PLAYER_ALLSLOTS).Where(i => BaseLogic.PLAYER_SLOT_REAL[i] != 0).Select(i => BaseLogic.PLAYER_SLOT_REAL[i] + "x" + BaseLogic.PLAYER_SLOT_COUNT_REAL[i])));
+		}
 		foreach (string d in GUI.drawn)
 			Console.WriteLine(d);
 	}
