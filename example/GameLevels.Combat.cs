@@ -1,4 +1,4 @@
-// Step 6's level parts: behind the survival start's spawn row (turn round from a spawn point to face them) a rack of
+// Step 6's level parts: ahead of the survival start's spawn row (the inventory's racks stand behind it) a rack of
 // weapons and their magazines at eye height, a low plank wall (a building piece), farther a bird circling and the
 // waypoints of the wood's bot; the car gets damage zones at its front.
 using UnityEngine;
@@ -9,11 +9,11 @@ public static partial class Scenes
 	{
 		// nearest first: "use" takes one at a time, the next behind it comes into reach; the weapons are new (no jams
 		// until worn below 1100)
-		Rack("Rack_GLOCK", "_WEAPON_GLOCK", -11.4f);
-		Rack("Rack_AXE", "_WEAPON_AXE", -11.6f);
-		Magazines("Magazines_GLOCK", 14, 15, -11.8f);
-		Magazines("Magazines_AK74", 13, 30, -12.0f);
-		Rack("Rack_AK74", "_WEAPON_AK74", -12.2f);
+		Rack("Rack_GLOCK", "_WEAPON_GLOCK", -8.6f);
+		Rack("Rack_AXE", "_WEAPON_AXE", -8.4f);
+		Magazines("Magazines_GLOCK", 14, 15, -8.2f);
+		Magazines("Magazines_AK74", 13, 30, -8.0f);
+		Rack("Rack_AK74", "_WEAPON_AK74", -7.8f);
 		// the shotgun (weapon 3, loaded a shell at a time: a profile's weapon, no pickup of its own)
 		GameObject weapons = GameObject.Find("!!!FPS Weapons");
 		weapons.GetComponent<PlayerWeapons>().weaponOrder[3] = Weapon("R_SHOTGUN", weapons, w => w.playerObj = GameObject.Find("!!!FPS Player"));

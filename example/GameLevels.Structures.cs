@@ -17,7 +17,7 @@ public static partial class Scenes
 		typeof(BuildsLoader).GetField("m_Url", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(loader, BuildsUrl);
 		typeof(BuildsLoader).GetField("m_Key", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(loader, KEY);
 
-		// the builder's pieces (ConstructSystem) and the shovel (weapon 3) that builds them
+		// the builder's pieces (ConstructSystem) and the shovel (weapon 7, a number no firearm has) that builds them
 		GameObject player = GameObject.Find("!!!FPS Player");
 		ConstructSystem build = player.GetComponent<ConstructSystem>();
 		build.fundament = Resources.Load<GameObject>("BUILD_FOUNDATION");
@@ -28,12 +28,12 @@ public static partial class Scenes
 		build._diffuse = Resources.Load<Material>("build_wood");
 		build._green = Resources.Load<Material>("build_green");
 		GameObject weapons = GameObject.Find("!!!FPS Weapons");
-		GameObject shovel = weapons.GetComponent<PlayerWeapons>().weaponOrder[3] = Weapon("M_SHOVEL", weapons, w => w.meleeSwingDelay = 0.5f);
+		GameObject shovel = weapons.GetComponent<PlayerWeapons>().weaponOrder[7] = Weapon("M_SHOVEL", weapons, w => w.meleeSwingDelay = 0.5f);
 		shovel.GetComponent<WeaponBehavior>().playerObj = player;
 
 		// facing +x from the wood's way out: a shelf with the shovel and three planks, then snow, where a foundation may stand
 		WeaponPickup tool = Row("Shovel", -148.7f, 1.9f, 8, 0.4f).AddComponent<WeaponPickup>();
-		tool.weaponNumber = 3;
+		tool.weaponNumber = 7;
 		tool.pickupSound = Clip("pickup");
 		for (int i = 0; i < 3; i++)
 		{

@@ -88,7 +88,7 @@ public class CombatTests
 
 	static int Slot(int item) { return System.Array.IndexOf(BaseLogic.PLAYER_SLOT_REAL, item); }
 
-	// from the menu into a room (another player in it too), spawned and turned round to the rack behind the spawn row
+	// from the menu into a room (another player in it too), spawned facing the rack ahead of the spawn row
 	static GameObject Spawn()
 	{
 		Game.Start();
@@ -98,12 +98,9 @@ public class CombatTests
 		Assert.True(Game.Until(() => Network.PLAYER != null));
 		GameObject other = Program.Other("Bob", 0, 0);
 		Game.Click("Respawn");
+		Engine.Frames(20);
 		Game.Click("Close");
-		Engine.Frames(110);
-		Input.SetAxis("Mouse X", 9);
-		Engine.Frames(5);
-		Input.SetAxis("Mouse X", 0);
-		Engine.Frames(5);
+		Engine.Frames(100);
 		return other;
 	}
 
@@ -172,7 +169,7 @@ public class CombatTests
 		bob.GetComponent<PhotonView>().RpcFrom(bob.GetComponent<PhotonView>().owner, "SetSide", new Vector3(2, BaseLogic.LOCATION_ID, 0));
 		Engine.Frames(100);
 		HeroBase hero = bob.GetComponent<HeroBase>();
-		Shoot(0, 3, Part(bob, "mixamorig:Spine2"));
+		Shoot(0, -3, Part(bob, "mixamorig:Spine2"));
 		Assert.InRange(100 - hero.hitPointsReal, 23, 46);
 		Assert.Equal(0, (100 - hero.hitPointsReal) % 23);
 		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("Attack(23)"));
@@ -201,11 +198,7 @@ public class CombatTests
 		// crouched by a tree, the axe on the ground at its foot: five blows fell it
 		Input.Set(KeyCode.LeftControl, true);
 		Engine.Frames(60);
-		// (TreeTerrain stands its trees' colliders without the terrain's offset, off the terrain: this one goes where
-		// its tree stands on it)
 		DestroyableTree tree = Object.FindObjectsOfType<DestroyableTree>()[0];
-		Terrain terrain = Terrain.activeTerrain;
-		tree.transform.position += terrain.transform.position;
 		Vector3 foot = tree.transform.position;
 		BaseLogic.RemoveItem(Slot(33), 100);
 		for (int i = 0; i < 5; i++)
@@ -219,7 +212,7 @@ public class CombatTests
 		// Bob, of the other side: a blow in the chest (15, x1)
 		PhotonView view = bob.GetComponent<PhotonView>();
 		view.RpcFrom(view.owner, "SetSide", new Vector3(2, BaseLogic.LOCATION_ID, 0));
-		Shoot(0, 1.2f, Part(bob, "mixamorig:Spine2"));
+		Shoot(0, -1.2f, Part(bob, "mixamorig:Spine2"));
 		Assert.Equal(85, bob.GetComponent<HeroBase>().hitPointsReal);
 		Assert.Contains(PhotonNetwork.sentToOthers, s => s.EndsWith(" Attack(15)"));
 		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));

@@ -129,8 +129,10 @@ public class InventoryTests
 		WeaponBehavior glock = BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>();
 		Game.Click("Slot" + Slot(14));
 		Game.Click("Use");
-		Assert.Equal(-1, Slot(14));
 		Assert.True(Game.Until(() => glock.bulletsLeftReal == 15));
+		// the empty magazine it held comes back
+		Assert.Equal(0, Count(14));
+		BaseLogic.RemoveItem(Slot(14), 100);
 		Game.Click("Slot" + Slot(104));
 		Game.Click("Use");
 		Assert.True(glock.MOD_SIL.activeSelf);
