@@ -67,40 +67,27 @@ public class AdminTests
 	public void AnotherAdminsCheaterKillAndBanAreCarriedOutHereAndTheBannedMenuRefusesClicks()
 	{
 		// a player of his own: the ban stays in his profile on the shared back end
-		ulong steamId = ManagedSteam.Steam.settingSteamId;
-		try
-		{
-			Game.Start(0, () => ManagedSteam.Steam.settingSteamId = 76561190000000091UL);
-			Assert.True(Game.Until(() => BaseLogic.LOADING_COMPLETE));
-			Game.Frames(20);
-			Game.Click("Servers");
-			Game.Click("CreateRoom");
-			Assert.True(Game.Until(() => Network.PLAYER != null));
-			Game.Click("Respawn");
-			PhotonView admin = Program.Other("Bob", 3, -10).GetComponent<PhotonView>();
-			admin.RpcFrom(admin.owner, "Cheater", PhotonNetwork.player.ID);
-			Assert.Equal(1, BaseLogic.PLAYER_GOLD2);
-			admin.RpcFrom(admin.owner, "Kill", PhotonNetwork.player.ID);
-			Assert.True(BaseLogic.PLAYER_DEATH);
-			Game.Frames(20);
-			admin.RpcFrom(admin.owner, "Ban", PhotonNetwork.player.ID);
-			Assert.Null(PhotonNetwork.room);
-			Assert.True(Game.Until(() => Application.loadedLevel == 0));
-			Assert.Empty(Engine.errors);
+		Game.Join(76561190000000091UL);
+		Game.Click("Respawn");
+		PhotonView admin = Program.Other("Bob", 3, -10).GetComponent<PhotonView>();
+		admin.RpcFrom(admin.owner, "Cheater", PhotonNetwork.player.ID);
+		Assert.Equal(1, BaseLogic.PLAYER_GOLD2);
+		admin.RpcFrom(admin.owner, "Kill", PhotonNetwork.player.ID);
+		Assert.True(BaseLogic.PLAYER_DEATH);
+		Game.Frames(20);
+		admin.RpcFrom(admin.owner, "Ban", PhotonNetwork.player.ID);
+		Assert.Null(PhotonNetwork.room);
+		Assert.True(Game.Until(() => Application.loadedLevel == 0));
+		Assert.Empty(Engine.errors);
 
-			// he comes back: his profile holds the ban and the menu refuses his clicks
-			Game.Start(0, () => ManagedSteam.Steam.settingSteamId = 76561190000000091UL);
-			Assert.True(Game.Until(() => BaseLogic.LOADING_COMPLETE));
-			Assert.Equal(3, BaseLogic.BAN2);
-			Assert.Equal(1, BaseLogic.PLAYER_GOLD2);
-			Game.Frames(20);
-			Game.Click("Servers");
-			Assert.Null(GameObject.Find("ServerMenu"));
-		}
-		finally
-		{
-			ManagedSteam.Steam.settingSteamId = steamId;
-		}
+		// he comes back: his profile holds the ban and the menu refuses his clicks
+		Game.Start(0, () => ManagedSteam.Steam.settingSteamId = 76561190000000091UL);
+		Assert.True(Game.Until(() => BaseLogic.LOADING_COMPLETE));
+		Assert.Equal(3, BaseLogic.BAN2);
+		Assert.Equal(1, BaseLogic.PLAYER_GOLD2);
+		Game.Frames(20);
+		Game.Click("Servers");
+		Assert.Null(GameObject.Find("ServerMenu"));
 	}
 
 	[Fact]

@@ -48,9 +48,9 @@ public class CombatTests
 	}
 
 	// the rack's Glock and axe and the Glock's magazine; the Glock loaded in hands
-	static GameObject Armed()
+	static GameObject Armed(ulong steamId = 0)
 	{
-		GameObject other = Spawn();
+		GameObject other = Spawn(steamId);
 		Press(KeyCode.E, 120);
 		Press(KeyCode.E, 120);
 		Press(KeyCode.E, 120);
@@ -71,31 +71,12 @@ public class CombatTests
 		Engine.Frames(3);
 	}
 
-	// a test whose player's profile keeps what it earns (money, a ban) runs as a player of his own
-	static void AsPlayer(ulong steamId, System.Action test)
-	{
-		ulong id = ManagedSteam.Steam.settingSteamId;
-		try
-		{
-			ManagedSteam.Steam.settingSteamId = steamId;
-			test();
-		}
-		finally
-		{
-			ManagedSteam.Steam.settingSteamId = id;
-		}
-	}
-
 	static int Slot(int item) { return System.Array.IndexOf(BaseLogic.PLAYER_SLOT_REAL, item); }
 
 	// from the menu into a room (another player in it too), spawned facing the rack ahead of the spawn row
-	static GameObject Spawn()
+	static GameObject Spawn(ulong steamId = 0)
 	{
-		Game.Start();
-		Game.Frames(20);
-		Game.Click("Servers");
-		Game.Click("CreateRoom");
-		Assert.True(Game.Until(() => Network.PLAYER != null));
+		Game.Join(steamId);
 		GameObject other = Program.Other("Bob", 0, 0);
 		Game.Click("Respawn");
 		Engine.Frames(20);
@@ -275,12 +256,12 @@ public class CombatTests
 	public void HitsOnAPlayerFollowMultipliersArmourSidesAndModesAndAKillPays()
 	{
 		// his death saves the money earned with his profile
-		AsPlayer(76561190000000067UL, HitsAndKills);
+		HitsAndKills(76561190000000067UL);
 	}
 
-	static void HitsAndKills()
+	static void HitsAndKills(ulong steamId)
 	{
-		GameObject bob = Spawn();
+		GameObject bob = Spawn(steamId);
 		PhotonView view = bob.GetComponent<PhotonView>();
 		HeroBase hero = bob.GetComponent<HeroBase>();
 		Assert.True(Game.Until(() => !hero._godMode));
@@ -329,12 +310,12 @@ public class CombatTests
 	public void ReloadSwapsMagazinesAWornGunJamsAndTamperingBans()
 	{
 		// a player of his own: the ban is saved with his profile on the shared back end
-		AsPlayer(76561190000000066UL, ReloadJamAndBan);
+		ReloadJamAndBan(76561190000000066UL);
 	}
 
-	static void ReloadJamAndBan()
+	static void ReloadJamAndBan(ulong steamId)
 	{
-		Armed();
+		Armed(steamId);
 		// the first reload put the empty magazine it swapped out into the inventory
 		int empty = Slot(14);
 		Assert.Equal(0, BaseLogic.PLAYER_SLOT_COUNT_REAL[empty]);

@@ -16,6 +16,7 @@ public static class Game
 {
 	static Process server;
 	static Dictionary<FieldInfo, object> initial;
+	static readonly ulong steamId = ManagedSteam.Steam.settingSteamId;
 	public static int Port;
 
 	public static void Start(int level = 0, Action settings = null)
@@ -38,11 +39,35 @@ public static class Game
 		foreach (KeyValuePair<FieldInfo, object> f in initial)
 			f.Key.SetValue(null, f.Value is Array ? ((Array)f.Value).Clone() : f.Value);
 		Scenes.Register(Port);
+		ManagedSteam.Steam.settingSteamId = steamId;
 		System.IO.File.Delete(PlayerPrefs.path);
 		if (settings != null)
 			settings();
 		Application.LoadLevel(level);
 		Engine.Frame();
+	}
+
+	/// <summary>From the menu into a new room (a player of his own, whose profile the back end keeps, where a Steam id is given).</summary>
+	public static void Join(ulong steamId = 0)
+	{
+		Start(0, () => { if (steamId != 0) ManagedSteam.Steam.settingSteamId = steamId; });
+		Assert.True(Until(() => BaseLogic.LOADING_COMPLETE));
+		Frames(20);
+		Click("Servers");
+		Click("CreateRoom");
+		Assert.True(Until(() => Network.PLAYER != null));
+	}
+
+	/// <summary>The survival map entered directly, the hero respawned, the inventory it opens closed again after the
+	/// buttons' 0.3 s, the walker awake (2 s).</summary>
+	public static void Spawn(Action settings = null)
+	{
+		Start(1, settings);
+		Assert.True(Until(() => Network.PLAYER != null));
+		Click("Respawn");
+		Engine.Frames(20);
+		Click("Close");
+		Engine.Frames(100);
 	}
 
 	/// <summary>Runs frames until the condition holds (requests to the back end answer in real time).</summary>

@@ -6,25 +6,10 @@ public class GameLevelTests
 {
 	static Transform Player { get { return BaseLogic._player.transform; } }
 
-	// the survival map entered directly, the hero in, respawned (the inventory it opens closed again after the buttons' 0.3 s), the walker awake (2 s)
-	static void Spawn()
-	{
-		Game.Start(1);
-		Assert.True(Game.Until(() => Network.PLAYER != null));
-		Game.Click("Respawn");
-		Engine.Frames(20);
-		Game.Click("Close");
-		Engine.Frames(90);
-	}
-
 	[Fact]
 	public void FromTheMenuTheHeroSpawnsWithTheVipPackAndTheHud()
 	{
-		Game.Start();
-		Game.Frames(20);
-		Game.Click("Servers");
-		Game.Click("CreateRoom");
-		Assert.True(Game.Until(() => Network.PLAYER != null));
+		Game.Join();
 		Assert.Equal(BaseLogic._player.transform, Network.PLAYER.transform.parent);
 		Assert.Contains(Enumerable.Range(10, 10), i => Vector3.Distance(GameObject.Find("SPWAN" + i).transform.position, Player.position) < 0.2f);
 		Game.Click("Respawn");
@@ -39,7 +24,7 @@ public class GameLevelTests
 	[Fact]
 	public void WasdWalksAndControlCrouches()
 	{
-		Spawn();
+		Game.Spawn();
 		Vector3 start = Player.position;
 		Input.Set(KeyCode.W, true);
 		Engine.Frames(100);
@@ -55,7 +40,7 @@ public class GameLevelTests
 	[Fact]
 	public void FallsHurtFromFiveAndAHalfMetresUpSevenAMetre()
 	{
-		Spawn();
+		Game.Spawn();
 		Player.position += Vector3.up * 5;
 		Assert.True(Game.Until(() => Player.GetComponent<FPSRigidBodyWalker>().groundedProtected == 1 && Player.position.y < 1.2f));
 		Assert.Equal(100, FPSPlayer.hitPointsReal);
@@ -67,7 +52,7 @@ public class GameLevelTests
 	[Fact]
 	public void UnderWaterTheBreathLastsFifteenSecondsThenDrowningHurts()
 	{
-		Spawn();
+		Game.Spawn();
 		Player.position = GameObject.Find("!Water Zone Trigger").transform.position;
 		Engine.Frames(5);
 		Assert.True(Player.GetComponent<FPSRigidBodyWalker>().holdingBreath);
@@ -80,7 +65,7 @@ public class GameLevelTests
 	[Fact]
 	public void HungerThirstAndColdRiseEverySevenSecondsAndABandageHeals()
 	{
-		Spawn();
+		Game.Spawn();
 		int hunger = FPSPlayer.hungerPoints, thirst = FPSPlayer.thirstPoints, cold = FPSPlayer.temperaturePoints;
 		Engine.Frames(350);
 		Assert.Equal(new[] { hunger + 1, thirst + 1, cold + 1 }, new[] { FPSPlayer.hungerPoints, FPSPlayer.thirstPoints, FPSPlayer.temperaturePoints });
@@ -99,7 +84,7 @@ public class GameLevelTests
 	[InlineData("temperature")]
 	public void AtOneHundredAVitalHurtsFivePointsAtATime(string vital)
 	{
-		Spawn();
+		Game.Spawn();
 		if (vital == "hunger")
 			FPSPlayer.SetHungerPoints(99);
 		else if (vital == "thirst")
@@ -113,7 +98,7 @@ public class GameLevelTests
 	[Fact]
 	public void DeathDropsTheInventoryShowsTheKillerAndAMinuteLaterTheHeroRespawns()
 	{
-		Spawn();
+		Game.Spawn();
 		BaseLogic._player.SendMessage("ApplyDamage", 200);
 		Assert.True(BaseLogic.PLAYER_DEATH);
 		Assert.Equal(0, BaseLogic.PLAYER_SLOT_REAL.Sum());
@@ -132,36 +117,23 @@ public class GameLevelTests
 	public void TheSavedProfileLoadsBackTheSameInventoryAndMoney()
 	{
 		// a player of his own: the other tests' players keep an empty profile on the shared back end
-		ulong steamId = ManagedSteam.Steam.settingSteamId;
-		try
-		{
-			Game.Start(0, () => ManagedSteam.Steam.settingSteamId = 76561190000000077UL);
-			Assert.True(Game.Until(() => BaseLogic.LOADING_COMPLETE));
-			Game.Frames(20);
-			Game.Click("Servers");
-			Game.Click("CreateRoom");
-			Assert.True(Game.Until(() => Network.PLAYER != null));
-			Game.Click("Respawn");
-			Game.Click("Slot2");
-			Game.Click("Use");
-			BaseLogic.SetMoney(750);
-			int[] slots = BaseLogic.PLAYER_SLOT_REAL.ToArray(), counts = BaseLogic.PLAYER_SLOT_COUNT_REAL.ToArray();
-			Game.Click("Exit");
-			Assert.True(Game.Until(() => Application.loadedLevel == 0));
-			Game.Frames(20);
-			BaseLogic.ClearLoot();
-			BaseLogic.SetMoney(0);
-			BaseLogic.LOADING_COMPLETE = false;
-			Game.Click("CustomServer");
-			Assert.True(Game.Until(() => GameObject.Find("MainMenu") != null));
-			Assert.True(BaseLogic.LOADING_COMPLETE);
-			Assert.Equal(slots, BaseLogic.PLAYER_SLOT_REAL);
-			Assert.Equal(counts, BaseLogic.PLAYER_SLOT_COUNT_REAL);
-			Assert.Equal(750, BaseLogic.PLAYER_MONEY);
-		}
-		finally
-		{
-			ManagedSteam.Steam.settingSteamId = steamId;
-		}
+		Game.Join(76561190000000077UL);
+		Game.Click("Respawn");
+		Game.Click("Slot2");
+		Game.Click("Use");
+		BaseLogic.SetMoney(750);
+		int[] slots = BaseLogic.PLAYER_SLOT_REAL.ToArray(), counts = BaseLogic.PLAYER_SLOT_COUNT_REAL.ToArray();
+		Game.Click("Exit");
+		Assert.True(Game.Until(() => Application.loadedLevel == 0));
+		Game.Frames(20);
+		BaseLogic.ClearLoot();
+		BaseLogic.SetMoney(0);
+		BaseLogic.LOADING_COMPLETE = false;
+		Game.Click("CustomServer");
+		Assert.True(Game.Until(() => GameObject.Find("MainMenu") != null));
+		Assert.True(BaseLogic.LOADING_COMPLETE);
+		Assert.Equal(slots, BaseLogic.PLAYER_SLOT_REAL);
+		Assert.Equal(counts, BaseLogic.PLAYER_SLOT_COUNT_REAL);
+		Assert.Equal(750, BaseLogic.PLAYER_MONEY);
 	}
 }

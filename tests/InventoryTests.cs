@@ -8,17 +8,6 @@ public class InventoryTests
 	static Transform Player { get { return BaseLogic._player.transform; } }
 	static BaseInventory Panel { get { return BaseLogic._inventory2.GetComponent<BaseInventory>(); } }
 
-	// the hero in; the inventory the respawn opens closed again (Close waits out the buttons' 0.3 s)
-	static void Spawn()
-	{
-		Game.Start(1);
-		Assert.True(Game.Until(() => Network.PLAYER != null));
-		Game.Click("Respawn");
-		Engine.Frames(20);
-		Game.Click("Close");
-		Engine.Frames(100);
-	}
-
 	static void Press(KeyCode key, int wait = 2)
 	{
 		Input.Set(key, true);
@@ -84,7 +73,7 @@ public class InventoryTests
 	[Fact]
 	public void EPicksUpTheRackNearestFirstAndTheGearWornBeforeDrops()
 	{
-		Spawn();
+		Game.Spawn();
 		BaseLogic._helmet = 5;
 		BaseLogic._backpack = 3;
 		Network.PLAYER.GetComponent<PhotonView>().RPC("SetCloth_Shirt_RPC", PhotonTargets.All, 10);
@@ -111,7 +100,7 @@ public class InventoryTests
 	[Fact]
 	public void ThePanelSelectsUsesDropsAndGivesThePartsBack()
 	{
-		Spawn();
+		Game.Spawn();
 		Hold(8);
 		BaseLogic.AddItem(14, 15);
 		BaseLogic.AddItem(104, 100);
@@ -164,7 +153,7 @@ public class InventoryTests
 	[Fact]
 	public void InTheBuyZoneTheShopPagesAndSellsAWeaponWithItsAmmo()
 	{
-		Spawn();
+		Game.Spawn();
 		BaseLogic.SetMoney(500);
 		Input.Set(KeyCode.W, true);
 		Assert.True(Game.Until(() => BaseLogic.inBuyZone, 600));
@@ -188,7 +177,7 @@ public class InventoryTests
 	[Fact]
 	public void TheHudFollowsMoneyWeaponConditionHealthHungerThirstAndCold()
 	{
-		Spawn();
+		Game.Spawn();
 		Hold(8);
 		BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>()._weaponRepair = 650;
 		BaseLogic.SetMoney(750);
@@ -225,7 +214,7 @@ public class InventoryTests
 	[Fact]
 	public void CombineMakesMagazinesOpensCansLightsFireAndArmsAmmonal()
 	{
-		Spawn();
+		Game.Spawn();
 		BaseLogic.ClearLoot();
 		BaseLogic._backpack = 1;
 		BaseLogic.SetAllSlots(20);
@@ -254,7 +243,7 @@ public class InventoryTests
 	[Fact]
 	public void AFullInventoryAWrongPairATakenSlotAndTooLittleMoneyAreRefused()
 	{
-		Spawn();
+		Game.Spawn();
 		// full: the rack's cartridges stay where they are
 		for (int i = 0; i < BaseLogic.PLAYER_ALLSLOTS; i++)
 			if (BaseLogic.PLAYER_SLOT_REAL[i] == 0)

@@ -6,17 +6,6 @@ public class StructureTests
 {
 	static Transform Player { get { return BaseLogic._player.transform; } }
 
-	// the level entered directly, the hero respawned and the inventory closed (its buttons wait 0.3 s between clicks)
-	static void Spawn(System.Action settings = null)
-	{
-		Game.Start(1, settings);
-		Assert.True(Game.Until(() => Network.PLAYER != null));
-		Game.Click("Respawn");
-		Engine.Frames(20);
-		Game.Click("Close");
-		Engine.Frames(110);
-	}
-
 	// the mouse turns the view 4 degrees a unit a frame
 	static void Turn(float degrees, string axis = "Mouse X")
 	{
@@ -62,7 +51,7 @@ public class StructureTests
 	[Fact]
 	public void PlanksAndTheShovelBuildAFoundationAndAWallTheBackEndKeepsThemTillDestroyedAndTheLevelBringsThemBack()
 	{
-		Spawn();
+		Game.Spawn();
 		BuildsLoader.Remove(PhotonNetwork.room.name, BaseLogic.game_mode);
 		Player.position = new Vector3(-150, 1.1f, 8);
 		Turn(90);
@@ -104,7 +93,7 @@ public class StructureTests
 		Assert.Empty(Engine.errors);
 
 		// entering the level again (the same server and map) the stored foundation comes back
-		Spawn();
+		Game.Spawn();
 		Assert.Equal(new[] { foundation }, Buildings());
 		Assert.Empty(Engine.errors);
 	}
@@ -112,7 +101,7 @@ public class StructureTests
 	[Fact]
 	public void TheTerrainsTreesHaveCollidersAChoppedOneIsGoneAndLeavingTheLevelPutsThemBack()
 	{
-		Spawn();
+		Game.Spawn();
 		TerrainData data = Terrain.activeTerrain.terrainData;
 		DestroyableTree[] trees = Object.FindObjectsOfType<DestroyableTree>();
 		Assert.Equal(data.treeInstances.Length, trees.Length);
@@ -142,7 +131,7 @@ public class StructureTests
 	[Fact]
 	public void TheTutorialsQuestsAdvanceByReachingAndPickingUpWithHintsAndTheTargetsDistance()
 	{
-		Spawn(() => BaseLogic.GAME_MODE = 2);
+		Game.Spawn(() => BaseLogic.GAME_MODE = 2);
 		MissionScenario scenario = GameObject.Find("_missionLogic").GetComponent<MissionScenario>();
 		Assert.Equal("Quest0", TargetGUI.target.name);
 		Assert.Contains(GUI.drawn, d => d == "Label: ДВИЖЕНИЕ\n" + (int)Vector3.Distance(Camera.main.transform.position, TargetGUI.target.transform.position) + " М.");
@@ -177,7 +166,7 @@ public class StructureTests
 	[Fact]
 	public void TheWoodsWayOutSavesTheBulletsAndLeadsToItsExitWhereTheDoorAndTheLiftWork()
 	{
-		Spawn(() => BaseLogic.ROOM_NAME = "Server_7");
+		Game.Spawn(() => BaseLogic.ROOM_NAME = "Server_7");
 		WeaponBehavior axe = BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponOrder[1].GetComponent<WeaponBehavior>();
 		BaseLogic.SetWeaponSlot1(1);
 		axe.SetBulletsLeft(7);
@@ -227,7 +216,7 @@ public class StructureTests
 	[Fact]
 	public void TheWaterAndTheUndergroundLetThePlayerOutWhenHeLeavesOrDies()
 	{
-		Spawn();
+		Game.Spawn();
 		AudioSource ambient = GameObject.Find("AMBIENT_SOUND").GetComponent<AudioSource>();
 		// the underground's trigger where the flat ground lets the player stand
 		GameObject.Find("_UNDERGROUND").transform.position = new Vector3(-300, 1, 0);
@@ -252,7 +241,7 @@ public class StructureTests
 	[Fact]
 	public void BuildsRequestsAreSignedWithTheKeyAndKeptByTheServerNumberOfTheRoomsName()
 	{
-		Spawn();
+		Game.Spawn();
 		Quaternion turned = Quaternion.Euler(0, 90, 0);
 		BuildsLoaderOperation set = BuildsLoader.Set("Server_42", "steam", 3, 7, 2, new Vector3(1, 2, 3), turned);
 		Assert.True(Game.Until(() => set.IsDone()));
@@ -281,7 +270,7 @@ public class StructureTests
 	[Fact]
 	public void TheTutorialsQuestsComeInOrderTheWolfAndTheBearDieForTheirQuestsAndTheLastLeavesForTheMenu()
 	{
-		Spawn(() => BaseLogic.GAME_MODE = 2);
+		Game.Spawn(() => BaseLogic.GAME_MODE = 2);
 		GameObject logic = GameObject.Find("_missionLogic");
 		MissionScenario scenario = logic.GetComponent<MissionScenario>();
 		GameObject hint = scenario.HINT_LABEL;
