@@ -402,6 +402,9 @@ public static partial class Scenes
 		LocationTrigger trigger = exit.AddComponent<LocationTrigger>();
 		trigger.location_id = 1;
 		trigger.ExitID = 1;
+		Loot();
+		Combat();
+		Structures();
 		Upkeep();
 		Vehicles();
 	}

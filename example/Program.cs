@@ -1,7 +1,8 @@
 // The host's part (what the Unity player does): starts the web back end stand-in, registers the levels' objects,
 // loads level 0 and runs frames, reading one command a line from standard input or from the file named as argument.
 //   frames N | key K | release K | mouse N | unmouse N | axis NAME VALUE | click NAME | other NAME X Z | rpc NAME METHOD ID | look | quit
-// Options: --port N (the back end's port on 127.0.0.1, default 18765); --clans runs the clans example instead.
+// Options: --port N (the back end's port on 127.0.0.1, default 18765); --mode N (the game mode the menu starts with, as
+// BaseLogic.GAME_MODE: 2 is the tutorial, which the menu does not offer); --clans runs the clans example instead.
 using System;
 using System.IO;
 using System.Linq;
@@ -20,6 +21,8 @@ public static class Program
 				port = int.Parse(args[++i]);
 			else if (args[i] == "--clans")
 				clans = true;
+			else if (args[i] == "--mode")
+				BaseLogic.GAME_MODE = int.Parse(args[++i]);
 			else
 				script = args[i];
 		}
@@ -129,6 +132,15 @@ public static class Program
 				Camera.main.transform.position.y - p.position.y));
 		}
 		Scenes.LookUpkeep();
+		Scenes.LookStructures();
+
+		if (BaseLogic._playerWeapon && BaseLogic._playerWeapon.activeInHierarchy)
+		{
+			WeaponBehavior w = BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>();
+			Console.WriteLine("in hands " + w.name + (w.unarmed || w.meleeSwingDelay > 0 ? "" : ", " + w.bulletsLeftReal + " rounds" + (w.semiAuto ? ", single shots" : ", automatic"))
+				+ (BaseLogic._player.GetComponent<FPSPlayer>().zoomed ? ", aiming" : "") + "; health " + FPSPlayer.hitPointsReal + "; inventory "
+				+ string.Join(" ", Enumerable.Range(0, BaseLogic.PLAYER_ALLSLOTS).Where(i => BaseLogic.PLAYER_SLOT_REAL[i] != 0).Select(i => BaseLogic.PLAYER_SLOT_REAL[i] + "x" + BaseLogic.PLAYER_SLOT_COUNT_REAL[i])));
+		}
 		foreach (string d in GUI.drawn)
 			Console.WriteLine(d);
 	}
