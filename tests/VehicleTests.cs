@@ -8,15 +8,11 @@ public class VehicleTests
 {
 	static Transform Player { get { return BaseLogic._player.transform; } }
 
-	// the survival map, the hero respawned and the inventory closed (the button waits out its 0.3 s), the walker awake
+	// the survival map, the hero in; FPSPlayer lets the use key into a vehicle 5 s into the level
 	static void Spawn(System.Action settings = null)
 	{
-		Game.Start(1, settings);
-		Assert.True(Game.Until(() => Network.PLAYER != null));
-		Game.Click("Respawn");
-		Engine.Frames(20);
-		Game.Click("Close");
-		Engine.Frames(250);
+		Game.Spawn(settings);
+		Engine.Frames(150);
 	}
 
 	// the player stands 1.5 m before the point, looking along +z at it, and presses the use key
