@@ -22,7 +22,17 @@ namespace UnityEngine
 		public TerrainData terrainData = new TerrainData();
 		public float treeBillboardDistance = 50, treeDistance = 5000, detailObjectDistance = 80, detailObjectDensity = 1;
 		public int treeMaximumFullLODCount = 50;
-		public static Terrain activeTerrain { get { return (Terrain)Engine.Find(typeof(Terrain)).FirstOrDefault(); } }
+		static Terrain active;
+		// the last one found while it stays in the active scene (every body and wheel asks each step)
+		public static Terrain activeTerrain
+		{
+			get
+			{
+				if (active == null || !active.gameObject.activeInHierarchy)
+					active = (Terrain)Engine.Find(typeof(Terrain)).FirstOrDefault();
+				return active;
+			}
+		}
 		public float SampleHeight(Vector3 worldPosition) { return terrainData.height; }
 	}
 
