@@ -7,14 +7,6 @@ public class CombatTests
 	static PlayerWeapons Weapons { get { return BaseLogic._playerWeapon.GetComponent<PlayerWeapons>(); } }
 	static WeaponBehavior InHands { get { return Weapons.weaponInHands.GetComponent<WeaponBehavior>(); } }
 
-	static void Press(KeyCode key, int frames = 60)
-	{
-		Input.Set(key, true);
-		Engine.Frames(2);
-		Input.Set(key, false);
-		Engine.Frames(frames);
-	}
-
 	// turns the view (the mouse, a frame at a time) until the weapon in hands points at a point: a firearm's muzzle
 	// (its rounds leave half a degree up), else the eyes
 	static void Aim(Vector3 at)
@@ -42,7 +34,7 @@ public class CombatTests
 		Input.Set(KeyCode.Mouse1, true);
 		Engine.Frames(30);
 		Aim(at);
-		Press(KeyCode.Mouse0, 40);
+		Game.Press(KeyCode.Mouse0, 40);
 		Input.Set(KeyCode.Mouse1, false);
 		Engine.Frames(10);
 	}
@@ -51,11 +43,11 @@ public class CombatTests
 	static GameObject Armed(ulong steamId = 0)
 	{
 		GameObject other = Spawn(steamId);
-		Press(KeyCode.E, 120);
-		Press(KeyCode.E, 120);
-		Press(KeyCode.E, 120);
-		Press(KeyCode.Alpha2);
-		Press(KeyCode.R, 200);
+		Game.Press(KeyCode.E, 120);
+		Game.Press(KeyCode.E, 120);
+		Game.Press(KeyCode.E, 120);
+		Game.Press(KeyCode.Alpha2);
+		Game.Press(KeyCode.R, 200);
 		Assert.Equal(15, InHands.bulletsLeftReal);
 		return other;
 	}
@@ -89,9 +81,9 @@ public class CombatTests
 	public void WeaponsPickSelectFireReloadHolsterAndDrop()
 	{
 		Spawn();
-		Press(KeyCode.E, 120);
-		Press(KeyCode.E, 120);
-		Press(KeyCode.E, 120);
+		Game.Press(KeyCode.E, 120);
+		Game.Press(KeyCode.E, 120);
+		Game.Press(KeyCode.E, 120);
 		Assert.Equal("M_AXE", Weapons.weaponInHands.name);
 		Assert.Equal(new[] { 1, 0, 8 }, new[] { BaseLogic._weaponSlot1_real, BaseLogic._weaponSlot2_real, BaseLogic._weaponSlot3_real });
 		Assert.Equal(15, BaseLogic.PLAYER_SLOT_COUNT_REAL[Slot(14)]);
@@ -101,15 +93,15 @@ public class CombatTests
 		bob.RpcFrom(bob.owner, "SetWeapons", new Quaternion(5, 0, 0, 8));
 		Engine.Frames(1);
 		Assert.Equal(new[] { "W5", "W8" }, bob.GetComponentsInChildren<Transform>().Where(t => t.name[0] == 'W' && t.name.Length == 2 && t.gameObject.activeSelf).Select(t => t.name).OrderBy(n => n));
-		Press(KeyCode.Alpha2);
+		Game.Press(KeyCode.Alpha2);
 		Assert.Equal("P_GLOCK", Weapons.weaponInHands.name);
 		Assert.Equal(0, InHands.bulletsLeftReal);
-		Press(KeyCode.R, 200);
+		Game.Press(KeyCode.R, 200);
 		Assert.Equal(15, InHands.bulletsLeftReal);
 		Assert.Equal(0, BaseLogic.PLAYER_SLOT_COUNT_REAL[Slot(14)]);
 		int repair = InHands._weaponRepair;
-		Press(KeyCode.Mouse0, 10);
-		Press(KeyCode.Mouse0, 10);
+		Game.Press(KeyCode.Mouse0, 10);
+		Game.Press(KeyCode.Mouse0, 10);
 		Assert.Equal(13, InHands.bulletsLeftReal);
 		Assert.Equal(repair - 10, InHands._weaponRepair);
 		Assert.Equal(2, PhotonNetwork.sentToOthers.Count(s => s.Contains("FireEffect")));
@@ -119,15 +111,15 @@ public class CombatTests
 		Input.Set(KeyCode.Mouse1, false);
 		Engine.Frames(20);
 		Assert.False(BaseLogic._player.GetComponent<FPSPlayer>().zoomed);
-		Press(KeyCode.H);
+		Game.Press(KeyCode.H);
 		Assert.Equal("!Unarmed", Weapons.weaponInHands.name);
-		Press(KeyCode.H);
+		Game.Press(KeyCode.H);
 		Assert.Equal("P_GLOCK", Weapons.weaponInHands.name);
-		Press(KeyCode.RightBracket);
+		Game.Press(KeyCode.RightBracket);
 		Assert.Equal("M_AXE", Weapons.weaponInHands.name);
-		Press(KeyCode.LeftBracket);
+		Game.Press(KeyCode.LeftBracket);
 		Assert.Equal("P_GLOCK", Weapons.weaponInHands.name);
-		Press(KeyCode.G);
+		Game.Press(KeyCode.G);
 		Assert.Equal("!Unarmed", Weapons.weaponInHands.name);
 		Assert.Equal(0, BaseLogic._weaponSlot3_real);
 		Assert.Contains(PhotonNetwork.sentToOthers, s => s.Contains("CreateWeapon((8.0, "));
@@ -165,8 +157,8 @@ public class CombatTests
 	public void TheAxeBreaksAPlankWallChopsATreeForFirewoodAndHurtsAPlayer()
 	{
 		GameObject bob = Spawn();
-		Press(KeyCode.E, 120);
-		Press(KeyCode.E, 120);
+		Game.Press(KeyCode.E, 120);
+		Game.Press(KeyCode.E, 120);
 		Assert.Equal("M_AXE", Weapons.weaponInHands.name);
 		RigidBodyExplore wall = GameObject.Find("BuildWall_1").GetComponent<RigidBodyExplore>();
 		Shoot(0, -14.8f, new Vector3(0, 0.9f, -15.85f));
@@ -319,28 +311,28 @@ public class CombatTests
 		// the first reload put the empty magazine it swapped out into the inventory
 		int empty = Slot(14);
 		Assert.Equal(0, BaseLogic.PLAYER_SLOT_COUNT_REAL[empty]);
-		Press(KeyCode.Mouse0, 10);
-		Press(KeyCode.Mouse0, 10);
+		Game.Press(KeyCode.Mouse0, 10);
+		Game.Press(KeyCode.Mouse0, 10);
 		BaseLogic.AddItem(14, 15);
-		Press(KeyCode.R, 200);
+		Game.Press(KeyCode.R, 200);
 		Assert.Equal(15, InHands.bulletsLeftReal);
 		Assert.Equal(new[] { 0, 13 }, Enumerable.Range(0, 24).Where(i => BaseLogic.PLAYER_SLOT_REAL[i] == 14).Select(i => BaseLogic.PLAYER_SLOT_COUNT_REAL[i]).OrderBy(c => c));
 		// no magazine fuller than the clip: R does nothing
-		Press(KeyCode.R, 200);
+		Game.Press(KeyCode.R, 200);
 		Assert.Equal(new[] { 0, 13 }, Enumerable.Range(0, 24).Where(i => BaseLogic.PLAYER_SLOT_REAL[i] == 14).Select(i => BaseLogic.PLAYER_SLOT_COUNT_REAL[i]).OrderBy(c => c));
 		// the shotgun (a saved profile's second weapon) takes a shell from the inventory a reload
 		BaseLogic.SetWeaponSlot2(3);
 		BaseLogic.CheckWeapons();
-		Press(KeyCode.Alpha1);
+		Game.Press(KeyCode.Alpha1);
 		Assert.Equal("R_SHOTGUN", Weapons.weaponInHands.name);
 		BaseLogic.AddItem(16, 3);
-		Press(KeyCode.R, 100);
-		Press(KeyCode.R, 100);
+		Game.Press(KeyCode.R, 100);
+		Game.Press(KeyCode.R, 100);
 		Assert.Equal(2, InHands.bulletsLeftReal);
 		Assert.Equal(1, BaseLogic.PLAYER_SLOT_COUNT_REAL[Slot(16)]);
 		// worn out, it jams: a click, no round
 		InHands._weaponRepair = 0;
-		Press(KeyCode.Mouse0, 10);
+		Game.Press(KeyCode.Mouse0, 10);
 		Assert.Equal(2, InHands.bulletsLeftReal);
 		// a clip changed behind the anti-cheat's back: emptied, the player banned and out of the room
 		InHands.bulletsLeftReal = 99;
@@ -355,19 +347,19 @@ public class CombatTests
 	{
 		Spawn();
 		for (int i = 0; i < 5; i++)
-			Press(KeyCode.E, 120);
+			Game.Press(KeyCode.E, 120);
 		// no shirt, no trousers: the rifle in hands kills
 		Assert.True(BaseLogic.PLAYER_DEATH);
 		Spawn();
 		BaseLogic.SetClothShirt(30);
 		for (int i = 0; i < 5; i++)
-			Press(KeyCode.E, 120);
+			Game.Press(KeyCode.E, 120);
 		Assert.Equal("R_AK74", Weapons.weaponInHands.name);
 		Assert.False(BaseLogic.PLAYER_DEATH);
 		Assert.False(InHands.semiAuto);
-		Press(KeyCode.F);
+		Game.Press(KeyCode.F);
 		Assert.True(InHands.semiAuto);
-		Press(KeyCode.F);
+		Game.Press(KeyCode.F);
 		Assert.False(InHands.semiAuto);
 	}
 

@@ -85,6 +85,15 @@ public static class Game
 
 	public static void Frames(int n) { Until(() => false, n); }
 
+	/// <summary>A key pressed for two frames, then the frames it takes.</summary>
+	public static void Press(KeyCode key, int frames = 60)
+	{
+		Input.Set(key, true);
+		Engine.Frames(2);
+		Input.Set(key, false);
+		Engine.Frames(frames);
+	}
+
 	public static void Click(string name)
 	{
 		Assert.True(UIButton.Click(name), "no active button " + name);

@@ -8,14 +8,6 @@ public class InventoryTests
 	static Transform Player { get { return BaseLogic._player.transform; } }
 	static BaseInventory Panel { get { return BaseLogic._inventory2.GetComponent<BaseInventory>(); } }
 
-	static void Press(KeyCode key, int wait = 2)
-	{
-		Input.Set(key, true);
-		Engine.Frames(2);
-		Input.Set(key, false);
-		Engine.Frames(wait);
-	}
-
 	// the hero faces the rack behind him (the mouse turns him 180 degrees)
 	static void TurnRound()
 	{
@@ -78,21 +70,21 @@ public class InventoryTests
 		BaseLogic._backpack = 3;
 		Network.PLAYER.GetComponent<PhotonView>().RPC("SetCloth_Shirt_RPC", PhotonTargets.All, 10);
 		TurnRound();
-		Press(KeyCode.E, 60);
+		Game.Press(KeyCode.E, 60);
 		Assert.Equal(20, Count(26));
-		Press(KeyCode.E, 60);
+		Game.Press(KeyCode.E, 60);
 		Assert.Equal(35, Count(26));
-		Press(KeyCode.E, 100);
+		Game.Press(KeyCode.E, 100);
 		Assert.Equal(8, BaseLogic._weaponSlot1_real);
 		Assert.Equal("P_GLOCK", BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.name);
 		for (int i = 0; i < 4; i++)
-			Press(KeyCode.E, 60);
+			Game.Press(KeyCode.E, 60);
 		Assert.Equal(new[] { 30, 1, 1, 1 }, new[] { BaseLogic._ClothShirt, BaseLogic._helmet, BaseLogic._backpack, BaseLogic._ClothMask });
 		Assert.Equal(10, Object.FindObjectsOfType<ClothPickup>().Single(c => c.name.StartsWith("CLOTH_SHIRT_ITEM")).CLOTH_ID);
 		Assert.Equal(5, Object.FindObjectsOfType<HelmetPickup>().Single(h => h.name.StartsWith("HELMET_ITEM")).HELMET_ID);
 		Assert.Equal(3, Object.FindObjectsOfType<BackPackPickup>().Single(b => b.name.StartsWith("BACKPACK_ITEM")).BACKPACK_ID);
 		Assert.Empty(Rack.GetComponentsInChildren<Collider>());
-		Press(KeyCode.Q);
+		Game.Press(KeyCode.Q, 2);
 		Assert.Equal(20, BaseLogic.PLAYER_ALLSLOTS);
 		Assert.Empty(Engine.errors);
 	}
@@ -107,7 +99,7 @@ public class InventoryTests
 		BaseLogic.AddItem(19, 60);
 		FPSPlayer.SetHungerPoints(40);
 		FPSPlayer.SetThirstPoints(40);
-		Press(KeyCode.Q);
+		Game.Press(KeyCode.Q, 2);
 		Assert.True(BaseLogic._inventory2.activeSelf);
 		Game.Click("Slot1");
 		Assert.Equal("Mineral water (100%)", Game.Text("ItemName"));
@@ -145,7 +137,7 @@ public class InventoryTests
 		Game.Click("Drop");
 		Assert.Equal(0, BaseLogic.PLAYER_SLOT_REAL[0]);
 		Assert.Single(Object.FindObjectsOfType<ItemPickup>(), i => i.name == "ITEM_1_1_100");
-		Press(KeyCode.Q);
+		Game.Press(KeyCode.Q, 2);
 		Assert.False(BaseLogic._inventory2.activeSelf);
 		Assert.Empty(Engine.errors);
 	}
@@ -185,7 +177,7 @@ public class InventoryTests
 		FPSPlayer.SetHungerPoints(45);
 		FPSPlayer.SetThirstPoints(35);
 		FPSPlayer.SetTemperaturePoints(30);
-		Press(KeyCode.Q);
+		Game.Press(KeyCode.Q, 2);
 		string[] hud = { "Money", "WeaponInfo", "Health", "Hunger", "Thirst", "Temperature" };
 		Assert.Equal(new[] { "$ 750", "Weapon: Glock 17, condition: poor", "Wounded", "Hungry", "Thirsty" }, hud.Take(5).Select(Game.Text));
 		Assert.Equal(FPSPlayer.temperaturePoints == 30 ? "33.2 C" : "33.1 C", Game.Text("Temperature"));
@@ -221,7 +213,7 @@ public class InventoryTests
 		int[] items = { 26, 40, 14, 5, 3, 100, 2, 100, 33, 100, 35, 60, 39, 80, 45, 100, 48, 100, 43, 100, 63, 100, 64, 100 };
 		for (int i = 0; i < items.Length; i += 2)
 			BaseLogic.AddItem(items[i], items[i + 1]);
-		Press(KeyCode.Q);
+		Game.Press(KeyCode.Q, 2);
 		Combine(26, 14);
 		Assert.Equal(new[] { 15, 30 }, new[] { Count(14), Count(26) });
 		Combine(3, 2);
@@ -250,18 +242,18 @@ public class InventoryTests
 				BaseLogic.AddItem(11, 100);
 		int[] slots = BaseLogic.PLAYER_SLOT_REAL.ToArray();
 		TurnRound();
-		Press(KeyCode.E, 60);
+		Game.Press(KeyCode.E, 60);
 		Assert.Equal(slots, BaseLogic.PLAYER_SLOT_REAL);
 		Assert.True(Rack.GetComponentsInChildren<ItemPickup>()[0].GetComponent<Collider>().enabled);
 		// water on cartridges: nothing made, the choice dropped
 		BaseLogic.RemoveItem(3, 100);
 		BaseLogic.AddItem(26, 40);
 		int[] counts = BaseLogic.PLAYER_SLOT_COUNT_REAL.ToArray();
-		Press(KeyCode.Q);
+		Game.Press(KeyCode.Q, 2);
 		Combine(59, 26);
 		Assert.Equal(counts, BaseLogic.PLAYER_SLOT_COUNT_REAL);
 		Assert.Equal(new[] { -1, -1 }, new[] { BaseLogic.INVENTORY_COMBINED, BaseLogic.PLAYER_ACTIVE_SLOT_REAL });
-		Press(KeyCode.Q);
+		Game.Press(KeyCode.Q, 2);
 		// an AK-74 in the second slot: the yard's AK-74 is left
 		BaseLogic.SetWeaponSlot2(5);
 		Hold(8);

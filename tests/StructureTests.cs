@@ -14,14 +14,6 @@ public class StructureTests
 		Input.SetAxis(axis, 0);
 	}
 
-	static void Press(KeyCode key, int frames = 60)
-	{
-		Input.Set(key, true);
-		Engine.Frames(2);
-		Input.Set(key, false);
-		Engine.Frames(frames);
-	}
-
 	static void Walk(KeyCode key, int frames)
 	{
 		Input.Set(key, true);
@@ -55,26 +47,26 @@ public class StructureTests
 		BuildsLoader.Remove(PhotonNetwork.room.name, BaseLogic.game_mode);
 		Player.position = new Vector3(-150, 1.1f, 8);
 		Turn(90);
-		Press(KeyCode.E, 200);
+		Game.Press(KeyCode.E, 200);
 		Assert.Equal("M_SHOVEL", BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.name);
 		for (int i = 0; i < 3; i++)
-			Press(KeyCode.E, 80);
+			Game.Press(KeyCode.E, 80);
 		Assert.Equal(new[] { 33, 33, 33 }, BaseLogic.PLAYER_SLOT_REAL.Skip(3).Take(3));
 
 		// on snow the planks start a foundation ahead, Mouse1 cancels it, Mouse0 sets it
 		Walk(KeyCode.W, 60);
 		UsePlanks(3);
 		Assert.Equal(0, BaseLogic.PLAYER_SLOT_REAL[3]);
-		Press(KeyCode.Mouse1, 10);
+		Game.Press(KeyCode.Mouse1, 10);
 		Assert.Empty(Buildings());
 		UsePlanks(4);
-		Press(KeyCode.Mouse0, 30);
+		Game.Press(KeyCode.Mouse0, 30);
 		Assert.Single(Buildings());
 		// off the snow the planks preview a wall at the foundation's snap point (ConstructSystem), Mouse0 sets it
 		Walk(KeyCode.S, 60);
 		UsePlanks(5);
 		Engine.Frames(20);
-		Press(KeyCode.Mouse0, 30);
+		Game.Press(KeyCode.Mouse0, 30);
 		string[] built = Buildings();
 		Assert.Equal(2, built.Length);
 		BuildsDataResponse[] stored = Stored(PhotonNetwork.room.name);
@@ -144,7 +136,7 @@ public class StructureTests
 		Assert.True(hint.activeSelf);
 		Assert.Contains("WASD", hint.GetComponent<UILabel>().text);
 		Assert.False(BaseLogic._control);
-		Press(KeyCode.Mouse0, 30);
+		Game.Press(KeyCode.Mouse0, 30);
 		Assert.False(hint.activeSelf);
 		Assert.True(BaseLogic._control);
 
@@ -153,10 +145,10 @@ public class StructureTests
 		Assert.True(Game.Until(() => scenario.ID_QUEST == 2, 200));
 		Input.Set(KeyCode.W, false);
 		Assert.Equal("Quest2", TargetGUI.target.name);
-		Press(KeyCode.Space, 30);
+		Game.Press(KeyCode.Space, 30);
 		Assert.False(hint.activeSelf);
 		Walk(KeyCode.W, 100);
-		Press(KeyCode.E, 80);
+		Game.Press(KeyCode.E, 80);
 		Assert.Equal(3, scenario.ID_QUEST);
 		Assert.Equal("ВЗЯТЬ ПРЕДМЕТ", TargetGUI.TARGET_TEXT);
 		Assert.Contains(44, BaseLogic.PLAYER_SLOT_REAL.Skip(3));
@@ -185,11 +177,11 @@ public class StructureTests
 		// the door: E opens it (it slides up), E on it up there closes it; the other players' RPCs too
 		DoorInteractive door = GameObject.Find("Door_01").GetComponent<DoorInteractive>();
 		Turn(-90);
-		Press(KeyCode.E, 100);
+		Game.Press(KeyCode.E, 100);
 		Assert.True(door.isOpen);
 		Assert.True(door.transform.position.y > 3.5f);
 		Turn(40, "Mouse Y");
-		Press(KeyCode.E, 100);
+		Game.Press(KeyCode.E, 100);
 		Turn(-40, "Mouse Y");
 		Assert.False(door.isOpen);
 		Network.PLAYER.GetComponent<PhotonView>().RPC("OpenDynamicDoor", PhotonTargets.All, "Door_01");
@@ -202,13 +194,13 @@ public class StructureTests
 		// past it the lift's button does nothing till the generator below runs
 		Walk(KeyCode.W, 30);
 		Transform cabin = GameObject.Find("LiftCabin_01").transform;
-		Press(KeyCode.E, 150);
+		Game.Press(KeyCode.E, 150);
 		Assert.Equal(0, cabin.position.y, 2);
 		Turn(-50, "Mouse Y");
-		Press(KeyCode.E, 60);
+		Game.Press(KeyCode.E, 60);
 		Assert.True(GameObject.Find("Generator_01").GetComponent<LiftSystem>().isGeneratorOn);
 		Turn(50, "Mouse Y");
-		Press(KeyCode.E, 150);
+		Game.Press(KeyCode.E, 150);
 		Assert.True(cabin.position.y > 9);
 		Assert.Empty(Engine.errors);
 	}
