@@ -107,7 +107,7 @@ public static partial class Scenes
 	}
 
 	// the tutorial (MissionScenario's mission -1): a quest's target every 3 m ahead of the survival start, a place to
-	// reach or a thing to pick up (E) as the quest asks, and the wolf to kill (quest 6); the bear (16) is not in this level
+	// reach or a thing to pick up (E) as the quest asks; quests 6 and 16 have no place: their targets are the wolf and the bear
 	static readonly int[] pickQuests = { 2, 3, 4, 8, 9, 10, 13, 14, 19, 20, 25, 26 };
 
 	static void Tutorial()
@@ -117,6 +117,8 @@ public static partial class Scenes
 		scenario.QUEST_TARGET = new GameObject[29];
 		for (int q = 0; q < 29; q++)
 		{
+			if (q == 6 || q == 16)
+				continue;
 			GameObject target;
 			if (pickQuests.Contains(q))
 			{

@@ -371,8 +371,9 @@ public static partial class Scenes
 		Box(water, new Vector3(30, 4, 20), true);
 		water.AddComponent<WaterZone>();
 
-		GameObject under = Obj("_UNDERGROUND", null, -300, -5, 0);
-		Box(under, new Vector3(20, 6, 20), true);
+		// the underground's entrance at ground level, 15 m west of the spawn row (the keys to the left: A)
+		GameObject under = Obj("_UNDERGROUND", null, -30, 1, -10);
+		Box(under, new Vector3(10, 6, 10), true);
 		under.AddComponent<UnderGround>();
 
 		GameObject mission = Obj("_missionLogic");

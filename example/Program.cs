@@ -128,8 +128,9 @@ public static class Program
 		if (BaseLogic._player)
 		{
 			Transform p = BaseLogic._player.transform;
-			Console.WriteLine(string.Format("player at ({0:F2}, {1:F2}, {2:F2}), eyes {3:F2} over it", p.position.x, p.position.y, p.position.z,
-				Camera.main.transform.position.y - p.position.y));
+			// what UnderGround switches: the ambient sound is off underground
+			Console.WriteLine(string.Format("player at ({0:F2}, {1:F2}, {2:F2}), eyes {3:F2} over it, {4}", p.position.x, p.position.y, p.position.z,
+				Camera.main.transform.position.y - p.position.y, GameObject.Find("AMBIENT_SOUND").GetComponent<AudioSource>().enabled ? "above ground" : "underground (ambient sound off)"));
 		}
 		Scenes.LookUpkeep();
 		Scenes.LookStructures();

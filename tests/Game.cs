@@ -1,4 +1,4 @@
-// The tests' host: the web back end stand-in started once, and for each test a fresh player running the example's
+// The tests' host: the web back end stand-in started once (from an empty data file), and for each test a fresh player running the example's
 // levels, as `dotnet run --project example` does.
 using System;
 using System.Collections.Generic;
@@ -27,6 +27,7 @@ public static class Game
 			probe.Start();
 			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
+			System.IO.File.Delete(BackEnd.DataFile(Port));
 			server = BackEnd.Start(Port, Scenes.KEY);
 		}
 		Engine.Reset();
@@ -45,6 +46,14 @@ public static class Game
 			settings();
 		Application.LoadLevel(level);
 		Engine.Frame();
+	}
+
+	/// <summary>The back end ended and started again on the same port and data file.</summary>
+	public static void RestartBackEnd()
+	{
+		server.Kill();
+		server.WaitForExit();
+		server = BackEnd.Start(Port, Scenes.KEY);
 	}
 
 	/// <summary>From the menu into a new room (a player of his own, whose profile the back end keeps, where a Steam id is given).</summary>

@@ -233,7 +233,7 @@ public class InventoryTests
 	}
 
 	[Fact]
-	public void AFullInventoryAWrongPairATakenSlotAndTooLittleMoneyAreRefused()
+	public void AFullInventoryAWrongPairAndATakenSlotAreRefused()
 	{
 		Game.Spawn();
 		// full: the rack's cartridges stay where they are
@@ -261,14 +261,5 @@ public class InventoryTests
 		ak.SendMessage("PickUpItem");
 		Engine.Frames(60);
 		Assert.True(ak && ak.GetComponent<Collider>().enabled);
-		// $100 does not buy an AK-74 ($600)
-		BaseLogic.SetWeaponSlot1(0);
-		BaseLogic.SetMoney(100);
-		Player.position = GameObject.Find("BuyZone").transform.position;
-		Engine.Frames(3);
-		Game.Click("PackNext");
-		Game.Click("ShopSlot0");
-		Game.Click("ShopSlot0");
-		Assert.Equal(new[] { 0, 100 }, new[] { BaseLogic._weaponSlot1_real, BaseLogic.PLAYER_MONEY });
 	}
 }

@@ -152,6 +152,18 @@ public class StructureTests
 		Assert.Equal(3, scenario.ID_QUEST);
 		Assert.Equal("ВЗЯТЬ ПРЕДМЕТ", TargetGUI.TARGET_TEXT);
 		Assert.Contains(44, BaseLogic.PLAYER_SLOT_REAL.Skip(3));
+
+		// quest 5's hint closed with Q opens the inventory; the inventory closed, W walks
+		scenario.SendMessage("CompleteQuest");
+		scenario.SendMessage("CompleteQuest");
+		Assert.Contains("клавишу Q", hint.GetComponent<UILabel>().text);
+		Game.Press(KeyCode.Q, 30);
+		Assert.False(hint.activeSelf);
+		Assert.True(BaseLogic._inventory2.activeSelf);
+		Game.Click("Close");
+		float z = Player.position.z;
+		Walk(KeyCode.W, 100);
+		Assert.True(Player.position.z > z + 2);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -210,11 +222,10 @@ public class StructureTests
 	{
 		Game.Spawn();
 		AudioSource ambient = GameObject.Find("AMBIENT_SOUND").GetComponent<AudioSource>();
-		// the underground's trigger where the flat ground lets the player stand
-		GameObject.Find("_UNDERGROUND").transform.position = new Vector3(-300, 1, 0);
-		Player.position = GameObject.Find("_UNDERGROUND").transform.position;
-		Engine.Frames(5);
-		Assert.False(ambient.enabled);
+		// the underground's entrance west of the spawn row: A walks in
+		Input.Set(KeyCode.A, true);
+		Assert.True(Game.Until(() => !ambient.enabled, 800));
+		Input.Set(KeyCode.A, false);
 		Player.position = new Vector3(0, 1.1f, -10);
 		Engine.Frames(5);
 		Assert.True(ambient.enabled);
@@ -279,6 +290,10 @@ public class StructureTests
 				// the wolf and the bear: the target till it is killed
 				int next = scenario.ID_QUEST + 1;
 				Assert.Equal(next == 7 ? "_ANIMAL_WOLF_03" : "_ANIMAL_BEAR_01", TargetGUI.target.name);
+				// no place of its own: walking through where quest 6's would be leaves it to the wolf
+				Player.position = new Vector3(-1, 1.1f, -7 + 3 * scenario.ID_QUEST);
+				Engine.Frames(5);
+				Assert.Equal(next - 1, scenario.ID_QUEST);
 				TargetGUI.target.SendMessage("ApplyDamage", 1000f);
 				texts[next] = TargetGUI.TARGET_TEXT;
 				Assert.Equal("Quest" + next, TargetGUI.target.name);

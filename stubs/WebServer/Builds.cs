@@ -16,7 +16,7 @@ class Build
 class Builds
 {
 	// social + "/" + server_id -> builds of every map
-	Dictionary<string, List<Build>> stored = new Dictionary<string, List<Build>>();
+	public Dictionary<string, List<Build>> stored = new Dictionary<string, List<Build>>();
 
 	static readonly string[] Axes = { "pos_x", "pos_y", "pos_z", "rot_x", "rot_y", "rot_z" };
 

@@ -45,10 +45,10 @@ class Member
 
 class Clans
 {
-	Dictionary<int, ClanRec> clans = new Dictionary<int, ClanRec>();
-	Dictionary<string, Member> members = new Dictionary<string, Member>();	// by social/user: membership
-	Dictionary<string, Member> invites = new Dictionary<string, Member>();	// by social/user: request to join Clan
-	int nextId = 1;
+	public Dictionary<int, ClanRec> clans = new Dictionary<int, ClanRec>();
+	public Dictionary<string, Member> members = new Dictionary<string, Member>();	// by social/user: membership
+	public Dictionary<string, Member> invites = new Dictionary<string, Member>();	// by social/user: request to join Clan
+	public int nextId = 1;
 
 	public Reply Handle(Req r)
 	{

@@ -10,7 +10,7 @@ class Profiles
 		"item_slot", "item_count", "hero_status", "money", "gold", "gm_arena", "gm_camp" };
 	static readonly HashSet<string> Texts = new HashSet<string> { "viewer_id", "pcid", "item_slot", "item_count", "hero_status" };
 
-	Dictionary<string, Dictionary<string, string>> stored = new Dictionary<string, Dictionary<string, string>>();
+	public Dictionary<string, Dictionary<string, string>> stored = new Dictionary<string, Dictionary<string, string>>();
 
 	public Reply Save(Req r)
 	{

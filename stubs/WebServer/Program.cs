@@ -1,6 +1,7 @@
 // Stands in for the game's web back end (the HTTP server behind the builds, profile and clan URLs):
-// a console server on http://127.0.0.1:PORT/ keeping its data in memory.
-// Usage: WebServer PORT [KEY]   (KEY: the secret key of the hashes, "key" if absent)
+// a console server on http://127.0.0.1:PORT/ keeping its builds, profiles and clans in the data file FILE: written
+// when they change, read back at the start (no FILE: in memory only).
+// Usage: WebServer PORT [KEY [FILE]]   (KEY: the secret key of the hashes, "key" if absent)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,20 +20,20 @@ static class Program
 		int port;
 		if (args.Length < 1 || !int.TryParse(args[0], out port))
 		{
-			Console.Error.WriteLine("usage: WebServer PORT [KEY]");
+			Console.Error.WriteLine("usage: WebServer PORT [KEY [FILE]]");
 			return 2;
 		}
 		if (args.Length > 1)
 			Key = args[1];
+		string file = args.Length > 2 ? args[2] : null;
+		Data data = file != null && File.Exists(file) ? JsonSerializer.Deserialize<Data>(File.ReadAllText(file), Reply.options) : new Data();
+		string saved = JsonSerializer.Serialize(data, Reply.options);
 		string prefix = "http://127.0.0.1:" + port + "/";
 		HttpListener listener = new HttpListener();
 		listener.Prefixes.Add(prefix);
 		listener.Start();
 		Console.WriteLine("WebServer listening on " + prefix);
 
-		Builds builds = new Builds();
-		Profiles profiles = new Profiles();
-		Clans clans = new Clans();
 		while (true)
 		{
 			HttpListenerContext ctx = listener.GetContext();
@@ -42,10 +43,10 @@ static class Program
 			{
 				switch (req.Path)
 				{
-				case "/builds": reply = builds.Handle(req); break;
-				case "/profile/save": reply = profiles.Save(req); break;
-				case "/profile/load": reply = profiles.Load(req); break;
-				case "/clan": reply = clans.Handle(req); break;
+				case "/builds": reply = data.builds.Handle(req); break;
+				case "/profile/save": reply = data.profiles.Save(req); break;
+				case "/profile/load": reply = data.profiles.Load(req); break;
+				case "/clan": reply = data.clans.Handle(req); break;
 				default: reply = new Reply(404, "not found"); break;
 				}
 			}
@@ -57,6 +58,9 @@ static class Program
 			{
 				reply = new Reply(500, e.Message);
 			}
+			string now = JsonSerializer.Serialize(data, Reply.options);
+			if (file != null && now != saved)
+				File.WriteAllText(file, saved = now);
 			string cmd = req.Get("cmd") != "" ? " cmd=" + req.Get("cmd") : "";
 			Console.WriteLine(req.Method + " " + req.Path + cmd + " -> " + reply.Status + " " + (reply.Body.Length > 100 ? reply.Body.Substring(0, 100) + "..." : reply.Body));
 			byte[] bytes = Encoding.UTF8.GetBytes(reply.Body);
@@ -75,9 +79,17 @@ static class Program
 	}
 }
 
+// What the back end keeps (the data file's content)
+class Data
+{
+	public Builds builds = new Builds();
+	public Profiles profiles = new Profiles();
+	public Clans clans = new Clans();
+}
+
 record Reply(int Status, string Body)
 {
-	static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+	public static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
 	public static Reply Json(object o)
 	{

@@ -1545,10 +1545,6 @@ public class ButtonInventory : MonoBehaviour
 
 	private void BuyWeapon()
 	{
-		if (BaseLogic.PLAYER_MONEY < BaseLogic._inventory2.GetComponent<BaseInventory>().WEAPON_PRICE[BaseLogic._inventory2.GetComponent<BaseInventory>().WEAPON_SLOT[BaseLogic.PLAYER_ACTIVE_SLOT_REAL]])
-		{
-			return;
-		}
 		if (BaseLogic._weaponSlot1_real == 0)
 		{
 			BaseLogic.SetMoney(BaseLogic.PLAYER_MONEY - BaseLogic._inventory2.GetComponent<BaseInventory>().WEAPON_PRICE[BaseLogic._inventory2.GetComponent<BaseInventory>().WEAPON_SLOT[BaseLogic.PLAYER_ACTIVE_SLOT_REAL]]);

@@ -53,6 +53,10 @@ public class PlayerMenu : MonoBehaviour
 			lookWasEnabled = false;
 		}
 		BaseLogic._control = true;
+		// the keys back (a tutorial hint closed with the inventory's key leaves them to it), but not in a vehicle or at
+		// the mortar, whose scripts hold them until the player gets out
+		if (!GetComponent<FPSPlayer>().INCAR)
+			GetComponent<FPSPlayer>().DisableKeys(false);
 		Screen.lockCursor = true;
 		Cursor.visible = false;
 	}
