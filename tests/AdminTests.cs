@@ -64,7 +64,7 @@ public class AdminTests
 	}
 
 	[Fact]
-	public void AnotherAdminsCheaterKillAndBanAreCarriedOutHereAndTheBannedMenuRefusesClicks()
+	public void AnotherAdminsCheaterKillAndBanAreCarriedOutHereAndTheBanOutlivesARestartOfTheBackEnd()
 	{
 		// a player of his own: the ban stays in his profile on the shared back end
 		Game.Join(76561190000000091UL);
@@ -80,7 +80,10 @@ public class AdminTests
 		Assert.True(Game.Until(() => Application.loadedLevel == 0));
 		Assert.Empty(Engine.errors);
 
-		// he comes back: his profile holds the ban and the menu refuses his clicks
+		// the back end ends and starts again on its data file; he comes back: his profile holds the ban and the menu
+		// refuses his clicks
+		Game.Frames(20);
+		Game.RestartBackEnd();
 		Game.Start(0, () => ManagedSteam.Steam.settingSteamId = 76561190000000091UL);
 		Assert.True(Game.Until(() => BaseLogic.LOADING_COMPLETE));
 		Assert.Equal(3, BaseLogic.BAN2);

@@ -164,24 +164,6 @@ public class MainMenuTests
 	}
 
 	[Fact]
-	public void ABanSavedThroughTheGameOutlivesARestartOfTheBackEnd()
-	{
-		Game.Join(76561190000000092UL);
-		Game.Click("Respawn");
-		Program.Other("Bob", 3, -10);
-		Program.Rpc("Bob", "Ban", PhotonNetwork.player.ID);
-		Assert.True(Game.Until(() => Application.loadedLevel == 0));
-		Game.Frames(20);
-		Game.RestartBackEnd();
-		Game.Start(0, () => ManagedSteam.Steam.settingSteamId = 76561190000000092UL);
-		Assert.True(Game.Until(() => BaseLogic.LOADING_COMPLETE));
-		Assert.Equal(3, BaseLogic.BAN2);
-		Game.Frames(20);
-		Game.Click("Servers");
-		Assert.False(Shown("ServerMenu"));
-	}
-
-	[Fact]
 	public void TheShopStaysClosedUntilTheProfileLoaded()
 	{
 		Game.Start(0, () => BaseLogic.loadProfileURL = "http://127.0.0.1:1/profile/load?");

@@ -290,7 +290,7 @@ public class StructureTests
 				// the wolf and the bear: the target till it is killed
 				int next = scenario.ID_QUEST + 1;
 				Assert.Equal(next == 7 ? "_ANIMAL_WOLF_03" : "_ANIMAL_BEAR_01", TargetGUI.target.name);
-				// no place of its own: walking through where quest 6's would be leaves it to the wolf
+				// no place of its own: walking through where it would be leaves the quest to the beast
 				Player.position = new Vector3(-1, 1.1f, -7 + 3 * scenario.ID_QUEST);
 				Engine.Frames(5);
 				Assert.Equal(next - 1, scenario.ID_QUEST);

@@ -58,8 +58,8 @@ static class Program
 			{
 				reply = new Reply(500, e.Message);
 			}
-			string now = JsonSerializer.Serialize(data, Reply.options);
-			if (file != null && now != saved)
+			string now = file != null ? JsonSerializer.Serialize(data, Reply.options) : saved;
+			if (now != saved)
 				File.WriteAllText(file, saved = now);
 			string cmd = req.Get("cmd") != "" ? " cmd=" + req.Get("cmd") : "";
 			Console.WriteLine(req.Method + " " + req.Path + cmd + " -> " + reply.Status + " " + (reply.Body.Length > 100 ? reply.Body.Substring(0, 100) + "..." : reply.Body));
