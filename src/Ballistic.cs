@@ -68,7 +68,7 @@ public class Ballistic : MonoBehaviour {
 		                     bulletSpeed + 5f,
 		                     BaseLogic.layerSet) )   // Other layers are ignored
 		{
-			if ( hit.collider && hit.collider.tag!="Player" ) // When we hit something at all
+			if ( hit.collider && (hit.collider.tag!="Player" || isBOT) ) // When we hit something at all (the player: a bot's round)
 			{
 				if(MINE){
 					if(_explosion){
@@ -259,7 +259,7 @@ public class Ballistic : MonoBehaviour {
 						    BaseLogic.GAME_MODE == 2 || BaseLogic.GAME_MODE == 4) && !hBase.BOT){
 						}else if(hBase.BOT && !hBase._syncDead){
 							hBase.SetHitPoints(hBase.hitPointsReal - Convert.ToInt32(resDamg));
-							if(hBase.hitPointsReal <= resDamg){ // лежим
+							if(hBase.hitPointsReal <= 0){ // лежим
 								Network.PLAYER.GetComponent<PhotonView>().
 									RPC("DeadAnimal", PhotonTargets.Others, ""+ hit.collider.GetComponent<InputDamage>().HeroBase.name);
 							}
@@ -278,7 +278,7 @@ public class Ballistic : MonoBehaviour {
 								         painBig.Length)], transform.position, 0.25f);
 							}
 
-							if(!hBase._syncDead && hBase.hitPointsReal <= resDamg){
+							if(!hBase._syncDead && hBase.hitPointsReal <= 0){
 								if(hBase.WEAPONS_HANDS_OBJ.GetComponent<WeaponsBack>()._slotWeapon1 > 0){
 									if(mult > 2 && !hBase._syncDead
 									   && BaseLogic.GAME_MODE != 2

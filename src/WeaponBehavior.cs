@@ -1304,7 +1304,7 @@ public class WeaponBehavior : MonoBehaviour
 						BaseLogic._mainCamera.GetComponent<Animation>()["CameraReloadPistol"].normalizedTime = 1f;
 						BaseLogic._mainCamera.GetComponent<Animation>()["CameraReloadSingle"].normalizedTime = 1f;
 						BaseLogic._mainCamera.GetComponent<Animation>()["CameraSwitch"].normalizedTime = 1f;
-						if (bulletsToReloadReal == bulletsPerClipReal && reloadStartTime + reloadTime / 2 < Time.time && !sprintReloadState)
+						if (bulletsToReloadReal == bulletsPerClipReal && reloadStartTime + reloadTime / 2f < Time.time && !sprintReloadState)
 						{
 							bulletsNeeded = bulletsPerClipReal - bulletsLeftReal;
 							if (ammoReal >= bulletsNeeded)
@@ -1567,7 +1567,7 @@ public class WeaponBehavior : MonoBehaviour
 					bulletsJustFired = 0;
 				}
 			}
-			if (shootStartTime + fireRate > Time.time)
+			if (shootStartTime + fireRate < Time.time)
 			{
 				shooting = false;
 			}
@@ -1973,7 +1973,7 @@ public class WeaponBehavior : MonoBehaviour
 					int painIndex = UnityEngine.Random.Range(0, BaseLogic._player.GetComponent<FPSPlayer>().painBig.Length);
 					AudioSource.PlayClipAtPoint(BaseLogic._player.GetComponent<FPSPlayer>().painBig[painIndex], base.transform.position, 0.25f);
 				}
-				if (!hero._syncDead && (float)hero.hitPointsReal <= damage)
+				if (!hero._syncDead && hero.hitPointsReal <= 0)
 				{
 					heroObj.GetComponent<Heroserialize>().enabled = false;
 					hero.animator.enabled = false;
@@ -2205,7 +2205,7 @@ public class WeaponBehavior : MonoBehaviour
 			kickUpAmt = (float)kickUpReal * 1.4f;
 			kickSideAmt = (float)kickSideReal * 1.4f;
 		}
-		if (walker.proned)
+		else if (walker.proned)
 		{
 			if (base.name == "R_PECHENEG" || base.name == "R_RPK74")
 			{
@@ -2306,6 +2306,10 @@ public class WeaponBehavior : MonoBehaviour
 						{
 							BaseLogic.RemoveItem(i, 990);
 							SetAmmo(slotCount);
+							if (bulletsInClip > 0)
+							{
+								BaseLogic.AddItem(magazine_id, bulletsInClip);
+							}
 						}
 						StartCoroutine("Reload");
 						break;

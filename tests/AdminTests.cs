@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -64,19 +65,28 @@ public class AdminTests
 	}
 
 	[Fact]
-	public void AnotherAdminsCheaterKillAndBanAreCarriedOutHereAndTheBanOutlivesARestartOfTheBackEnd()
+	public void OnlyAnAdminsCheaterKillAndBanAreCarriedOutHereAndTheBanOutlivesARestartOfTheBackEnd()
 	{
 		// a player of his own: the ban stays in his profile on the shared back end
 		Game.Join(76561190000000091UL);
 		Game.Click("Respawn");
-		PhotonView admin = Program.Other("Bob", 3, -10).GetComponent<PhotonView>();
+		// Bob's profile on the back end is an admin's, Ann's is not: hers are refused (answered before his)
+		IEnumerator save = SaveProfile.UpdateScores("Bob", 0, 0, 25, 0, 0, "", "", "", "", 0, 0, 0, 0);
+		save.MoveNext();
+		Assert.True(Game.Until(() => ((WWW)save.Current).isDone));
+		PhotonView admin = Program.Other("Bob", 3, -10).GetComponent<PhotonView>(), ann = Program.Other("Ann", -5, -12).GetComponent<PhotonView>();
+		foreach (string call in new[] { "Cheater", "Kill", "Ban" })
+			ann.RpcFrom(ann.owner, call, PhotonNetwork.player.ID);
 		admin.RpcFrom(admin.owner, "Cheater", PhotonNetwork.player.ID);
+		Assert.True(Game.Until(() => BaseLogic.PLAYER_GOLD2 > 0));
 		Assert.Equal(1, BaseLogic.PLAYER_GOLD2);
+		Assert.False(BaseLogic.PLAYER_DEATH);
+		Assert.NotNull(PhotonNetwork.room);
 		admin.RpcFrom(admin.owner, "Kill", PhotonNetwork.player.ID);
-		Assert.True(BaseLogic.PLAYER_DEATH);
+		Assert.True(Game.Until(() => BaseLogic.PLAYER_DEATH));
 		Game.Frames(20);
 		admin.RpcFrom(admin.owner, "Ban", PhotonNetwork.player.ID);
-		Assert.Null(PhotonNetwork.room);
+		Assert.True(Game.Until(() => PhotonNetwork.room == null));
 		Assert.True(Game.Until(() => Application.loadedLevel == 0));
 		Assert.Empty(Engine.errors);
 
@@ -184,13 +194,19 @@ public class AdminTests
 		Assert.Null(GameObject.Find("Admin"));
 		Assert.Null(GameObject.Find("AdminCode"));
 		Game.Click("Respawn");
-		SetSide(Program.Other("Bob", 3, -10), 1, 5);
+		GameObject bob = Program.Other("Bob", 3, -10);
+		SetSide(bob, 1, 5);
 		Game.Click("Suicide");
 		Engine.Frames(200);
 		Assert.NotNull(GameObject.Find("PanelAdmin"));
 		Assert.Null(GameObject.Find("Kill"));
 		Game.Click("NextPlayer");
 		Assert.Equal("", Game.Text("ReconLabel"));
+		// his hero is hidden while he is elsewhere, shown and synced again when he comes into this location
+		HeroBase hero = bob.GetComponent<HeroBase>();
+		Assert.True(Game.Until(() => !hero.SMD_Root.activeSelf, 700));
+		SetSide(bob, 1, BaseLogic.LOCATION_ID);
+		Assert.True(Game.Until(() => hero.SMD_Root.activeSelf && bob.GetComponent<Heroserialize>().enabled, 700));
 
 		// the admin: a wrong code leaves him out; with the code he steps to a hero elsewhere too
 		Enter(() => BaseLogic.ADMIN = 25);

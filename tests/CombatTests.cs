@@ -188,6 +188,11 @@ public class CombatTests
 		Shoot(0, -1.2f, Part(bob, "mixamorig:Spine2"));
 		Assert.Equal(85, bob.GetComponent<HeroBase>().hitPointsReal);
 		Assert.Contains(PhotonNetwork.sentToOthers, s => s.EndsWith(" Attack(15)"));
+		// 10 left: hurt, not dead
+		view.RpcFrom(view.owner, "SetHP", 25);
+		Shoot(0, -1.2f, Part(bob, "mixamorig:Spine2"));
+		Assert.Equal(10, bob.GetComponent<HeroBase>().hitPointsReal);
+		Assert.False(bob.GetComponent<HeroBase>()._syncDead);
 		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
 	}
 
@@ -227,6 +232,11 @@ public class CombatTests
 		Shoot(-30, bot.transform.position.z + 5, Part(bot.gameObject, "mixamorig:Spine2"));
 		Assert.Equal(BaseLogic._player.transform, bot.fireTarget);
 		Assert.InRange(bot.GetComponent<HeroBase>().hitPointsReal, 54, 77);
+		// 30 hit points, a round in his middle (19): hurt, his death not told
+		bot.GetComponent<PhotonView>().RpcFrom(view.owner, "SetHP", 30);
+		Round(bot.gameObject, "mixamorig:Spine2", 23);
+		Assert.Equal(11, bot.GetComponent<HeroBase>().hitPointsReal);
+		Assert.DoesNotContain(PhotonNetwork.sentToOthers, x => x.EndsWith(" DeadAnimal(_BOT_WOOD)"));
 		Assert.True(Game.Until(() => FPSPlayer.hitPointsReal < 100, 500));
 		Assert.Equal(0, (100 - FPSPlayer.hitPointsReal) % 12);
 		for (int i = 0; i < 4 && !bot.dead; i++)
@@ -269,6 +279,10 @@ public class CombatTests
 		Round(bob, "mixamorig:LeftArm", 23);
 		Assert.Equal(58 - 16, hero.hitPointsReal);
 		Assert.Contains(PhotonNetwork.sentToOthers, x => x.EndsWith(" Attack(16)"));
+		// 19 left: hurt, not dead
+		Round(bob, "mixamorig:Spine2", 23);
+		Assert.Equal(42 - 23, hero.hitPointsReal);
+		Assert.False(hero._syncDead);
 		// the head x4, halved by his helmet 14
 		view.RpcFrom(view.owner, "SetHP", 100);
 		view.RpcFrom(view.owner, "SetHelmet", 14);

@@ -573,7 +573,7 @@ public class AnimalAI : MonoBehaviour
 						if (Network.PLAYER && this.target == Network.PLAYER)
 						{
 							RaycastHit raycastHit3;
-							if (Physics.Linecast(this.Head.position, Camera.main.transform.position, out raycastHit3, this.layerSet) && FPSPlayer.hitPointsReal > 0)
+							if (Physics.Linecast(this.Head.position, Camera.main.transform.position, out raycastHit3, this.layerSet) && raycastHit3.collider.tag == "Player" && FPSPlayer.hitPointsReal > 0)
 							{
 								BaseLogic._player.SendMessage("ApplyDamage", (int)this.damage);
 								base.GetComponent<AudioSource>().maxDistance = 55f;

@@ -1225,7 +1225,7 @@ public class FPSRigidBodyWalker : MonoBehaviour
                         {
                             inputY = -1;
                             if (FPSScript.useAxisInput)
-                                inputYSmoothed = 1;
+                                inputYSmoothed = -1;
                             velocityChange.y = -climbSpeedProtected * 0.75f;
                         }
                         else

@@ -68,7 +68,7 @@ public class WeaponPickup : MonoBehaviour {
 							} else if(i == weapScript.weaponOrder.Length -1) {
 								//if we have still not found a weapon to drop, look through all the weapons again from the beginning, and scan for something to drop.
 								for(int k = 0; k < weapScript.weaponOrder.Length; k++) {
-									if(weapScript.weaponOrder[k].GetComponent<WeaponBehavior>().haveWeapon == 1 && weapScript.weaponOrder[k].GetComponent<WeaponBehavior>().droppable) {
+									if(weapScript.weaponOrder[k] && weapScript.weaponOrder[k].GetComponent<WeaponBehavior>().haveWeapon == 1 && weapScript.weaponOrder[k].GetComponent<WeaponBehavior>().droppable) {
 										weaponToDrop = k;
 										break;
 									}

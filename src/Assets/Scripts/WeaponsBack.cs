@@ -139,6 +139,8 @@ public class WeaponsBack : MonoBehaviour
             if (_slotWeapon1 != oldSlot1 || _slotWeapon2 != oldSlot2 || _slotWeapon3 != oldSlot3 || _modWeapon1 != oldModSlot1)
             {
                 HideAllWeapons();
+                if (Hands)
+                    flashLight.enabled = false;
                 
                 oldSlot1 = _slotWeapon1;
                 oldModSlot1 = _modWeapon1;

@@ -455,7 +455,7 @@ public class Heroserialize : Photon.MonoBehaviour {
 			else if(_animID == 14){
 				animator.SetInteger("AnimID", 1);animator.SetBool("Crouched",false);animator.SetBool("Prone",false);
 				float f_setFloat = Mathf.Lerp(curForward,-0.5f,Time.deltaTime * 4);
-				animator.SetFloat("Speed", f_setFloat);speedHero = 1;
+				animator.SetFloat("Speed", f_setFloat);speedHero = 2;
 			}
 			else if(_animID == 15){
 				animator.SetInteger("AnimID", 2);animator.SetBool("Crouched",false);animator.SetBool("Prone",false);

@@ -1012,7 +1012,7 @@ public class HeroBase : MonoBehaviour {
 				if (Time.time > _godModeTimer + 3)
 					_godMode = false;
 			
-			if (Time.time > _lodSysTimer + 8 && !playerOff) {
+			if (Time.time > _lodSysTimer + 8) {
 				if (!_syncDead) {
 					_lodSysTimer = Time.time + Random.Range(1f, 3f);
 					if(BaseLogic.LOCATION_ID != LOCATION_ID) {
@@ -1038,6 +1038,13 @@ public class HeroBase : MonoBehaviour {
 							SetCustomizeView(false);
 						}
 						return;
+					}
+					
+					if (playerOff) { // back in this location: shown and synced again
+						SMD_Root.SetActive(true);
+						playerOff = false;
+						GetComponent<Heroserialize>().enabled = true;
+						SetCustomizeView(true);
 					}
 					
 					float dist = Vector3.Distance(BaseLogic._mainCamera.transform.position, transform.position);
@@ -2045,15 +2052,29 @@ public class HeroBase : MonoBehaviour {
     void FlashLight(bool ok) {
     }
 	
+	// Cheater, Ban and Kill are an admin's: the back end's profile of the sender (his name is his viewer id) must say so
+	static WWW SenderProfile(PhotonMessageInfo info) {
+		return new WWW(BaseLogic.loadProfileURL + "viewer_id=" + info.sender.name);
+	}
+	static bool IsAdmin(WWW profile) {
+		return profile.error == null && JsonFx.Json.JsonReader.Deserialize<ProfileLoader.Profile>(profile.text).admin == 25;
+	}
 	[RPC]
-    void Cheater(int _id) {
+    IEnumerator Cheater(int _id, PhotonMessageInfo info) {
 		if(_id == PhotonNetwork.player.ID) {
-			BaseLogic.SetGold(BaseLogic.PLAYER_GOLD2 + 1);
+			WWW sender = SenderProfile(info);
+			yield return sender;
+			if(IsAdmin(sender))
+				BaseLogic.SetGold(BaseLogic.PLAYER_GOLD2 + 1);
 		}
     }
 	[RPC]
-    void Ban(int _id) {
+    IEnumerator Ban(int _id, PhotonMessageInfo info) {
 		if(_id == PhotonNetwork.player.ID) {
+			WWW sender = SenderProfile(info);
+			yield return sender;
+			if(!IsAdmin(sender))
+				yield break;
 			BaseLogic.SetBan(3);
 			BaseLogic._player.SendMessage("SaveHero");
 			if(PhotonNetwork.room != null)
@@ -2061,9 +2082,12 @@ public class HeroBase : MonoBehaviour {
 		}
     }
 	[RPC]
-    void Kill(int _id) {
+    IEnumerator Kill(int _id, PhotonMessageInfo info) {
 		if(_id == PhotonNetwork.player.ID) {
-			BaseLogic._player.SendMessage("ApplyDamage", 200);
+			WWW sender = SenderProfile(info);
+			yield return sender;
+			if(IsAdmin(sender))
+				BaseLogic._player.SendMessage("ApplyDamage", 200);
 		}
     }
 	

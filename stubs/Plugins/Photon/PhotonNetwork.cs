@@ -28,6 +28,7 @@ public static class PhotonNetwork
 	public static bool inRoom { get { return room != null; } }
 	public static bool isMasterClient { get { return inRoom; } }
 	public static readonly PhotonPlayer player = new PhotonPlayer(-1, "");
+	public static string playerName { get { return player.name; } set { player.name = value; } }
 	// nothing ever comes in from the in-process server, so pausing the queue holds nothing back
 	public static bool isMessageQueueRunning = true;
 

@@ -20,6 +20,7 @@ public class VkConnect : MonoBehaviour
 	void _viewer_id(string v_id)
 	{
 		BaseLogic.viewer_id = v_id;
+		PhotonNetwork.playerName = v_id;
 	}
 	void _game_mode(string v_id)
 	{

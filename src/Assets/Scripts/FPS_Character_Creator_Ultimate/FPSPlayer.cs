@@ -403,6 +403,8 @@ public class FPSPlayer : MonoBehaviour
 			selectWeapon9 = KeyCode.None;
 			selectWeapon10 = KeyCode.None;
 			use = KeyCode.E;
+			moveObject = KeyCode.Mouse3;
+			throwObject = KeyCode.Mouse4;
 			showHelp = KeyCode.F1;
 			restartScene = KeyCode.None;
 			exitGame = KeyCode.Escape;
@@ -645,7 +647,7 @@ public class FPSPlayer : MonoBehaviour
 					{
 						HeroBase component = hitInfo5.collider.GetComponent<InputDamage>().HeroBase.GetComponent<HeroBase>();
 						CROSSHAIR_LABEL.SetActive(true);
-						if (BaseLogic.GAME_MODE == 1)
+						if (BaseLogic.GAME_MODE == 1 || BaseLogic.GAME_MODE == 2)
 						{
 							if (BaseLogic.SideReal == component.SIDE)
 							{
@@ -858,7 +860,7 @@ public class FPSPlayer : MonoBehaviour
 				}
 				UpdateTemperature(1);
 			}
-			if (temperaturePoints == maxTemperaturePoints && lastTemperatureDamTime + temperatureInterval + BaseLogic._clothMaskTermo + BaseLogic._clothPantsTermo + BaseLogic._clothShirtTermo + BaseLogic._clothShoesTermo < Time.time && hitPointsReal > 0)
+			if (temperaturePoints == maxTemperaturePoints && lastTemperatureDamTime + temperatureDamInterval + BaseLogic._clothMaskTermo + BaseLogic._clothPantsTermo + BaseLogic._clothShirtTermo + BaseLogic._clothShoesTermo < Time.time && hitPointsReal > 0)
 			{
 				HealPlayer(temperatureDamAmt);
 				Object.Instantiate(painFadeObj).GetComponent<PainFade>().FadeIn(PainColor, 0.75f);
@@ -972,7 +974,7 @@ public class FPSPlayer : MonoBehaviour
 		}
 		else if (BaseLogic.INWATER)
 		{
-			SetTemperaturePoints(temperaturePoints + temperatureAmt * 5);
+			SetTemperaturePoints(Mathf.Min(temperaturePoints + temperatureAmt * 5, maxTemperaturePoints));
 		}
 		else
 		{
