@@ -282,6 +282,22 @@ public class VehicleTests
 	}
 
 	[Fact]
+	public void AHelicopterHittingTheGroundAtThirteenMetresASecondBurnsEightSecondsBeforeItBreaks()
+	{
+		Spawn();
+		HeliSystem heli = Find<HeliSystem>("_VEHICLE_MI8_01");
+		Use(heli.transform.Find("Door").position);
+		Engine.Frames(60);
+		heli.transform.position += Vector3.up;
+		heli.GetComponent<Rigidbody>().velocity = Vector3.down * 13;
+		Assert.True(Game.Until(() => heli._damaged == 1, 20));
+		Engine.Frames(300);
+		Assert.True(heli.enabled);
+		Assert.True(Game.Until(() => !heli.enabled, 150));
+		Assert.False(heli._control);
+	}
+
+	[Fact]
 	public void AParkedHelicoptersRotorsIdle()
 	{
 		Spawn();

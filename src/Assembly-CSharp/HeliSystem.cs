@@ -811,6 +811,7 @@ public class HeliSystem : MonoBehaviour
 						base.name
 					});
 				}
+				fire_timer = Time.time;
 				_damaged = 1;
 			}
 			if ((double)col.relativeVelocity.magnitude > 15.0)
