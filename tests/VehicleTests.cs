@@ -136,6 +136,11 @@ public class VehicleTests
 		Input.Set(KeyCode.Space, true);
 		Engine.Frames(5);
 		Assert.NotEqual(-1, Skid(wheel));
+		// the skid puffs smoke (its emit time), the next puff no sooner than 0.2 s later
+		float puff = Smoke(wheel);
+		Assert.NotEqual(0, puff);
+		Engine.Frames(4);
+		Assert.Equal(puff, Smoke(wheel));
 		Input.Set(KeyCode.Space, false);
 		Assert.True(car.smoke_small.isPlaying);
 		Assert.Empty(Engine.errors);
@@ -144,6 +149,11 @@ public class VehicleTests
 	static int Skid(GameObject wheel)
 	{
 		return (int)typeof(FCarWheel).GetField("lastSkidmark", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(wheel.GetComponent<FCarWheel>());
+	}
+
+	static float Smoke(GameObject wheel)
+	{
+		return (float)typeof(FCarWheel).GetField("_emitTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(wheel.GetComponent<FCarWheel>());
 	}
 
 	[Fact]

@@ -144,7 +144,6 @@ public class FCarWheel : MonoBehaviour
 						
 						if ( wheelHitPoint )
 						{
-							_emitTime = Time.time;
 							var tempUp = transform.TransformDirection ( skidSmoke.localVelocity ) + skidSmoke.worldVelocity;
 							if ( lastSkidmark != -1 )
 							{
