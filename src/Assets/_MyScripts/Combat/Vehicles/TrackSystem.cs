@@ -497,6 +497,7 @@ public class TrackSystem : MonoBehaviour {
 		float t = Time.fixedDeltaTime;
 
 		float rpm = CalculateSmoothRpm(leftTrackWheelData);
+		wheelid = 0;
         foreach (WheelData w in leftTrackWheelData) {
             w.wheelTransform.localPosition = CalculateWheelPosition(w.wheelTransform, w.col, w.wheelStartPos);
             w.boneTransform.localPosition = CalculateWheelPosition(w.boneTransform, w.col, w.boneStartPos);
@@ -514,6 +515,7 @@ public class TrackSystem : MonoBehaviour {
 		leftTrack.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", new Vector2(0, leftTrackTextureOffset));			
 		
 		rpm = CalculateSmoothRpm(rightTrackWheelData);
+		wheelid = 0;
         foreach (WheelData w in rightTrackWheelData) {
             w.wheelTransform.localPosition = CalculateWheelPosition(w.wheelTransform, w.col, w.wheelStartPos);
             w.boneTransform.localPosition = CalculateWheelPosition(w.boneTransform, w.col, w.boneStartPos);
