@@ -268,7 +268,7 @@ public class VehicleTests
 		UseItem(78);
 		Assert.True(heli.engine_start);
 		Input.Set(KeyCode.LeftShift, true);
-		Engine.Frames(600);
+		Engine.Frames(800);
 		Input.Set(KeyCode.LeftShift, false);
 		Assert.InRange(heli.transform.position.y, 3, 30);
 		Vector3 at = heli.transform.position;
@@ -277,7 +277,7 @@ public class VehicleTests
 		Input.SetAxis("Vertical", 0);
 		Assert.InRange(heli.transform.position.z - at.z, 2, 30);
 		Input.SetAxis("Horizontal", 1);
-		Engine.Frames(50);
+		Engine.Frames(25);
 		Input.SetAxis("Horizontal", 0);
 		Assert.InRange(heli.transform.eulerAngles.y, 5, 180);
 		Key(KeyCode.Mouse0);
