@@ -256,6 +256,21 @@ public class VehicleTests
 	}
 
 	[Fact]
+	public void WhoGetsIntoABurningTankTwoSecondsBeforeItBlowsUpIsThrownOut()
+	{
+		Spawn();
+		TrackSystem tank = Find<TrackSystem>("_VEHICLE_T40_01");
+		tank.SendMessage("ApplyDamage", 4000);
+		Engine.Frames(300);
+		Use(tank.transform.Find("Hatch").position);
+		Engine.Frames(60);
+		Assert.True(tank._control);
+		Assert.True(Game.Until(() => tank.name == "DESTROY_VEH", 100));
+		Assert.False(tank._control);
+		Assert.Equal(BaseLogic._player.transform, Network.PLAYER.transform.parent);
+	}
+
+	[Fact]
 	public void TheHelicopterLiftsOnItsFuelPitchesYawsFiresRocketsAndCrashes()
 	{
 		Spawn();

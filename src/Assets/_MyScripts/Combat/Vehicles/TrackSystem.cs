@@ -352,7 +352,7 @@ public class TrackSystem : MonoBehaviour {
 	
 	public void ExitCar(){
 		Debug.Log("Exit Car Func!");
-		if(Time.time>_oldTimeEnterCar+3f){
+		if(_control||_passenger){
 			SetCameraView(false);
 			accelerate = 0f;
 			steer = 0f;
