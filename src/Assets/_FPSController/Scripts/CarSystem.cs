@@ -606,10 +606,12 @@ public class CarSystem : Photon.MonoBehaviour
 		WDead[wheel] = false;
 		if (wheel > 1)
 		{
+			WColBack [wheel - 2].radius = wheelRadius;
 			WColBack [wheel - 2].GetComponent<FCarWheel>().damaged = false;
 		}
 		else
 		{
+			WColForward [wheel].radius = wheelRadius;
 			WColForward [wheel].GetComponent<FCarWheel>().damaged = false;
 		}
 	}

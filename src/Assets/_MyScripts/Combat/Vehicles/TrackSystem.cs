@@ -214,7 +214,7 @@ public class TrackSystem : MonoBehaviour {
         GameObject go = new GameObject("Collider_" + wheel.name);
         go.transform.parent = transform;
         go.transform.position = wheel.position;
-        go.transform.localRotation = Quaternion.Euler(0f, wheel.localRotation.y, 0f);
+        go.transform.localRotation = Quaternion.Euler(0f, wheel.localEulerAngles.y, 0f);
         WheelCollider col = (WheelCollider)go.AddComponent(typeof(WheelCollider));
         WheelCollider template = wheelCollider.GetComponent<WheelCollider>();
 		if((_checkWheel==1||_checkWheel==7)&&rightTrackWheels.Length==6){
@@ -408,7 +408,7 @@ public class TrackSystem : MonoBehaviour {
 						bodaTorso.SendMessage("RagdollOn");
 						heroabum.photonView.RPC("Death",PhotonTargets.All,PhotonNetwork.player.ID);
 						heroabum._syncDead = true;
-					}else{
+					}else if(!bodaTorso.GetComponent<Heroserialize>()){
 						bodaTorso.SendMessage("ApplyDamage",bodaTorso.GetComponent<AnimalAI>() ? (object)200f : (int)200);
 					}
 				}else if(other.gameObject.name == Terrain.activeTerrain.name){
@@ -507,7 +507,7 @@ public class TrackSystem : MonoBehaviour {
 			}else{
 				w.rotation = Mathf.Repeat(w.rotation + t * rpm * 360.0f/60.0f, 360.0f);
 			}
-            w.wheelTransform.localRotation = Quaternion.Euler(w.rotation, w.startWheelAngle.y, w.startWheelAngle.z);
+            w.wheelTransform.localRotation = Quaternion.Euler(w.rotation, w.startWheelAngle.eulerAngles.y, w.startWheelAngle.eulerAngles.z);
             CalculateMotorForce(w.col, accel, steer);
         }
 		
@@ -525,7 +525,7 @@ public class TrackSystem : MonoBehaviour {
 			}else{
 				w.rotation = Mathf.Repeat(w.rotation + t * rpm * 360.0f/60.0f, 360.0f);
 			}
-            w.wheelTransform.localRotation = Quaternion.Euler(w.rotation, w.startWheelAngle.y, w.startWheelAngle.z);
+            w.wheelTransform.localRotation = Quaternion.Euler(w.rotation, w.startWheelAngle.eulerAngles.y, w.startWheelAngle.eulerAngles.z);
             CalculateMotorForce(w.col, accel, -steer);
         }
 		
@@ -533,10 +533,10 @@ public class TrackSystem : MonoBehaviour {
 		rightTrack.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", new Vector2(0, rightTrackTextureOffset));
 		
 		for(int i=0;i<leftTrackUpperWheels.Length;i++){
-			leftTrackUpperWheels[i].localRotation = Quaternion.Euler(leftTrackWheelData[0].rotation, leftTrackWheelData[0].startWheelAngle.y, leftTrackWheelData[0].startWheelAngle.z);
+			leftTrackUpperWheels[i].localRotation = Quaternion.Euler(leftTrackWheelData[0].rotation, leftTrackWheelData[0].startWheelAngle.eulerAngles.y, leftTrackWheelData[0].startWheelAngle.eulerAngles.z);
 		}
 		for(int i=0;i<rightTrackUpperWheels.Length;i++){
-			rightTrackUpperWheels[i].localRotation = Quaternion.Euler(rightTrackWheelData[0].rotation, rightTrackWheelData[0].startWheelAngle.y, rightTrackWheelData[0].startWheelAngle.z);
+			rightTrackUpperWheels[i].localRotation = Quaternion.Euler(rightTrackWheelData[0].rotation, rightTrackWheelData[0].startWheelAngle.eulerAngles.y, rightTrackWheelData[0].startWheelAngle.eulerAngles.z);
 		}
     }
 	
@@ -713,7 +713,7 @@ public class TrackSystem : MonoBehaviour {
 			}
 			if(_control||_passenger){
 				if(Network.PLAYER){
-					if(_choiceSlot==1){
+					if(GUNNER_CAR&&_choiceSlot==1){
 						Network.PLAYER.GetComponent<PhotonView>().RPC("InTurret",PhotonTargets.Others,name);
 					}else{
 						Network.PLAYER.GetComponent<PhotonView>().RPC("InCar",PhotonTargets.Others,name+"\n"+_choiceSlot+"\n"+_VEH_ID);
