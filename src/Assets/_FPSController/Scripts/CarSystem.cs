@@ -562,7 +562,7 @@ public class CarSystem : Photon.MonoBehaviour
 				_mysteriousMan.photonView.RPC("Death", PhotonTargets.All, PhotonNetwork.player.ID);
 				_mysteriousMan._syncDead = true;
 			}
-			else
+			else if (!_hit.GetComponent<Heroserialize>())
 			{
 				_hit.SendMessage("ApplyDamage", _hit.GetComponent<AnimalAI>() ? (object)200f : 200);
 			}
