@@ -136,6 +136,11 @@ public class VehicleTests
 		Input.Set(KeyCode.Space, true);
 		Engine.Frames(5);
 		Assert.NotEqual(-1, Skid(wheel));
+		// the skid puffs smoke (its emit time), the next puff no sooner than 0.2 s later
+		float puff = Smoke(wheel);
+		Assert.NotEqual(0, puff);
+		Engine.Frames(4);
+		Assert.Equal(puff, Smoke(wheel));
 		Input.Set(KeyCode.Space, false);
 		Assert.True(car.smoke_small.isPlaying);
 		Assert.Empty(Engine.errors);
@@ -144,6 +149,11 @@ public class VehicleTests
 	static int Skid(GameObject wheel)
 	{
 		return (int)typeof(FCarWheel).GetField("lastSkidmark", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(wheel.GetComponent<FCarWheel>());
+	}
+
+	static float Smoke(GameObject wheel)
+	{
+		return (float)typeof(FCarWheel).GetField("_emitTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(wheel.GetComponent<FCarWheel>());
 	}
 
 	[Fact]
@@ -246,6 +256,21 @@ public class VehicleTests
 	}
 
 	[Fact]
+	public void WhoGetsIntoABurningTankTwoSecondsBeforeItBlowsUpIsThrownOut()
+	{
+		Spawn();
+		TrackSystem tank = Find<TrackSystem>("_VEHICLE_T40_01");
+		tank.SendMessage("ApplyDamage", 4000);
+		Engine.Frames(300);
+		Use(tank.transform.Find("Hatch").position);
+		Engine.Frames(60);
+		Assert.True(tank._control);
+		Assert.True(Game.Until(() => tank.name == "DESTROY_VEH", 100));
+		Assert.False(tank._control);
+		Assert.Equal(BaseLogic._player.transform, Network.PLAYER.transform.parent);
+	}
+
+	[Fact]
 	public void TheHelicopterLiftsOnItsFuelPitchesYawsFiresRocketsAndCrashes()
 	{
 		Spawn();
@@ -258,7 +283,7 @@ public class VehicleTests
 		UseItem(78);
 		Assert.True(heli.engine_start);
 		Input.Set(KeyCode.LeftShift, true);
-		Engine.Frames(600);
+		Engine.Frames(800);
 		Input.Set(KeyCode.LeftShift, false);
 		Assert.InRange(heli.transform.position.y, 3, 30);
 		Vector3 at = heli.transform.position;
@@ -267,7 +292,7 @@ public class VehicleTests
 		Input.SetAxis("Vertical", 0);
 		Assert.InRange(heli.transform.position.z - at.z, 2, 30);
 		Input.SetAxis("Horizontal", 1);
-		Engine.Frames(50);
+		Engine.Frames(25);
 		Input.SetAxis("Horizontal", 0);
 		Assert.InRange(heli.transform.eulerAngles.y, 5, 180);
 		Key(KeyCode.Mouse0);
@@ -279,6 +304,22 @@ public class VehicleTests
 		Assert.True(Game.Until(() => !heli.enabled, 400));
 		Assert.False(heli._control);
 		Assert.Equal(BaseLogic._player.transform, Network.PLAYER.transform.parent);
+	}
+
+	[Fact]
+	public void AHelicopterHittingTheGroundAtThirteenMetresASecondBurnsEightSecondsBeforeItBreaks()
+	{
+		Spawn();
+		HeliSystem heli = Find<HeliSystem>("_VEHICLE_MI8_01");
+		Use(heli.transform.Find("Door").position);
+		Engine.Frames(60);
+		heli.transform.position += Vector3.up;
+		heli.GetComponent<Rigidbody>().velocity = Vector3.down * 13;
+		Assert.True(Game.Until(() => heli._damaged == 1, 20));
+		Engine.Frames(300);
+		Assert.True(heli.enabled);
+		Assert.True(Game.Until(() => !heli.enabled, 150));
+		Assert.False(heli._control);
 	}
 
 	[Fact]

@@ -562,7 +562,7 @@ public class CarSystem : Photon.MonoBehaviour
 				_mysteriousMan.photonView.RPC("Death", PhotonTargets.All, PhotonNetwork.player.ID);
 				_mysteriousMan._syncDead = true;
 			}
-			else
+			else if (!_hit.GetComponent<Heroserialize>())
 			{
 				_hit.SendMessage("ApplyDamage", _hit.GetComponent<AnimalAI>() ? (object)200f : 200);
 			}
@@ -606,10 +606,12 @@ public class CarSystem : Photon.MonoBehaviour
 		WDead[wheel] = false;
 		if (wheel > 1)
 		{
+			WColBack [wheel - 2].radius = wheelRadius;
 			WColBack [wheel - 2].GetComponent<FCarWheel>().damaged = false;
 		}
 		else
 		{
+			WColForward [wheel].radius = wheelRadius;
 			WColForward [wheel].GetComponent<FCarWheel>().damaged = false;
 		}
 	}
