@@ -214,6 +214,17 @@ public class StructureTests
 		Turn(50, "Mouse Y");
 		Game.Press(KeyCode.E, 150);
 		Assert.True(cabin.position.y > 9);
+
+		// the car driven into the way out of the location it is in: the level is not loaded again
+		CarSystem car = GameObject.Find("_VEHICLE_UAZ_01").GetComponent<CarSystem>();
+		Turn(90);
+		Player.position = car.transform.Find("DriverDoor").position - new Vector3(0, 0.9f, 1.5f);
+		Engine.Frames(2);
+		Game.Press(KeyCode.E, 60);
+		Assert.True(car._control);
+		car.transform.position = GameObject.Find("LocationTrigger_Wood").transform.position;
+		Engine.Frames(150);
+		Assert.True(car && car._control);
 		Assert.Empty(Engine.errors);
 	}
 

@@ -50,7 +50,7 @@ public class LocationTrigger : MonoBehaviour
 			BaseLogic._player.SendMessage("FadeIn", 9999f);
 		}
 		else
-			if (other.GetComponent<DamageZone>())
+			if (!_startGUI && BaseLogic.LOCATION_ID != location_id && !BaseLogic.SURVIVAL_DM && other.GetComponent<DamageZone>())
 		{
 			if (other.GetComponent<DamageZone>().BaseVehicle.GetComponent<CarSystem>())
 			{
