@@ -204,6 +204,15 @@ public class AdminTests
 		Game.Click("Admin");
 		Game.Click("NextPlayer");
 		Assert.Equal("Bob / HP: 100", Game.Text("ReconLabel"));
+
+		// admin level 89, dead: only his location as well
+		Enter(() => BaseLogic.ADMIN = 89);
+		Game.Click("Respawn");
+		SetSide(Program.Other("Bob", 3, -10), 1, 5);
+		Game.Click("Suicide");
+		Engine.Frames(200);
+		Game.Click("NextPlayer");
+		Assert.Equal("", Game.Text("ReconLabel"));
 	}
 
 	[Fact]

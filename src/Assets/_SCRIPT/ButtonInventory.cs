@@ -199,7 +199,7 @@ public class ButtonInventory : MonoBehaviour
 			}
 		}
 		bool hasOthers = false;
-		if (BaseLogic.ADMIN == 89)
+		if (BaseLogic.ADMIN == 25)
 		{
 			for (int k = 0; k < heroes.Length; k++)
 			{
@@ -1880,7 +1880,7 @@ public class ButtonInventory : MonoBehaviour
 				}
 			}
 		}
-		else if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().mod_id)
+		else if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().mod_id)
 		{
 			if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && !BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MOD_ACTIVE)
 			{
@@ -1902,7 +1902,7 @@ public class ButtonInventory : MonoBehaviour
 				}
 			}
 		}
-		else if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().mod2_id)
+		else if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().mod2_id)
 		{
 			if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands)
 			{
