@@ -73,6 +73,19 @@ public class MainMenuTests
 	}
 
 	[Fact]
+	public void RefreshingAfterTheListedRoomsClosedListsNone()
+	{
+		Loaded();
+		Game.Click("Servers");
+		Assert.True(Shown("MyButton"));
+		foreach (RoomInfo r in PhotonNetwork.GetRoomList())
+			r.visible = false;
+		Game.Frames(110);
+		Game.Click("Refresh");
+		Assert.False(Shown("MyButton"));
+	}
+
+	[Fact]
 	public void CreatingARoomInDeathmatchLoadsTheGameLevel()
 	{
 		Loaded();

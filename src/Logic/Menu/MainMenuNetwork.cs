@@ -45,7 +45,7 @@ public class MainMenuNetwork : MonoBehaviour
 			roomID=0;
 			_scroll=true;
 			GameObject _parentGO = _parent;
-        	if(PhotonNetwork.GetRoomList().Length == 0){return;}
+        	if(PhotonNetwork.GetRoomList().Length == 0){ClearServerList(); return;}
 				for(int i=0;i<_goButton.Length; i++)
 				{DestroyObject(_goButton[i]);}
 				_goButton = new GameObject[PhotonNetwork.GetRoomList().Length];
