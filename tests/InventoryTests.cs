@@ -233,6 +233,20 @@ public class InventoryTests
 	}
 
 	[Fact]
+	public void AnItemWhoseSlotIsTakenWhileItIsPickedUpFallsToTheGround()
+	{
+		Game.Spawn();
+		while (BaseLogic.PLAYER_SLOT_REAL.Take(BaseLogic.PLAYER_ALLSLOTS).Count(id => id == 0) > 1)
+			BaseLogic.AddItem(11, 100);
+		TurnRound();
+		Game.Press(KeyCode.E, 5);
+		BaseLogic.AddItem(11, 100);
+		Engine.Frames(60);
+		Assert.Single(Object.FindObjectsOfType<ItemPickup>(), i => i.name == "ITEM_1_26_20");
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void AFullInventoryAWrongPairAndATakenSlotAreRefused()
 	{
 		Game.Spawn();

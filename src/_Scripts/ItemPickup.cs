@@ -730,6 +730,10 @@ public class ItemPickup : MonoBehaviour
 				break;
 			}
 		}
+		if (NO_EMPTY_SLOT) {
+			Network.PLAYER.GetComponent<PhotonView>().RPC("CreateItem", PhotonTargets.All, new Vector2(ITEM_ID + 1, ITEM_COUNT));
+			Destroy(gameObject);
+		}
 		}
 	}
 }
