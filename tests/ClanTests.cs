@@ -114,6 +114,13 @@ public class ClanTests
 		Dictionary<string, string> all = Row(cb => o.GetClanAchievements(cb, new[] { "kills", "wins" }));
 		Assert.Equal(new[] { "15", "3" }, new[] { all["kills"], all["wins"] });
 		Assert.Equal("15", Row(cb => o.GetAchievements(cb))["kills"]);
+		// added before and after the clan's id has come, within one batch
+		Clan again = new Clan(7501, Clan.Social.vk);
+		again.AddClanAchievementsAsync("kills", 2);
+		Assert.True(Game.Until(() => again.ID != 0));
+		again.AddClanAchievementsAsync("kills", 3);
+		Game.Frames(400);
+		Assert.Equal("20", Row(cb => o.GetClanAchievement(cb, "kills"))["kills"]);
 		Assert.Empty(Engine.errors);
 	}
 

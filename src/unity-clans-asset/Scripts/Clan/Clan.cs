@@ -386,7 +386,11 @@ public class Clan {
 	private void _AddClanAchievementsAsync(Dictionary<int, Dictionary<string, int>> achiv) {
 		var _temp = achiv.ToDictionary(entry => entry.Key,  entry => entry.Value);
 		if (_temp.ContainsKey(0)) {
-			_temp[this.clan_id] = _temp[0];
+			if (this.clan_id != 0 && _temp.ContainsKey(this.clan_id))
+				foreach (KeyValuePair<string, int> f in _temp[0])
+					_temp[this.clan_id][f.Key] = (_temp[this.clan_id].ContainsKey(f.Key) ? _temp[this.clan_id][f.Key] : 0) + f.Value;
+			else
+				_temp[this.clan_id] = _temp[0];
 			_temp.Remove(0);
 		}
 
