@@ -279,6 +279,10 @@ public class StructureTests
 		BuildsLoaderOperation del = BuildsLoader.Remove("Server_42", "steam", 3, 7);
 		Assert.True(Game.Until(() => del.IsDone()));
 		Assert.Empty(Stored("Server_42", 3, "steam"));
+		// removing it again: the back end's refusal is the operation's error
+		BuildsLoaderOperation again = BuildsLoader.Remove("Server_42", "steam", 3, 7);
+		Assert.True(Game.Until(() => again.IsDone()));
+		Assert.Equal("no build 7 on map 3", again.Error());
 	}
 
 	[Fact]

@@ -155,6 +155,8 @@ public sealed class BuildsLoaderOperationPost : BuildsLoaderOperation
 			try
 			{
 				m_Results = JsonReader.Deserialize<JsonBuildsData>(m_WWW.text);
+				if(m_Results != null && m_Results.error != null)
+					m_Error = m_Results.error.message;
 			}
 			catch(Exception ex)
 			{
