@@ -21,7 +21,12 @@ public static class BackEnd
 		Process server = Process.Start(info);
 		string line = server.StandardOutput.ReadLine();
 		if (line == null || !line.StartsWith("WebServer listening"))
+		{
+			if (!server.HasExited)
+				server.Kill();
+			server.Dispose();
 			throw new InvalidOperationException("the web back end did not start on port " + port);
+		}
 		server.StandardOutput.ReadToEndAsync();
 		AppDomain.CurrentDomain.ProcessExit += (s, e) => { if (!server.HasExited) server.Kill(); };
 		return server;
