@@ -107,7 +107,11 @@ public class ConstructSystem : MonoBehaviour {
 					
 				}else{
 					if(activeWall){
-						Destroy(activeWall);
+						if(activeWall.transform.parent){
+							Destroy(activeWall.transform.parent.gameObject);
+						}else{
+							Destroy(activeWall);
+						}
 						activeEmptyWall = null;
 					}
 				}
@@ -220,7 +224,7 @@ public class ConstructSystem : MonoBehaviour {
 				Destroy(activeBlock);
 				isBuild = false;
 			}else{
-				if(activeEmptyWall && activeEmptyWall.name == "Stairs"){
+				if(activeEmptyWall && activeEmptyWall.name == "Stairs2_new"){
 					if(type_wall < 3){
 						type_wall += 1;
 					}else{
@@ -238,7 +242,11 @@ public class ConstructSystem : MonoBehaviour {
 					}
 				}
 				if(activeWall){
-					Destroy(activeWall);
+					if(activeWall.transform.parent){
+						Destroy(activeWall.transform.parent.gameObject);
+					}else{
+						Destroy(activeWall);
+					}
 					activeEmptyWall = null;
 				}
 			}
