@@ -323,6 +323,19 @@ public class VehicleTests
 	}
 
 	[Fact]
+	public void AHelicopterKnockedOnAnotherClientBurnsEightSecondsHereToo()
+	{
+		Spawn();
+		Engine.Frames(200);
+		HeliSystem heli = Find<HeliSystem>("_VEHICLE_MI8_01");
+		PhotonView bob = Program.Other("Bob", 0, 0).GetComponent<PhotonView>();
+		bob.RpcFrom(bob.owner, "DamagedVehicle", heli.name);
+		Engine.Frames(300);
+		Assert.True(heli.enabled);
+		Assert.True(Game.Until(() => !heli.enabled, 150));
+	}
+
+	[Fact]
 	public void AParkedHelicoptersRotorsIdle()
 	{
 		Spawn();

@@ -30,7 +30,7 @@ public class HeliSystem : MonoBehaviour
 	public Light ALARM;
 	public GameObject FIRE;
 	private float alarm_timer;
-	private float fire_timer;
+	public float fire_timer;
 	public GameObject WindZoner;
 	public Transform EXIT_POS;
 	public Transform POWER;

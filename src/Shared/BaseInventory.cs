@@ -333,7 +333,6 @@ public class BaseInventory : MonoBehaviour
     {
       this.THRISTY.color = new Color(1f, 0.33333334f, 0.33333334f);
       this.THRISTY.text = string.Format(Localization.instance.Get("Dehydration"));
-      this.THRISTY.text = "Dehydration";
     }
     else if (FPSPlayer.thirstPoints < 110)
     {

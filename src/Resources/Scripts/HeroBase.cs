@@ -2606,6 +2606,7 @@ public class HeroBase : MonoBehaviour {
 		
 		GameObject car = GameObject.Find(carname);
 	    if (car && car.GetComponent<HeliSystem>()) {
+			car.GetComponent<HeliSystem>().fire_timer = Time.time;
 			car.GetComponent<HeliSystem>()._damaged = 1;
         }
     }
