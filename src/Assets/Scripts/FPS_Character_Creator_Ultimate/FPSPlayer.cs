@@ -469,7 +469,7 @@ public class FPSPlayer : MonoBehaviour
 		Physics.IgnoreLayerCollision(8, 11);
 		Physics.IgnoreLayerCollision(8, 10);
 		Physics.IgnoreLayerCollision(8, 9);
-		CrosshairGuiObjInstance = Object.Instantiate(CrosshairGuiObj, new Vector3(0.5f, 0.5f, 0f), base.transform.rotation) as GameObject;
+		CrosshairGuiObjInstance = Object.Instantiate(CrosshairGuiObj, new Vector3(0.5f, 0.5f, 0f), transform.rotation) as GameObject;
 		CrosshairGuiObjInstance.GetComponent<GUITexture>().texture = aimingReticle;
 		pickupReticleColor.a = 0.5f;
 		if (crosshairEnabled)
@@ -519,18 +519,18 @@ public class FPSPlayer : MonoBehaviour
 			RaycastHit hitInfo;
 			if (BaseLogic._control && Physics.Raycast(BaseLogic._mainCamera.transform.position, BaseLogic._mainCamera.transform.TransformDirection(Vector3.forward), out hitInfo, 3f, BaseLogic.layerSet) && !IronsightsComponent.reloading && hitInfo.distance < 2.3f && !WeaponBehaviorComponent.lastReload && !PlayerWeaponsComponent.switching && !FPSWalkerComponent.canRun && FPSWalkerComponent.inputY == 0f && FPSWalkerComponent.inputX == 0f && FPSWalkerComponent.sprintStopTime + 0.4f < Time.time && hitInfo.collider.tag == "Usable" && hitPointsReal > 0 && !BaseLogic.PLAYER_DEATH)
 			{
-				if ((bool)hitInfo.collider.GetComponent<DamageZone>() && Time.time > incarTimer + 5f)
+				if (hitInfo.collider.GetComponent<DamageZone>() && Time.time > incarTimer + 5f)
 				{
 					hitInfo.collider.GetComponent<DamageZone>().BaseVehicle.SendMessage("ActivateObject");
 					incarTimer = Time.time;
 				}
-				else if ((bool)hitInfo.collider.GetComponent<LiftSystem>())
+				else if (hitInfo.collider.GetComponent<LiftSystem>())
 				{
 					hitInfo.collider.SendMessage("ActivateObject");
 				}
-				else if ((bool)hitInfo.collider.GetComponent<ItemPickup>() || (bool)hitInfo.collider.GetComponent<DoorInteractive>() || (bool)hitInfo.collider.GetComponent<WeaponPickup>() || (bool)hitInfo.collider.GetComponent<MaskPickup>() || (bool)hitInfo.collider.GetComponent<HelmetPickup>() || (bool)hitInfo.collider.GetComponent<BackPackPickup>() || (bool)hitInfo.collider.GetComponent<ClothPickup>())
+				else if (hitInfo.collider.GetComponent<ItemPickup>() || hitInfo.collider.GetComponent<DoorInteractive>() || hitInfo.collider.GetComponent<WeaponPickup>() || hitInfo.collider.GetComponent<MaskPickup>() || hitInfo.collider.GetComponent<HelmetPickup>() || hitInfo.collider.GetComponent<BackPackPickup>() || hitInfo.collider.GetComponent<ClothPickup>())
 				{
-					if ((bool)hitInfo.collider.GetComponent<DoorInteractive>() && !hitInfo.collider.GetComponent<DoorInteractive>().Closed && Time.time > doorTimer + 1f)
+					if (hitInfo.collider.GetComponent<DoorInteractive>() && !hitInfo.collider.GetComponent<DoorInteractive>().Closed && Time.time > doorTimer + 1f)
 					{
 						doorTimer = Time.time;
 						if (hitInfo.collider.GetComponent<DoorInteractive>().Rotating)
@@ -539,13 +539,13 @@ public class FPSPlayer : MonoBehaviour
 							{
 								if (hitInfo.collider.GetComponent<DoorInteractive>().isMetalSound)
 								{
-									AudioSource.PlayClipAtPoint(door_metal_open1, base.transform.position);
+									AudioSource.PlayClipAtPoint(door_metal_open1, transform.position);
 								}
 								else
 								{
-									AudioSource.PlayClipAtPoint(door_open2, base.transform.position);
+									AudioSource.PlayClipAtPoint(door_open2, transform.position);
 								}
-								if ((bool)Network.PLAYER)
+								if (Network.PLAYER)
 								{
 									Network.PLAYER.GetComponent<PhotonView>().RPC("CloseDynamicDoor", PhotonTargets.Others, hitInfo.collider.name);
 								}
@@ -554,13 +554,13 @@ public class FPSPlayer : MonoBehaviour
 							{
 								if (hitInfo.collider.GetComponent<DoorInteractive>().isMetalSound)
 								{
-									AudioSource.PlayClipAtPoint(door_metal_open1, base.transform.position);
+									AudioSource.PlayClipAtPoint(door_metal_open1, transform.position);
 								}
 								else
 								{
-									AudioSource.PlayClipAtPoint(door_open1, base.transform.position);
+									AudioSource.PlayClipAtPoint(door_open1, transform.position);
 								}
-								if ((bool)Network.PLAYER)
+								if (Network.PLAYER)
 								{
 									Network.PLAYER.GetComponent<PhotonView>().RPC("OpenDynamicDoor", PhotonTargets.Others, hitInfo.collider.name);
 								}
@@ -568,16 +568,16 @@ public class FPSPlayer : MonoBehaviour
 						}
 						else if (hitInfo.collider.GetComponent<DoorInteractive>().isOpen)
 						{
-							AudioSource.PlayClipAtPoint(door_open4, base.transform.position);
-							if ((bool)Network.PLAYER)
+							AudioSource.PlayClipAtPoint(door_open4, transform.position);
+							if (Network.PLAYER)
 							{
 								Network.PLAYER.GetComponent<PhotonView>().RPC("CloseDynamicDoor", PhotonTargets.Others, hitInfo.collider.name);
 							}
 						}
 						else
 						{
-							AudioSource.PlayClipAtPoint(door_open3, base.transform.position);
-							if ((bool)Network.PLAYER)
+							AudioSource.PlayClipAtPoint(door_open3, transform.position);
+							if (Network.PLAYER)
 							{
 								Network.PLAYER.GetComponent<PhotonView>().RPC("OpenDynamicDoor", PhotonTargets.Others, hitInfo.collider.name);
 							}
@@ -643,7 +643,7 @@ public class FPSPlayer : MonoBehaviour
 			{
 				if (hitInfo5.collider.tag == "arm")
 				{
-					if ((bool)hitInfo5.collider.GetComponent<InputDamage>())
+					if (hitInfo5.collider.GetComponent<InputDamage>())
 					{
 						HeroBase component = hitInfo5.collider.GetComponent<InputDamage>().HeroBase.GetComponent<HeroBase>();
 						CROSSHAIR_LABEL.SetActive(true);
@@ -663,7 +663,7 @@ public class FPSPlayer : MonoBehaviour
 									}
 								}
 							}
-							else if ((bool)component.photonView)
+							else if (component.photonView)
 							{
 								CROSSHAIR_LABEL.GetComponent<UILabel>().text = string.Format(Localization.instance.Get("Enemy") + ": " + (int)hitInfo5.distance + " M.\n");
 								CROSSHAIR_LABEL.GetComponent<UILabel>().color = new Color(Color.red.r, Color.red.g, Color.red.b, 0.4f);
@@ -678,7 +678,7 @@ public class FPSPlayer : MonoBehaviour
 				}
 				else if (hitInfo5.collider.tag == "armAnimal")
 				{
-					if ((bool)hitInfo5.collider.GetComponent<InputDamage>())
+					if (hitInfo5.collider.GetComponent<InputDamage>())
 					{
 						CROSSHAIR_LABEL.SetActive(true);
 						CROSSHAIR_LABEL.GetComponent<UILabel>().text = string.Format(Localization.instance.Get("Enemy") + ": " + (int)hitInfo5.distance + " M.");
@@ -689,7 +689,7 @@ public class FPSPlayer : MonoBehaviour
 				{
 					if (hitInfo5.distance <= 2.3f)
 					{
-						if ((bool)hitInfo5.collider.gameObject.GetComponent<WeaponPickup>())
+						if (hitInfo5.collider.gameObject.GetComponent<WeaponPickup>())
 						{
 							WeaponBehavior component2 = PlayerWeaponsComponent.weaponOrder[hitInfo5.collider.gameObject.GetComponent<WeaponPickup>().weaponNumber].GetComponent<WeaponBehavior>();
 							WeaponPickup component3 = hitInfo5.collider.gameObject.GetComponent<WeaponPickup>();
@@ -704,7 +704,7 @@ public class FPSPlayer : MonoBehaviour
 								{
 									if (!useSwapReticle)
 									{
-										if ((bool)component3.weaponPickupReticle)
+										if (component3.weaponPickupReticle)
 										{
 											pickupTex = component3.weaponPickupReticle;
 										}
@@ -722,7 +722,7 @@ public class FPSPlayer : MonoBehaviour
 								{
 									pickupTex = noPickupReticle;
 								}
-								else if ((bool)component3.weaponPickupReticle)
+								else if (component3.weaponPickupReticle)
 								{
 									pickupTex = component3.weaponPickupReticle;
 								}
@@ -733,7 +733,7 @@ public class FPSPlayer : MonoBehaviour
 							}
 							else if ((component2.haveWeapon == 0 && !component2.dropWillDupe) || component3.removeOnUse)
 							{
-								if ((bool)component3.weaponPickupReticle)
+								if (component3.weaponPickupReticle)
 								{
 									pickupTex = component3.weaponPickupReticle;
 								}
@@ -747,7 +747,7 @@ public class FPSPlayer : MonoBehaviour
 								pickupTex = noPickupReticle;
 							}
 						}
-						else if ((bool)hitInfo5.collider.gameObject.GetComponent<ItemPickup>())
+						else if (hitInfo5.collider.gameObject.GetComponent<ItemPickup>())
 						{
 							bool flag = false;
 							for (int i = 0; i < BaseLogic.PLAYER_ALLSLOTS; i++)
@@ -767,19 +767,19 @@ public class FPSPlayer : MonoBehaviour
 								pickupTex = noPickupReticle;
 							}
 						}
-						else if ((bool)hitInfo5.collider.GetComponent<MaskPickup>() || (bool)hitInfo5.collider.GetComponent<HelmetPickup>() || (bool)hitInfo5.collider.GetComponent<BackPackPickup>() || (bool)hitInfo5.collider.GetComponent<ClothPickup>())
+						else if (hitInfo5.collider.GetComponent<MaskPickup>() || hitInfo5.collider.GetComponent<HelmetPickup>() || hitInfo5.collider.GetComponent<BackPackPickup>() || hitInfo5.collider.GetComponent<ClothPickup>())
 						{
 							pickupTex = clothReticle;
 						}
-						else if ((bool)hitInfo5.collider.GetComponent<DamageZone>())
+						else if (hitInfo5.collider.GetComponent<DamageZone>())
 						{
 							pickupTex = driverReticle;
 						}
-						else if ((bool)hitInfo5.collider.GetComponent<LiftSystem>() && hitInfo5.collider.GetComponent<LiftSystem>().isGenerator && !hitInfo5.collider.GetComponent<LiftSystem>().isGeneratorOn && !hitInfo5.collider.GetComponent<LiftSystem>().isGeneratorInBunker)
+						else if (hitInfo5.collider.GetComponent<LiftSystem>() && hitInfo5.collider.GetComponent<LiftSystem>().isGenerator && !hitInfo5.collider.GetComponent<LiftSystem>().isGeneratorOn && !hitInfo5.collider.GetComponent<LiftSystem>().isGeneratorInBunker)
 						{
 							pickupTex = fuelReticle;
 						}
-						else if ((bool)hitInfo5.collider.gameObject.GetComponent<DoorInteractive>())
+						else if (hitInfo5.collider.gameObject.GetComponent<DoorInteractive>())
 						{
 							if (hitInfo5.collider.gameObject.GetComponent<DoorInteractive>().Closed)
 							{
@@ -834,7 +834,7 @@ public class FPSPlayer : MonoBehaviour
 			{
 				if (hungerPoints > 70)
 				{
-					AudioSource.PlayClipAtPoint(foodNeedSound[Random.Range(0, foodNeedSound.Length)], base.transform.position, 0.7f);
+					AudioSource.PlayClipAtPoint(foodNeedSound[Random.Range(0, foodNeedSound.Length)], transform.position, 0.7f);
 				}
 				UpdateHunger(1);
 			}
@@ -856,7 +856,7 @@ public class FPSPlayer : MonoBehaviour
 			{
 				if (temperaturePoints > 70)
 				{
-					AudioSource.PlayClipAtPoint(temperatureNeedSound[Random.Range(0, temperatureNeedSound.Length)], base.transform.position, 0.7f);
+					AudioSource.PlayClipAtPoint(temperatureNeedSound[Random.Range(0, temperatureNeedSound.Length)], transform.position, 0.7f);
 				}
 				UpdateTemperature(1);
 			}
@@ -880,7 +880,7 @@ public class FPSPlayer : MonoBehaviour
 		{
 			if (thirstPoints > 70)
 			{
-				AudioSource.PlayClipAtPoint(waterNeedSound[Random.Range(0, waterNeedSound.Length)], base.transform.position, 0.7f);
+				AudioSource.PlayClipAtPoint(waterNeedSound[Random.Range(0, waterNeedSound.Length)], transform.position, 0.7f);
 			}
 			UpdateThirst(1);
 		}
@@ -923,7 +923,7 @@ public class FPSPlayer : MonoBehaviour
 		{
 			SetHitPoints(hitPointsReal + healAmt);
 		}
-		if ((bool)Network.PLAYER)
+		if (Network.PLAYER)
 		{
 			Network.PLAYER.GetComponent<HeroBase>().SetHitPoints(hitPointsReal);
 			Network.PLAYER.GetComponent<PhotonView>().RPC("SetHP", PhotonTargets.Others, System.Convert.ToInt32(hitPointsReal));
@@ -990,9 +990,9 @@ public class FPSPlayer : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (!(Time.time < sleepStartTimer + 5f) && (bool)Network.PLAYER)
+		if (!(Time.time < sleepStartTimer + 5f) && Network.PLAYER)
 		{
-			if ((bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
+			if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
 			{
 				pickUpBtnID = 0;
 			}
@@ -1020,7 +1020,7 @@ public class FPSPlayer : MonoBehaviour
 
 	public void ApplyDamage(int damage)
 	{
-		if ((bool)Network.PLAYER)
+		if (Network.PLAYER)
 		{
 			Network.PLAYER.GetComponent<PhotonView>().RPC("Attack", PhotonTargets.Others, damage);
 			ApplyDamage2(damage);
@@ -1038,7 +1038,7 @@ public class FPSPlayer : MonoBehaviour
 		SetHitPoints(hitPointsReal - damage);
 		Object.Instantiate(painFadeObj).GetComponent<PainFade>().FadeIn(PainColor, 0.75f);
 		FPSRigidBodyWalker component = GetComponent<FPSRigidBodyWalker>();
-		if ((bool)Network.PLAYER && (bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE || !component.holdingBreath)
+		if (Network.PLAYER && Network.PLAYER.GetComponent<HeroBase>().VEHICLE || !component.holdingBreath)
 		{
 			if (Time.time > gotHitTimer + 3f)
 			{
@@ -1053,7 +1053,7 @@ public class FPSPlayer : MonoBehaviour
 				gotHitTimer = Time.time;
 			}
 		}
-		else if (Time.time > gotHitTimer + 3f && (bool)painDrown)
+		else if (Time.time > gotHitTimer + 3f && painDrown)
 		{
 			AudioSource.PlayClipAtPoint(painDrown, mainCamTransform.position);
 			gotHitTimer = Time.time;
@@ -1101,12 +1101,12 @@ public class FPSPlayer : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)Network.PLAYER && (bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
+		if (Network.PLAYER && Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
 		{
 			Network.PLAYER.GetComponent<HeroBase>().VEHICLE.SendMessage("ExitCar");
 		}
 		BaseLogic.PLAYER_DEATH = true;
-		if ((bool)Network.PLAYER)
+		if (Network.PLAYER)
 		{
 			if (!Network.PLAYER.GetComponent<HeroBase>()._syncDead)
 			{
@@ -1118,12 +1118,12 @@ public class FPSPlayer : MonoBehaviour
 		BaseLogic.ClearDataBase();
 		BaseLogic._player.SendMessage("SaveHero");
 		GameObject gameObject = GameObject.Find("_UNDERGROUND");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			gameObject.SendMessage("ExitUnderGround");
 		}
 		GameObject gameObject2 = GameObject.Find("!Water Zone Trigger");
-		if ((bool)gameObject2)
+		if (gameObject2)
 		{
 			gameObject2.SendMessage("OutWater");
 		}
@@ -1136,7 +1136,7 @@ public class FPSPlayer : MonoBehaviour
 		PlayerWeapons component2 = weaponObj.GetComponent<PlayerWeapons>();
 		for (int i = 0; i < component2.weaponOrder.Length; i++)
 		{
-			if ((bool)component2.weaponOrder[i])
+			if (component2.weaponOrder[i])
 			{
 				if (component2.weaponOrder[i].GetComponent<WeaponBehavior>().haveWeapon == 1)
 				{
