@@ -443,7 +443,6 @@ public class FPSPlayer : MonoBehaviour
 		IronsightsComponent = GetComponent<Ironsights>();
 		FPSWalkerComponent = GetComponent<FPSRigidBodyWalker>();
 		PlayerWeaponsComponent = weaponObj.GetComponent<PlayerWeapons>();
-		IronsightsComponent = GetComponent<Ironsights>();
 		aSources = GetComponents<AudioSource>();
 		otherfx = aSources[0];
 	}
@@ -638,75 +637,75 @@ public class FPSPlayer : MonoBehaviour
 				reticleColor.a = 0f;
 				CrosshairGuiObjInstance.GetComponent<GUITexture>().color = reticleColor;
 			}
-			RaycastHit hitInfo5;
-			if (BaseLogic._control && !INCAR && Physics.Raycast(BaseLogic._mainCamera.transform.position, BaseLogic._mainCamera.transform.TransformDirection(Vector3.forward), out hitInfo5, 200f, BaseLogic.layerSet))
+			RaycastHit crosshairHit;
+			if (BaseLogic._control && !INCAR && Physics.Raycast(BaseLogic._mainCamera.transform.position, BaseLogic._mainCamera.transform.TransformDirection(Vector3.forward), out crosshairHit, 200f, BaseLogic.layerSet))
 			{
-				if (hitInfo5.collider.tag == "arm")
+				if (crosshairHit.collider.tag == "arm")
 				{
-					if (hitInfo5.collider.GetComponent<InputDamage>())
+					if (crosshairHit.collider.GetComponent<InputDamage>())
 					{
-						HeroBase component = hitInfo5.collider.GetComponent<InputDamage>().HeroBase.GetComponent<HeroBase>();
+						HeroBase heroBase = crosshairHit.collider.GetComponent<InputDamage>().HeroBase.GetComponent<HeroBase>();
 						CROSSHAIR_LABEL.SetActive(true);
 						if (BaseLogic.GAME_MODE == 1 || BaseLogic.GAME_MODE == 2)
 						{
-							if (BaseLogic.SideReal == component.SIDE)
+							if (BaseLogic.SideReal == heroBase.SIDE)
 							{
-								CROSSHAIR_LABEL.GetComponent<UILabel>().text = string.Format(Localization.instance.Get("Friend") + ": " + (int)hitInfo5.distance + " M.\n");
+								CROSSHAIR_LABEL.GetComponent<UILabel>().text = string.Format(Localization.instance.Get("Friend") + ": " + (int)crosshairHit.distance + " M.\n");
 								CROSSHAIR_LABEL.GetComponent<UILabel>().color = new Color(Color.green.r, Color.green.g, Color.green.b, 0.4f);
 								if (BaseLogic.GAME_MODE == 2)
 								{
-									GameObject gameObject = GameObject.Find("_missionLogic");
-									if (!gameObject.GetComponent<MissionScenario>().showChatHint)
+									GameObject missionLogic = GameObject.Find("_missionLogic");
+									if (!missionLogic.GetComponent<MissionScenario>().showChatHint)
 									{
-										gameObject.GetComponent<MissionScenario>().showChatHint = true;
-										gameObject.SendMessage("ShowHint", "Подсказка:\n\nЭто ваш союзник. Общайтесь с другими игроками, зажав клавишу Z (необходим микрофон).");
+										missionLogic.GetComponent<MissionScenario>().showChatHint = true;
+										missionLogic.SendMessage("ShowHint", "Подсказка:\n\nЭто ваш союзник. Общайтесь с другими игроками, зажав клавишу Z (необходим микрофон).");
 									}
 								}
 							}
-							else if (component.photonView)
+							else if (heroBase.photonView)
 							{
-								CROSSHAIR_LABEL.GetComponent<UILabel>().text = string.Format(Localization.instance.Get("Enemy") + ": " + (int)hitInfo5.distance + " M.\n");
+								CROSSHAIR_LABEL.GetComponent<UILabel>().text = string.Format(Localization.instance.Get("Enemy") + ": " + (int)crosshairHit.distance + " M.\n");
 								CROSSHAIR_LABEL.GetComponent<UILabel>().color = new Color(Color.red.r, Color.red.g, Color.red.b, 0.4f);
 							}
 							else
 							{
-								CROSSHAIR_LABEL.GetComponent<UILabel>().text = string.Format(Localization.instance.Get("Enemy") + ": " + (int)hitInfo5.distance + " M.\n");
+								CROSSHAIR_LABEL.GetComponent<UILabel>().text = string.Format(Localization.instance.Get("Enemy") + ": " + (int)crosshairHit.distance + " M.\n");
 								CROSSHAIR_LABEL.GetComponent<UILabel>().color = new Color(Color.red.r, Color.red.g, Color.red.b, 0.4f);
 							}
 						}
 					}
 				}
-				else if (hitInfo5.collider.tag == "armAnimal")
+				else if (crosshairHit.collider.tag == "armAnimal")
 				{
-					if (hitInfo5.collider.GetComponent<InputDamage>())
+					if (crosshairHit.collider.GetComponent<InputDamage>())
 					{
 						CROSSHAIR_LABEL.SetActive(true);
-						CROSSHAIR_LABEL.GetComponent<UILabel>().text = string.Format(Localization.instance.Get("Enemy") + ": " + (int)hitInfo5.distance + " M.");
+						CROSSHAIR_LABEL.GetComponent<UILabel>().text = string.Format(Localization.instance.Get("Enemy") + ": " + (int)crosshairHit.distance + " M.");
 						CROSSHAIR_LABEL.GetComponent<UILabel>().color = new Color(Color.red.r, Color.red.g, Color.red.b, 0.4f);
 					}
 				}
-				else if (hitInfo5.collider.tag == "Usable")
+				else if (crosshairHit.collider.tag == "Usable")
 				{
-					if (hitInfo5.distance <= 2.3f)
+					if (crosshairHit.distance <= 2.3f)
 					{
-						if (hitInfo5.collider.gameObject.GetComponent<WeaponPickup>())
+						if (crosshairHit.collider.gameObject.GetComponent<WeaponPickup>())
 						{
-							WeaponBehavior component2 = PlayerWeaponsComponent.weaponOrder[hitInfo5.collider.gameObject.GetComponent<WeaponPickup>().weaponNumber].GetComponent<WeaponBehavior>();
-							WeaponPickup component3 = hitInfo5.collider.gameObject.GetComponent<WeaponPickup>();
-							bool value = false;
+							WeaponBehavior weaponBehavior = PlayerWeaponsComponent.weaponOrder[crosshairHit.collider.gameObject.GetComponent<WeaponPickup>().weaponNumber].GetComponent<WeaponBehavior>();
+							WeaponPickup weaponPickup = crosshairHit.collider.gameObject.GetComponent<WeaponPickup>();
+							bool hasPistol = false;
 							if (PlayerWeaponsComponent.weaponOrder[BaseLogic._weaponSlot1_real].GetComponent<WeaponBehavior>().isPistol || BaseLogic._weaponSlot3_real != 0)
 							{
-								value = true;
+								hasPistol = true;
 							}
-							if (PlayerWeaponsComponent.totalWeapons >= 3 || (component2.isPistol && value) || (PlayerWeaponsComponent.totalWeapons >= 2 && !value && !component2.isPistol))
+							if (PlayerWeaponsComponent.totalWeapons >= 3 || (weaponBehavior.isPistol && hasPistol) || (PlayerWeaponsComponent.totalWeapons >= 2 && !hasPistol && !weaponBehavior.isPistol))
 							{
-								if (!component2.dropWillDupe)
+								if (!weaponBehavior.dropWillDupe)
 								{
 									if (!useSwapReticle)
 									{
-										if (component3.weaponPickupReticle)
+										if (weaponPickup.weaponPickupReticle)
 										{
-											pickupTex = component3.weaponPickupReticle;
+											pickupTex = weaponPickup.weaponPickupReticle;
 										}
 										else
 										{
@@ -718,24 +717,24 @@ public class FPSPlayer : MonoBehaviour
 										pickupTex = swapReticle;
 									}
 								}
-								else if (!component3.removeOnUse)
+								else if (!weaponPickup.removeOnUse)
 								{
 									pickupTex = noPickupReticle;
 								}
-								else if (component3.weaponPickupReticle)
+								else if (weaponPickup.weaponPickupReticle)
 								{
-									pickupTex = component3.weaponPickupReticle;
+									pickupTex = weaponPickup.weaponPickupReticle;
 								}
 								else
 								{
 									pickupTex = pickupReticle;
 								}
 							}
-							else if ((component2.haveWeapon == 0 && !component2.dropWillDupe) || component3.removeOnUse)
+							else if ((weaponBehavior.haveWeapon == 0 && !weaponBehavior.dropWillDupe) || weaponPickup.removeOnUse)
 							{
-								if (component3.weaponPickupReticle)
+								if (weaponPickup.weaponPickupReticle)
 								{
-									pickupTex = component3.weaponPickupReticle;
+									pickupTex = weaponPickup.weaponPickupReticle;
 								}
 								else
 								{
@@ -747,18 +746,18 @@ public class FPSPlayer : MonoBehaviour
 								pickupTex = noPickupReticle;
 							}
 						}
-						else if (hitInfo5.collider.gameObject.GetComponent<ItemPickup>())
+						else if (crosshairHit.collider.gameObject.GetComponent<ItemPickup>())
 						{
-							bool flag = false;
+							bool hasFreeSlot = false;
 							for (int i = 0; i < BaseLogic.PLAYER_ALLSLOTS; i++)
 							{
 								if (BaseLogic.PLAYER_SLOT_REAL[i] == 0)
 								{
-									flag = true;
+									hasFreeSlot = true;
 									break;
 								}
 							}
-							if (flag)
+							if (hasFreeSlot)
 							{
 								pickupTex = pickupReticle;
 							}
@@ -767,21 +766,21 @@ public class FPSPlayer : MonoBehaviour
 								pickupTex = noPickupReticle;
 							}
 						}
-						else if (hitInfo5.collider.GetComponent<MaskPickup>() || hitInfo5.collider.GetComponent<HelmetPickup>() || hitInfo5.collider.GetComponent<BackPackPickup>() || hitInfo5.collider.GetComponent<ClothPickup>())
+						else if (crosshairHit.collider.GetComponent<MaskPickup>() || crosshairHit.collider.GetComponent<HelmetPickup>() || crosshairHit.collider.GetComponent<BackPackPickup>() || crosshairHit.collider.GetComponent<ClothPickup>())
 						{
 							pickupTex = clothReticle;
 						}
-						else if (hitInfo5.collider.GetComponent<DamageZone>())
+						else if (crosshairHit.collider.GetComponent<DamageZone>())
 						{
 							pickupTex = driverReticle;
 						}
-						else if (hitInfo5.collider.GetComponent<LiftSystem>() && hitInfo5.collider.GetComponent<LiftSystem>().isGenerator && !hitInfo5.collider.GetComponent<LiftSystem>().isGeneratorOn && !hitInfo5.collider.GetComponent<LiftSystem>().isGeneratorInBunker)
+						else if (crosshairHit.collider.GetComponent<LiftSystem>() && crosshairHit.collider.GetComponent<LiftSystem>().isGenerator && !crosshairHit.collider.GetComponent<LiftSystem>().isGeneratorOn && !crosshairHit.collider.GetComponent<LiftSystem>().isGeneratorInBunker)
 						{
 							pickupTex = fuelReticle;
 						}
-						else if (hitInfo5.collider.gameObject.GetComponent<DoorInteractive>())
+						else if (crosshairHit.collider.gameObject.GetComponent<DoorInteractive>())
 						{
-							if (hitInfo5.collider.gameObject.GetComponent<DoorInteractive>().Closed)
+							if (crosshairHit.collider.gameObject.GetComponent<DoorInteractive>().Closed)
 							{
 								pickupTex = keyReticle;
 							}
@@ -926,7 +925,7 @@ public class FPSPlayer : MonoBehaviour
 		if (Network.PLAYER)
 		{
 			Network.PLAYER.GetComponent<HeroBase>().SetHitPoints(hitPointsReal);
-			Network.PLAYER.GetComponent<PhotonView>().RPC("SetHP", PhotonTargets.Others, System.Convert.ToInt32(hitPointsReal));
+			Network.PLAYER.GetComponent<PhotonView>().RPC("SetHP", PhotonTargets.Others, hitPointsReal);
 		}
 	}
 
@@ -996,7 +995,7 @@ public class FPSPlayer : MonoBehaviour
 			{
 				pickUpBtnID = 0;
 			}
-			else if (other.gameObject.layer == 10 && other.gameObject.name != Terrain.activeTerrain.name && other.tag != "Vehicle" && other.tag != "Vehicle" && other.gameObject.layer != 23 && other.gameObject.layer != 25 && !other.gameObject.GetComponent<RigidBodyExplore>() && !other.gameObject.GetComponent<DoorInteractive>() && !other.isTrigger)
+			else if (other.gameObject.layer == 10 && other.gameObject.name != Terrain.activeTerrain.name && other.tag != "Vehicle" && other.gameObject.layer != 23 && other.gameObject.layer != 25 && !other.gameObject.GetComponent<RigidBodyExplore>() && !other.gameObject.GetComponent<DoorInteractive>() && !other.isTrigger)
 			{
 				pickUpBtnID++;
 				if (pickUpBtnID >= 2)
@@ -1012,8 +1011,7 @@ public class FPSPlayer : MonoBehaviour
 	{
 		if (!GetComponent<AudioSource>().isPlaying)
 		{
-			int num = Random.Range(0, _musics.Length);
-			GetComponent<AudioSource>().clip = _musics[num];
+			GetComponent<AudioSource>().clip = _musics[Random.Range(0, _musics.Length)];
 			GetComponent<AudioSource>().Play();
 		}
 	}
@@ -1037,8 +1035,8 @@ public class FPSPlayer : MonoBehaviour
 		timeLastDamaged = Time.time;
 		SetHitPoints(hitPointsReal - damage);
 		Object.Instantiate(painFadeObj).GetComponent<PainFade>().FadeIn(PainColor, 0.75f);
-		FPSRigidBodyWalker component = GetComponent<FPSRigidBodyWalker>();
-		if (Network.PLAYER && Network.PLAYER.GetComponent<HeroBase>().VEHICLE || !component.holdingBreath)
+		FPSRigidBodyWalker walker = GetComponent<FPSRigidBodyWalker>();
+		if (Network.PLAYER && Network.PLAYER.GetComponent<HeroBase>().VEHICLE || !walker.holdingBreath)
 		{
 			if (Time.time > gotHitTimer + 3f)
 			{
@@ -1058,25 +1056,25 @@ public class FPSPlayer : MonoBehaviour
 			AudioSource.PlayClipAtPoint(painDrown, mainCamTransform.position);
 			gotHitTimer = Time.time;
 		}
-		int num = Random.Range(100, -100);
-		if (num < 50 && num > 0)
+		int kickX = Random.Range(100, -100);
+		if (kickX < 50 && kickX > 0)
 		{
-			num = 50;
+			kickX = 50;
 		}
-		if (num < 0 && num > -50)
+		if (kickX < 0 && kickX > -50)
 		{
-			num = -50;
+			kickX = -50;
 		}
-		int num2 = Random.Range(100, -100);
-		if (num2 < 50 && num2 > 0)
+		int kickY = Random.Range(100, -100);
+		if (kickY < 50 && kickY > 0)
 		{
-			num2 = 50;
+			kickY = 50;
 		}
-		if (num2 < 0 && num2 > -50)
+		if (kickY < 0 && kickY > -50)
 		{
-			num2 = -50;
+			kickY = -50;
 		}
-		Quaternion to = Quaternion.Euler(mainCamTransform.localRotation.eulerAngles - new Vector3(num, num2, 0f));
+		Quaternion to = Quaternion.Euler(mainCamTransform.localRotation.eulerAngles - new Vector3(kickX, kickY, 0f));
 		float t;
 		if (zoomed)
 		{
@@ -1117,41 +1115,41 @@ public class FPSPlayer : MonoBehaviour
 		crosshairEnabled = false;
 		BaseLogic.ClearDataBase();
 		BaseLogic._player.SendMessage("SaveHero");
-		GameObject gameObject = GameObject.Find("_UNDERGROUND");
-		if (gameObject)
+		GameObject underground = GameObject.Find("_UNDERGROUND");
+		if (underground)
 		{
-			gameObject.SendMessage("ExitUnderGround");
+			underground.SendMessage("ExitUnderGround");
 		}
-		GameObject gameObject2 = GameObject.Find("!Water Zone Trigger");
-		if (gameObject2)
+		GameObject waterZoneTrigger = GameObject.Find("!Water Zone Trigger");
+		if (waterZoneTrigger)
 		{
-			gameObject2.SendMessage("OutWater");
+			waterZoneTrigger.SendMessage("OutWater");
 		}
 		BaseLogic.PLAYER_DEATH = true;
 		if (GetComponent<AudioSource>().isPlaying)
 		{
 			GetComponent<AudioSource>().Stop();
 		}
-		FPSRigidBodyWalker component = GetComponent<FPSRigidBodyWalker>();
-		PlayerWeapons component2 = weaponObj.GetComponent<PlayerWeapons>();
-		for (int i = 0; i < component2.weaponOrder.Length; i++)
+		FPSRigidBodyWalker walker = GetComponent<FPSRigidBodyWalker>();
+		PlayerWeapons playerWeapons = weaponObj.GetComponent<PlayerWeapons>();
+		for (int i = 0; i < playerWeapons.weaponOrder.Length; i++)
 		{
-			if (component2.weaponOrder[i])
+			if (playerWeapons.weaponOrder[i])
 			{
-				if (component2.weaponOrder[i].GetComponent<WeaponBehavior>().haveWeapon == 1)
+				if (playerWeapons.weaponOrder[i].GetComponent<WeaponBehavior>().haveWeapon == 1)
 				{
-					component2.DropWeapon(i);
-					component2.weaponOrder[i].GetComponent<WeaponBehavior>().SetHaveWeapon(0);
+					playerWeapons.DropWeapon(i);
+					playerWeapons.weaponOrder[i].GetComponent<WeaponBehavior>().SetHaveWeapon(0);
 				}
-				component2.weaponOrder[i].GetComponent<WeaponBehavior>().SetAmmo(0);
-				if (component2.weaponOrder[i].GetComponent<WeaponBehavior>().meleeSwingDelay == 0f)
+				playerWeapons.weaponOrder[i].GetComponent<WeaponBehavior>().SetAmmo(0);
+				if (playerWeapons.weaponOrder[i].GetComponent<WeaponBehavior>().meleeSwingDelay == 0f)
 				{
-					component2.weaponOrder[i].GetComponent<WeaponBehavior>().SetBulletsLeft(0);
+					playerWeapons.weaponOrder[i].GetComponent<WeaponBehavior>().SetBulletsLeft(0);
 				}
 			}
 		}
-		component2.UpdateTotalWeapons();
-		if (!component.drowning)
+		playerWeapons.UpdateTotalWeapons();
+		if (!walker.drowning)
 		{
 			AudioSource.PlayClipAtPoint(die, mainCamTransform.position);
 		}
@@ -1159,9 +1157,9 @@ public class FPSPlayer : MonoBehaviour
 		{
 			AudioSource.PlayClipAtPoint(dieDrown, mainCamTransform.position);
 		}
-		component.inputX = 0f;
-		component.inputY = 0f;
-		component.cancelSprint = true;
+		walker.inputX = 0f;
+		walker.inputY = 0f;
+		walker.cancelSprint = true;
 		Object.Instantiate(levelLoadFadeObj).GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 3f);
 		BaseLogic.INWATER = false;
 	}
