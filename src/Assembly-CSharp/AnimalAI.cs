@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-// Token: 0x020002A5 RID: 677
 public class AnimalAI : MonoBehaviour
 {
-	// Token: 0x06000102 RID: 258 RVA: 0x0001E9C0 File Offset: 0x0001CBC0
 	private void Awake()
 	{
 		this.delayReaction = UnityEngine.Random.Range(1f, 3.5f);
@@ -60,7 +58,6 @@ public class AnimalAI : MonoBehaviour
 
 	}
 
-	// Token: 0x06000103 RID: 259 RVA: 0x0001ED5C File Offset: 0x0001CF5C
 	private void CreateColidersWolf()
 	{
 		foreach (Transform transform in base.gameObject.GetComponentsInChildren<Transform>())
@@ -295,7 +292,6 @@ public class AnimalAI : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000104 RID: 260 RVA: 0x0001FB72 File Offset: 0x0001DD72
 	private void ApplyDamage(float _damage)
 	{
 		this.AttackRadius = 40000f;
@@ -307,7 +303,6 @@ public class AnimalAI : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000105 RID: 261 RVA: 0x0001FBAC File Offset: 0x0001DDAC
 	private void CreateFood()
 	{
 		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_ITEM_BS"), base.transform.position, Quaternion.identity);
@@ -339,7 +334,6 @@ public class AnimalAI : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000106 RID: 262 RVA: 0x0001FD1C File Offset: 0x0001DF1C
 	private void Death()
 	{
 		if (this.isDead)
@@ -369,7 +363,6 @@ public class AnimalAI : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000107 RID: 263 RVA: 0x0001FDE0 File Offset: 0x0001DFE0
 	private void Death2()
 	{
 		if (this.isDead)
@@ -387,7 +380,6 @@ public class AnimalAI : MonoBehaviour
 		this.RagdollOn();
 	}
 
-	// Token: 0x06000108 RID: 264 RVA: 0x0001FE4C File Offset: 0x0001E04C
 	private void RagdollOn()
 	{
 		this.Bip01rb.GetComponent<Rigidbody>().isKinematic = false;
@@ -415,13 +407,11 @@ public class AnimalAI : MonoBehaviour
 		UnityEngine.Object.Destroy(base.gameObject, 30f);
 	}
 
-	// Token: 0x06000109 RID: 265 RVA: 0x00020041 File Offset: 0x0001E241
 	private void Start()
 	{
 		this.navigator.enabled = true;
 	}
 
-	// Token: 0x0600010A RID: 266 RVA: 0x0002004F File Offset: 0x0001E24F
 	public void Jump()
 	{
 		if (this._animalType == 1 || this._animalType == 5 || this._animalType == 6)
@@ -430,7 +420,6 @@ public class AnimalAI : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600010B RID: 267 RVA: 0x00020080 File Offset: 0x0001E280
 	private void Update()
 	{
 		if (this.isDead)
@@ -628,7 +617,6 @@ public class AnimalAI : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600010C RID: 268 RVA: 0x00020895 File Offset: 0x0001EA95
 	private IEnumerator setDestination()
 	{
 		yield return new WaitForSeconds(1.2f);
@@ -636,339 +624,227 @@ public class AnimalAI : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x0400062F RID: 1583
 	public int _animalType;
 
-	// Token: 0x04000630 RID: 1584
 	private Vector3 finalDestanation;
 
-	// Token: 0x04000631 RID: 1585
 	private Vector3 oldfinalDestanation;
 
-	// Token: 0x04000632 RID: 1586
 	public int isMyDog;
 
-	// Token: 0x04000633 RID: 1587
 	private float _stepTimer;
 
-	// Token: 0x04000634 RID: 1588
 	private float _stepTimer2;
 
-	// Token: 0x04000635 RID: 1589
 	public AudioClip[] steps;
 
-	// Token: 0x04000636 RID: 1590
 	public bool _inWater;
 
-	// Token: 0x04000637 RID: 1591
 	public Renderer baseModel;
 
-	// Token: 0x04000638 RID: 1592
 	public Material[] skins;
 
-	// Token: 0x04000639 RID: 1593
 	public GameObject SMD_Root;
 
-	// Token: 0x0400063A RID: 1594
 	private float delayReaction = 2f;
 
-	// Token: 0x0400063B RID: 1595
 	private float _lodSysTimer;
 
-	// Token: 0x0400063C RID: 1596
 	public bool _lodSys = true;
 
-	// Token: 0x0400063D RID: 1597
 	public bool Moved;
 
-	// Token: 0x0400063E RID: 1598
 	public Transform MovedTarget;
 
-	// Token: 0x0400063F RID: 1599
 	private float targetSearchMovedTimer;
 
-	// Token: 0x04000640 RID: 1600
 	public AudioClip[] snd_attackFull;
 
-	// Token: 0x04000641 RID: 1601
 	public AudioClip[] snd_attack;
 
-	// Token: 0x04000642 RID: 1602
 	public AudioClip[] snd_dead;
 
-	// Token: 0x04000643 RID: 1603
 	private float _updateTimer;
 
-	// Token: 0x04000644 RID: 1604
 	public float HP;
 
-	// Token: 0x04000645 RID: 1605
 	public float damage;
 
-	// Token: 0x04000646 RID: 1606
 	public GameObject target;
 
-	// Token: 0x04000647 RID: 1607
 	public int MoveSpeed;
 
-	// Token: 0x04000648 RID: 1608
 	public int RotationSpeed;
 
-	// Token: 0x04000649 RID: 1609
 	public float DistanceToTarget;
 
-	// Token: 0x0400064A RID: 1610
 	public bool HaveTarget;
 
-	// Token: 0x0400064B RID: 1611
 	private Transform myTransform;
 
-	// Token: 0x0400064D RID: 1613
 	private GameObject[] gos;
 
-	// Token: 0x0400064E RID: 1614
 	public GameObject _model;
 
-	// Token: 0x0400064F RID: 1615
 	private float _attackTimer;
 
-	// Token: 0x04000650 RID: 1616
 	public float AttackRadius = 50f;
 
-	// Token: 0x04000651 RID: 1617
 	public float MaxAttackRadius = 100f;
 
-	// Token: 0x04000652 RID: 1618
 	public float BackRadius = 5f;
 
-	// Token: 0x04000653 RID: 1619
 	public float AttackDistance = 2f;
 
-	// Token: 0x04000654 RID: 1620
 	public bool AttackPlayer = true;
 
-	// Token: 0x04000655 RID: 1621
 	public string status = string.Empty;
 
-	// Token: 0x04000656 RID: 1622
 	private Rigidbody[] rbs;
 
-	// Token: 0x04000657 RID: 1623
 	private Component[] tmp;
 
-	// Token: 0x04000658 RID: 1624
 	private int i;
 
-	// Token: 0x04000659 RID: 1625
 	public Transform Bip01;
 
-	// Token: 0x0400065A RID: 1626
 	public BoxCollider Bip01bc;
 
-	// Token: 0x0400065B RID: 1627
 	public Rigidbody Bip01rb;
 
-	// Token: 0x0400065C RID: 1628
 	private string Bip01_NAME = string.Empty;
 
-	// Token: 0x0400065D RID: 1629
 	private Transform LThigh;
 
-	// Token: 0x0400065E RID: 1630
 	public CapsuleCollider LThighbc;
 
-	// Token: 0x0400065F RID: 1631
 	private Rigidbody LThighrb;
 
-	// Token: 0x04000660 RID: 1632
 	private CharacterJoint LThighhj;
 
-	// Token: 0x04000661 RID: 1633
 	public Transform RThigh;
 
-	// Token: 0x04000662 RID: 1634
 	public CapsuleCollider RThighbc;
 
-	// Token: 0x04000663 RID: 1635
 	private Rigidbody RThighrb;
 
-	// Token: 0x04000664 RID: 1636
 	private CharacterJoint RThighhj;
 
-	// Token: 0x04000665 RID: 1637
 	private string LThigh_NAME = string.Empty;
 
-	// Token: 0x04000666 RID: 1638
 	private string RThigh_NAME = string.Empty;
 
-	// Token: 0x04000667 RID: 1639
 	private Transform LCalf;
 
-	// Token: 0x04000668 RID: 1640
 	public CapsuleCollider LCalfbc;
 
-	// Token: 0x04000669 RID: 1641
 	private Rigidbody LCalfrb;
 
-	// Token: 0x0400066A RID: 1642
 	private CharacterJoint LCalfhj;
 
-	// Token: 0x0400066B RID: 1643
 	private Transform RCalf;
 
-	// Token: 0x0400066C RID: 1644
 	public CapsuleCollider RCalfbc;
 
-	// Token: 0x0400066D RID: 1645
 	private Rigidbody RCalfrb;
 
-	// Token: 0x0400066E RID: 1646
 	private CharacterJoint RCalfhj;
 
-	// Token: 0x0400066F RID: 1647
 	private string LCalf_NAME = string.Empty;
 
-	// Token: 0x04000670 RID: 1648
 	private string RCalf_NAME = string.Empty;
 
-	// Token: 0x04000671 RID: 1649
 	private Transform Spine3;
 
-	// Token: 0x04000672 RID: 1650
 	public BoxCollider Spine3bc;
 
-	// Token: 0x04000673 RID: 1651
 	private Rigidbody Spine3rb;
 
-	// Token: 0x04000674 RID: 1652
 	private CharacterJoint Spine3hj;
 
-	// Token: 0x04000675 RID: 1653
 	private string Spine3_NAME = string.Empty;
 
-	// Token: 0x04000676 RID: 1654
 	public Transform Head;
 
-	// Token: 0x04000677 RID: 1655
 	public SphereCollider Headbc;
 
-	// Token: 0x04000678 RID: 1656
 	private Rigidbody Headrb;
 
-	// Token: 0x04000679 RID: 1657
 	private CharacterJoint Headhj;
 
-	// Token: 0x0400067A RID: 1658
 	private string Head_NAME = string.Empty;
 
-	// Token: 0x0400067B RID: 1659
 	private Transform LUpperArm;
 
-	// Token: 0x0400067C RID: 1660
 	public CapsuleCollider LUpperArmbc;
 
-	// Token: 0x0400067D RID: 1661
 	private Rigidbody LUpperArmrb;
 
-	// Token: 0x0400067E RID: 1662
 	private CharacterJoint LUpperArmhj;
 
-	// Token: 0x0400067F RID: 1663
 	private Transform RUpperArm;
 
-	// Token: 0x04000680 RID: 1664
 	public CapsuleCollider RUpperArmbc;
 
-	// Token: 0x04000681 RID: 1665
 	private Rigidbody RUpperArmrb;
 
-	// Token: 0x04000682 RID: 1666
 	private CharacterJoint RUpperArmhj;
 
-	// Token: 0x04000683 RID: 1667
 	private string LUpperArm_NAME = string.Empty;
 
-	// Token: 0x04000684 RID: 1668
 	private string RUpperArm_NAME = string.Empty;
 
-	// Token: 0x04000685 RID: 1669
 	public Transform LForearm;
 
-	// Token: 0x04000686 RID: 1670
 	public CapsuleCollider LForearmbc;
 
-	// Token: 0x04000687 RID: 1671
 	private Rigidbody LForearmrb;
 
-	// Token: 0x04000688 RID: 1672
 	private CharacterJoint LForearmhj;
 
-	// Token: 0x04000689 RID: 1673
 	public Transform RForearm;
 
-	// Token: 0x0400068A RID: 1674
 	public CapsuleCollider RForearmbc;
 
-	// Token: 0x0400068B RID: 1675
 	private Rigidbody RForearmrb;
 
-	// Token: 0x0400068C RID: 1676
 	private CharacterJoint RForearmhj;
 
-	// Token: 0x0400068D RID: 1677
 	private string LForearm_NAME = string.Empty;
 
-	// Token: 0x0400068E RID: 1678
 	private string RForearm_NAME = string.Empty;
 
-	// Token: 0x0400068F RID: 1679
 	public GameObject prefab;
 
-	// Token: 0x04000690 RID: 1680
 	public Transform targetX;
 
-	// Token: 0x04000691 RID: 1681
 	public bool isDead;
 
-	// Token: 0x04000692 RID: 1682
 	private float _scaleColls;
 
-	// Token: 0x04000693 RID: 1683
 	public int PRICE_MONEY;
 
-	// Token: 0x04000694 RID: 1684
 	public int PRICE_XP;
 
-	// Token: 0x04000695 RID: 1685
 	private int layerSet;
 
-	// Token: 0x04000696 RID: 1686
 	public Animator animator;
 
-	// Token: 0x04000697 RID: 1687
 	public NavMeshAgent navigator;
 
-	// Token: 0x04000698 RID: 1688
 	private string _animRun = string.Empty;
 
-	// Token: 0x04000699 RID: 1689
 	private string _animWalk = string.Empty;
 
-	// Token: 0x0400069A RID: 1690
 	private string _animIdle = string.Empty;
 
-	// Token: 0x0400069B RID: 1691
 	public string _animIdle2 = string.Empty;
 
-	// Token: 0x0400069C RID: 1692
 	private string _animAttack = string.Empty;
 
-	// Token: 0x0400069D RID: 1693
 	private string _animAttack2 = string.Empty;
 
-	// Token: 0x0400069E RID: 1694
 	private string _animJump = string.Empty;
 
-	// Token: 0x0400069F RID: 1695
 	private Vector3 moveDirection = Vector3.zero;
 }
