@@ -8,7 +8,7 @@ public class AnimalAI : MonoBehaviour
 	{
 		this.delayReaction = UnityEngine.Random.Range(1f, 3.5f);
 		float d = UnityEngine.Random.Range(1f, 1.2f);
-		base.transform.localScale = new Vector3(d, d, d);
+		transform.localScale = new Vector3(d, d, d);
 		if (this._animalType == 1)
 		{
 			this.baseModel.material = this.skins[UnityEngine.Random.Range(0, this.skins.Length)];
@@ -53,14 +53,14 @@ public class AnimalAI : MonoBehaviour
 		{
 			this.status = "Idle";
 		}
-		this.myTransform = base.transform;
+		this.myTransform = transform;
 		this.CreateColidersWolf();
 
 	}
 
 	private void CreateColidersWolf()
 	{
-		foreach (Transform transform in base.gameObject.GetComponentsInChildren<Transform>())
+		foreach (Transform transform in gameObject.GetComponentsInChildren<Transform>())
 		{
 			if (transform.name == this.Bip01_NAME)
 			{
@@ -71,7 +71,7 @@ public class AnimalAI : MonoBehaviour
 				this.Bip01.tag = "armAnimal";
 				this.Bip01.gameObject.layer = 21;
 				this.Bip01.gameObject.AddComponent<InputDamage>();
-				this.Bip01.gameObject.GetComponent<InputDamage>().HeroBase = base.gameObject;
+				this.Bip01.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.Bip01.gameObject.GetComponent<InputDamage>().DamageMult = 1.5f;
 			}
 			else if (transform.name == this.LThigh_NAME)
@@ -85,7 +85,7 @@ public class AnimalAI : MonoBehaviour
 				this.LThigh.tag = "armAnimal";
 				this.LThigh.gameObject.layer = 21;
 				this.LThigh.gameObject.AddComponent<InputDamage>();
-				this.LThigh.gameObject.GetComponent<InputDamage>().HeroBase = base.gameObject;
+				this.LThigh.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.LThigh.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
 			else if (transform.name == this.RThigh_NAME)
@@ -99,7 +99,7 @@ public class AnimalAI : MonoBehaviour
 				this.RThigh.tag = "armAnimal";
 				this.RThigh.gameObject.layer = 21;
 				this.RThigh.gameObject.AddComponent<InputDamage>();
-				this.RThigh.gameObject.GetComponent<InputDamage>().HeroBase = base.gameObject;
+				this.RThigh.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.RThigh.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
 			else if (transform.name == this.LCalf_NAME)
@@ -113,7 +113,7 @@ public class AnimalAI : MonoBehaviour
 				this.LCalf.tag = "armAnimal";
 				this.LCalf.gameObject.layer = 21;
 				this.LCalf.gameObject.AddComponent<InputDamage>();
-				this.LCalf.gameObject.GetComponent<InputDamage>().HeroBase = base.gameObject;
+				this.LCalf.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.LCalf.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
 			else if (transform.name == this.RCalf_NAME)
@@ -127,7 +127,7 @@ public class AnimalAI : MonoBehaviour
 				this.RCalf.tag = "armAnimal";
 				this.RCalf.gameObject.layer = 21;
 				this.RCalf.gameObject.AddComponent<InputDamage>();
-				this.RCalf.gameObject.GetComponent<InputDamage>().HeroBase = base.gameObject;
+				this.RCalf.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.RCalf.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
 			else if (transform.name == this.Spine3_NAME)
@@ -139,7 +139,7 @@ public class AnimalAI : MonoBehaviour
 				this.Spine3.tag = "armAnimal";
 				this.Spine3.gameObject.layer = 21;
 				this.Spine3.gameObject.AddComponent<InputDamage>();
-				this.Spine3.gameObject.GetComponent<InputDamage>().HeroBase = base.gameObject;
+				this.Spine3.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.Spine3.gameObject.GetComponent<InputDamage>().DamageMult = 1.5f;
 			}
 			else if (transform.name == this.Head_NAME)
@@ -158,7 +158,7 @@ public class AnimalAI : MonoBehaviour
 				this.Head.tag = "armAnimal";
 				this.Head.gameObject.layer = 21;
 				this.Head.gameObject.AddComponent<InputDamage>();
-				this.Head.gameObject.GetComponent<InputDamage>().HeroBase = base.gameObject;
+				this.Head.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.Head.gameObject.GetComponent<InputDamage>().DamageMult = 5f;
 			}
 			else if (transform.name == this.LUpperArm_NAME)
@@ -172,7 +172,7 @@ public class AnimalAI : MonoBehaviour
 				this.LUpperArm.tag = "armAnimal";
 				this.LUpperArm.gameObject.layer = 21;
 				this.LUpperArm.gameObject.AddComponent<InputDamage>();
-				this.LUpperArm.gameObject.GetComponent<InputDamage>().HeroBase = base.gameObject;
+				this.LUpperArm.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.LUpperArm.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
 			else if (transform.name == this.RUpperArm_NAME)
@@ -186,7 +186,7 @@ public class AnimalAI : MonoBehaviour
 				this.RUpperArm.tag = "armAnimal";
 				this.RUpperArm.gameObject.layer = 21;
 				this.RUpperArm.gameObject.AddComponent<InputDamage>();
-				this.RUpperArm.gameObject.GetComponent<InputDamage>().HeroBase = base.gameObject;
+				this.RUpperArm.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.RUpperArm.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
 			else if (transform.name == this.LForearm_NAME)
@@ -200,7 +200,7 @@ public class AnimalAI : MonoBehaviour
 				this.LForearm.tag = "armAnimal";
 				this.LForearm.gameObject.layer = 21;
 				this.LForearm.gameObject.AddComponent<InputDamage>();
-				this.LForearm.gameObject.GetComponent<InputDamage>().HeroBase = base.gameObject;
+				this.LForearm.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.LForearm.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
 			else if (transform.name == this.RForearm_NAME)
@@ -214,7 +214,7 @@ public class AnimalAI : MonoBehaviour
 				this.RForearm.tag = "armAnimal";
 				this.RForearm.gameObject.layer = 21;
 				this.RForearm.gameObject.AddComponent<InputDamage>();
-				this.RForearm.gameObject.GetComponent<InputDamage>().HeroBase = base.gameObject;
+				this.RForearm.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.RForearm.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
 		}
@@ -305,7 +305,7 @@ public class AnimalAI : MonoBehaviour
 
 	private void CreateFood()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_ITEM_BS"), base.transform.position, Quaternion.identity);
+		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_ITEM_BS"), transform.position, Quaternion.identity);
 		if (this._animalType >= 1 && this._animalType <= 3)
 		{
 			gameObject.SendMessage("ShowItem", 56);
@@ -322,8 +322,8 @@ public class AnimalAI : MonoBehaviour
 		gameObject.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
 		gameObject.GetComponent<Rigidbody>().useGravity = true;
 		gameObject.GetComponent<Rigidbody>().isKinematic = false;
-		gameObject.GetComponent<Rigidbody>().angularVelocity = base.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f)));
-		gameObject.name = "ITEM: " + base.name + ". Meat";
+		gameObject.GetComponent<Rigidbody>().angularVelocity = transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f)));
+		gameObject.name = "ITEM: " + name + ". Meat";
 		if (BaseLogic.GAME_MODE == 6)
 		{
 			UnityEngine.Object.Destroy(gameObject, 60f);
@@ -340,9 +340,9 @@ public class AnimalAI : MonoBehaviour
 		{
 			return;
 		}
-		if (base.GetComponent<MissionObject>())
+		if (GetComponent<MissionObject>())
 		{
-			base.SendMessage("PickUpItem");
+			SendMessage("PickUpItem");
 		}
 		this.CreateFood();
 		this.navigator.enabled = false;
@@ -352,14 +352,14 @@ public class AnimalAI : MonoBehaviour
 		{
 			Network.PLAYER.GetComponent<PhotonView>().RPC("DeadAnimal", PhotonTargets.Others, new object[]
 			{
-				base.gameObject.name
+				gameObject.name
 			});
 		}
 		this.RagdollOn();
 		if (BaseLogic.GAME_MODE == 6)
 		{
 			BaseLogic.SetMoney(BaseLogic.PLAYER_MONEY + 50);
-			AudioSource.PlayClipAtPoint(BaseLogic._player.GetComponent<BaseLogic>().KASSA, base.transform.position, 0.4f);
+			AudioSource.PlayClipAtPoint(BaseLogic._player.GetComponent<BaseLogic>().KASSA, transform.position, 0.4f);
 		}
 	}
 
@@ -369,9 +369,9 @@ public class AnimalAI : MonoBehaviour
 		{
 			return;
 		}
-		if (base.GetComponent<MissionObject>())
+		if (GetComponent<MissionObject>())
 		{
-			base.SendMessage("PickUpItem");
+			SendMessage("PickUpItem");
 		}
 		this.CreateFood();
 		this.navigator.enabled = false;
@@ -403,8 +403,8 @@ public class AnimalAI : MonoBehaviour
 		this.RUpperArm.gameObject.layer = 26;
 		this.LForearm.gameObject.layer = 26;
 		this.RForearm.gameObject.layer = 26;
-		this.Bip01rb.AddForceAtPosition(2f * base.transform.TransformDirection(Vector3.forward) / (Time.fixedDeltaTime * 100f), base.transform.position);
-		UnityEngine.Object.Destroy(base.gameObject, 30f);
+		this.Bip01rb.AddForceAtPosition(2f * transform.TransformDirection(Vector3.forward) / (Time.fixedDeltaTime * 100f), transform.position);
+		UnityEngine.Object.Destroy(gameObject, 30f);
 	}
 
 	private void Start()
@@ -428,7 +428,7 @@ public class AnimalAI : MonoBehaviour
 		}
 		if (Time.time > this._lodSysTimer + 10f)
 		{
-			float num = Vector3.Distance(Camera.main.transform.position, base.transform.position);
+			float num = Vector3.Distance(Camera.main.transform.position, transform.position);
 			if (num < 200f)
 			{
 				this.SMD_Root.SetActive(true);
@@ -450,22 +450,22 @@ public class AnimalAI : MonoBehaviour
 				RaycastHit raycastHit;
 				if (sqrMagnitude < this.AttackRadius && Network.PLAYER && Network.PLAYER.GetComponent<HeroBase>().VEHICLE == null && Physics.Linecast(this.Head.position, Camera.main.transform.position, out raycastHit, this.layerSet) && raycastHit.collider.tag == "Player" && FPSPlayer.hitPointsReal > 0 && !BaseLogic.INWATER)
 				{
-					base.GetComponent<AudioSource>().maxDistance = 7f;
-					base.GetComponent<AudioSource>().clip = this.snd_attack[UnityEngine.Random.Range(0, this.snd_attack.Length)];
-					base.GetComponent<AudioSource>().volume = 1f;
-					base.GetComponent<AudioSource>().Play();
+					GetComponent<AudioSource>().maxDistance = 7f;
+					GetComponent<AudioSource>().clip = this.snd_attack[UnityEngine.Random.Range(0, this.snd_attack.Length)];
+					GetComponent<AudioSource>().volume = 1f;
+					GetComponent<AudioSource>().Play();
 					Network.PLAYER.GetComponent<PhotonView>().RPC("SetTargetAnimal", PhotonTargets.Others, new object[]
 					{
 						string.Concat(new object[]
 						{
 							string.Empty,
-							base.name,
+							name,
 							":",
-							base.transform.position.x,
+							transform.position.x,
 							":",
-							base.transform.position.y,
+							transform.position.y,
 							":",
-							base.transform.position.z,
+							transform.position.z,
 							":",
 							this._animalType
 						})
@@ -486,7 +486,7 @@ public class AnimalAI : MonoBehaviour
 							this.target = null;
 							Network.PLAYER.GetComponent<PhotonView>().RPC("SetTargetAnimalNull", PhotonTargets.Others, new object[]
 							{
-								string.Empty + base.gameObject.name
+								string.Empty + gameObject.name
 							});
 							this.status = "Seeking";
 							this.animator.SetBool("Seeking", true);
@@ -507,7 +507,7 @@ public class AnimalAI : MonoBehaviour
 					this.animator.SetBool("Idle", true);
 					this.animator.SetBool("Run", false);
 					this.animator.SetBool("Seeking", false);
-					this.navigator.SetDestination(base.transform.position);
+					this.navigator.SetDestination(transform.position);
 					return;
 				}
 				Vector3 vector2 = this.target.transform.position - this.myTransform.position;
@@ -518,7 +518,7 @@ public class AnimalAI : MonoBehaviour
 					{
 						if (this.status != "Attack")
 						{
-							this.navigator.SetDestination(base.transform.position);
+							this.navigator.SetDestination(transform.position);
 							this.animator.SetBool("Idle", true);
 							this.animator.SetBool("Run", false);
 							this.animator.SetBool("Seeking", false);
@@ -555,7 +555,7 @@ public class AnimalAI : MonoBehaviour
 						this.animator.SetBool("Idle", true);
 						this.animator.SetBool("Run", false);
 						this.animator.SetBool("Seeking", false);
-						this.navigator.SetDestination(base.transform.position);
+						this.navigator.SetDestination(transform.position);
 					}
 					else if (this.status == "Attack" && Time.time > this._attackTimer + this.delayReaction)
 					{
@@ -565,10 +565,10 @@ public class AnimalAI : MonoBehaviour
 							if (Physics.Linecast(this.Head.position, Camera.main.transform.position, out raycastHit3, this.layerSet) && raycastHit3.collider.tag == "Player" && FPSPlayer.hitPointsReal > 0)
 							{
 								BaseLogic._player.SendMessage("ApplyDamage", (int)this.damage);
-								base.GetComponent<AudioSource>().maxDistance = 55f;
-								base.GetComponent<AudioSource>().clip = this.snd_attackFull[UnityEngine.Random.Range(0, this.snd_attackFull.Length)];
-								base.GetComponent<AudioSource>().volume = 0.6f;
-								base.GetComponent<AudioSource>().Play();
+								GetComponent<AudioSource>().maxDistance = 55f;
+								GetComponent<AudioSource>().clip = this.snd_attackFull[UnityEngine.Random.Range(0, this.snd_attackFull.Length)];
+								GetComponent<AudioSource>().volume = 0.6f;
+								GetComponent<AudioSource>().Play();
 								this.animator.SetTrigger("Attack");
 							}
 							else
@@ -580,7 +580,7 @@ public class AnimalAI : MonoBehaviour
 								this.animator.SetBool("Seeking", false);
 								Network.PLAYER.GetComponent<PhotonView>().RPC("SetTargetAnimalNull", PhotonTargets.Others, new object[]
 								{
-									string.Empty + base.gameObject.name
+									string.Empty + gameObject.name
 								});
 							}
 						}
@@ -620,7 +620,7 @@ public class AnimalAI : MonoBehaviour
 	private IEnumerator setDestination()
 	{
 		yield return new WaitForSeconds(1.2f);
-		this.navigator.SetDestination(base.transform.position);
+		this.navigator.SetDestination(transform.position);
 		yield break;
 	}
 
