@@ -60,11 +60,11 @@ public class AnimalAI : MonoBehaviour
 
 	private void CreateColidersWolf()
 	{
-		foreach (Transform transform in gameObject.GetComponentsInChildren<Transform>())
+		foreach (Transform child in gameObject.GetComponentsInChildren<Transform>())
 		{
-			if (transform.name == this.Bip01_NAME)
+			if (child.name == this.Bip01_NAME)
 			{
-				this.Bip01 = transform;
+				this.Bip01 = child;
 				this.Bip01bc = this.Bip01.gameObject.AddComponent<BoxCollider>();
 				this.Bip01bc.center = new Vector3(0.0113878f, 0.002480105f, 0.03862743f);
 				this.Bip01bc.size = new Vector3(0.25f * this._scaleColls, 0.3f * this._scaleColls, 0.4f * this._scaleColls);
@@ -74,9 +74,9 @@ public class AnimalAI : MonoBehaviour
 				this.Bip01.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.Bip01.gameObject.GetComponent<InputDamage>().DamageMult = 1.5f;
 			}
-			else if (transform.name == this.LThigh_NAME)
+			else if (child.name == this.LThigh_NAME)
 			{
-				this.LThigh = transform;
+				this.LThigh = child;
 				this.LThighbc = this.LThigh.gameObject.AddComponent<CapsuleCollider>();
 				this.LThighbc.center = new Vector3(-0.24f, 0f, 0f);
 				this.LThighbc.radius = 0.112451494f * this._scaleColls;
@@ -88,9 +88,9 @@ public class AnimalAI : MonoBehaviour
 				this.LThigh.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.LThigh.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
-			else if (transform.name == this.RThigh_NAME)
+			else if (child.name == this.RThigh_NAME)
 			{
-				this.RThigh = transform;
+				this.RThigh = child;
 				this.RThighbc = this.RThigh.gameObject.AddComponent<CapsuleCollider>();
 				this.RThighbc.center = new Vector3(-0.24f, 0f, 0f);
 				this.RThighbc.radius = 0.112451494f * this._scaleColls;
@@ -102,9 +102,9 @@ public class AnimalAI : MonoBehaviour
 				this.RThigh.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.RThigh.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
-			else if (transform.name == this.LCalf_NAME)
+			else if (child.name == this.LCalf_NAME)
 			{
-				this.LCalf = transform;
+				this.LCalf = child;
 				this.LCalfbc = this.LCalf.gameObject.AddComponent<CapsuleCollider>();
 				this.LCalfbc.center = new Vector3(-0.1024423f, 0f, 0f);
 				this.LCalfbc.radius = 0.09902002f * this._scaleColls;
@@ -116,9 +116,9 @@ public class AnimalAI : MonoBehaviour
 				this.LCalf.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.LCalf.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
-			else if (transform.name == this.RCalf_NAME)
+			else if (child.name == this.RCalf_NAME)
 			{
-				this.RCalf = transform;
+				this.RCalf = child;
 				this.RCalfbc = this.RCalf.gameObject.AddComponent<CapsuleCollider>();
 				this.RCalfbc.center = new Vector3(-0.1024423f, 0f, 0f);
 				this.RCalfbc.radius = 0.09902002f * this._scaleColls;
@@ -130,9 +130,9 @@ public class AnimalAI : MonoBehaviour
 				this.RCalf.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.RCalf.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
-			else if (transform.name == this.Spine3_NAME)
+			else if (child.name == this.Spine3_NAME)
 			{
-				this.Spine3 = transform;
+				this.Spine3 = child;
 				this.Spine3bc = this.Spine3.gameObject.AddComponent<BoxCollider>();
 				this.Spine3bc.center = new Vector3(-0.1755065f, 0.01798823f, 0.12883f);
 				this.Spine3bc.size = new Vector3(1.296659f * this._scaleColls, 0.4239387f * this._scaleColls, 0.4441375f * this._scaleColls);
@@ -142,9 +142,9 @@ public class AnimalAI : MonoBehaviour
 				this.Spine3.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.Spine3.gameObject.GetComponent<InputDamage>().DamageMult = 1.5f;
 			}
-			else if (transform.name == this.Head_NAME)
+			else if (child.name == this.Head_NAME)
 			{
-				this.Head = transform;
+				this.Head = child;
 				this.Headbc = this.Head.gameObject.AddComponent<SphereCollider>();
 				if (this._animalType == 6)
 				{
@@ -161,9 +161,9 @@ public class AnimalAI : MonoBehaviour
 				this.Head.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.Head.gameObject.GetComponent<InputDamage>().DamageMult = 5f;
 			}
-			else if (transform.name == this.LUpperArm_NAME)
+			else if (child.name == this.LUpperArm_NAME)
 			{
-				this.LUpperArm = transform;
+				this.LUpperArm = child;
 				this.LUpperArmbc = this.LUpperArm.gameObject.AddComponent<CapsuleCollider>();
 				this.LUpperArmbc.center = new Vector3(-0.05121344f, 0f, 0f);
 				this.LUpperArmbc.radius = 0.11060784f * this._scaleColls;
@@ -175,9 +175,9 @@ public class AnimalAI : MonoBehaviour
 				this.LUpperArm.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.LUpperArm.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
-			else if (transform.name == this.RUpperArm_NAME)
+			else if (child.name == this.RUpperArm_NAME)
 			{
-				this.RUpperArm = transform;
+				this.RUpperArm = child;
 				this.RUpperArmbc = this.RUpperArm.gameObject.AddComponent<CapsuleCollider>();
 				this.RUpperArmbc.center = new Vector3(-0.05121344f, 0f, 0f);
 				this.RUpperArmbc.radius = 0.11060784f * this._scaleColls;
@@ -189,9 +189,9 @@ public class AnimalAI : MonoBehaviour
 				this.RUpperArm.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.RUpperArm.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
-			else if (transform.name == this.LForearm_NAME)
+			else if (child.name == this.LForearm_NAME)
 			{
-				this.LForearm = transform;
+				this.LForearm = child;
 				this.LForearmbc = this.LForearm.gameObject.AddComponent<CapsuleCollider>();
 				this.LForearmbc.center = new Vector3(0.07f, 0f, 0.07f);
 				this.LForearmbc.radius = 0.078f;
@@ -203,9 +203,9 @@ public class AnimalAI : MonoBehaviour
 				this.LForearm.gameObject.GetComponent<InputDamage>().HeroBase = gameObject;
 				this.LForearm.gameObject.GetComponent<InputDamage>().DamageMult = 1f;
 			}
-			else if (transform.name == this.RForearm_NAME)
+			else if (child.name == this.RForearm_NAME)
 			{
-				this.RForearm = transform;
+				this.RForearm = child;
 				this.RForearmbc = this.RForearm.gameObject.AddComponent<CapsuleCollider>();
 				this.RForearmbc.center = new Vector3(0.07f, 0f, 0.07f);
 				this.RForearmbc.radius = 0.078f;
@@ -305,32 +305,32 @@ public class AnimalAI : MonoBehaviour
 
 	private void CreateFood()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_ITEM_BS"), transform.position, Quaternion.identity);
+		GameObject food = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_ITEM_BS"), transform.position, Quaternion.identity);
 		if (this._animalType >= 1 && this._animalType <= 3)
 		{
-			gameObject.SendMessage("ShowItem", 56);
-			gameObject.GetComponent<ItemPickup>().ITEM_COUNT = UnityEngine.Random.Range(50, 100);
-			gameObject.GetComponent<ItemPickup>().isLoot = false;
+			food.SendMessage("ShowItem", 56);
+			food.GetComponent<ItemPickup>().ITEM_COUNT = UnityEngine.Random.Range(50, 100);
+			food.GetComponent<ItemPickup>().isLoot = false;
 		}
 		else
 		{
-			gameObject.GetComponent<ItemPickup>().lootType = 0;
-			gameObject.GetComponent<ItemPickup>().inSceneObj = false;
-			gameObject.GetComponent<ItemPickup>().isLoot = false;
-			gameObject.SendMessage("GenerateLoot");
+			food.GetComponent<ItemPickup>().lootType = 0;
+			food.GetComponent<ItemPickup>().inSceneObj = false;
+			food.GetComponent<ItemPickup>().isLoot = false;
+			food.SendMessage("GenerateLoot");
 		}
-		gameObject.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
-		gameObject.GetComponent<Rigidbody>().useGravity = true;
-		gameObject.GetComponent<Rigidbody>().isKinematic = false;
-		gameObject.GetComponent<Rigidbody>().angularVelocity = transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f)));
-		gameObject.name = "ITEM: " + name + ". Meat";
+		food.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
+		food.GetComponent<Rigidbody>().useGravity = true;
+		food.GetComponent<Rigidbody>().isKinematic = false;
+		food.GetComponent<Rigidbody>().angularVelocity = transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f)));
+		food.name = "ITEM: " + name + ". Meat";
 		if (BaseLogic.GAME_MODE == 6)
 		{
-			UnityEngine.Object.Destroy(gameObject, 60f);
+			UnityEngine.Object.Destroy(food, 60f);
 		}
 		else
 		{
-			UnityEngine.Object.Destroy(gameObject, 1200f);
+			UnityEngine.Object.Destroy(food, 1200f);
 		}
 	}
 
@@ -428,8 +428,7 @@ public class AnimalAI : MonoBehaviour
 		}
 		if (Time.time > this._lodSysTimer + 10f)
 		{
-			float num = Vector3.Distance(Camera.main.transform.position, transform.position);
-			if (num < 200f)
+			if (Vector3.Distance(Camera.main.transform.position, transform.position) < 200f)
 			{
 				this.SMD_Root.SetActive(true);
 				this._lodSys = false;
@@ -445,10 +444,9 @@ public class AnimalAI : MonoBehaviour
 		{
 			if (Time.time > this._updateTimer + this.delayReaction && this.target == null)
 			{
-				Vector3 vector = Camera.main.transform.position - this.myTransform.position;
-				float sqrMagnitude = vector.sqrMagnitude;
-				RaycastHit raycastHit;
-				if (sqrMagnitude < this.AttackRadius && Network.PLAYER && Network.PLAYER.GetComponent<HeroBase>().VEHICLE == null && Physics.Linecast(this.Head.position, Camera.main.transform.position, out raycastHit, this.layerSet) && raycastHit.collider.tag == "Player" && FPSPlayer.hitPointsReal > 0 && !BaseLogic.INWATER)
+				float sqrDistance = (Camera.main.transform.position - this.myTransform.position).sqrMagnitude;
+				RaycastHit hit;
+				if (sqrDistance < this.AttackRadius && Network.PLAYER && Network.PLAYER.GetComponent<HeroBase>().VEHICLE == null && Physics.Linecast(this.Head.position, Camera.main.transform.position, out hit, this.layerSet) && hit.collider.tag == "Player" && FPSPlayer.hitPointsReal > 0 && !BaseLogic.INWATER)
 				{
 					GetComponent<AudioSource>().maxDistance = 7f;
 					GetComponent<AudioSource>().clip = this.snd_attack[UnityEngine.Random.Range(0, this.snd_attack.Length)];
@@ -478,10 +476,10 @@ public class AnimalAI : MonoBehaviour
 			{
 				if (Network.PLAYER && this.target == Network.PLAYER)
 				{
-					RaycastHit raycastHit2;
-					if (Physics.Linecast(this.Head.position, Camera.main.transform.position, out raycastHit2, this.layerSet))
+					RaycastHit hit;
+					if (Physics.Linecast(this.Head.position, Camera.main.transform.position, out hit, this.layerSet))
 					{
-						if (raycastHit2.collider.tag != "Player" || BaseLogic.INWATER)
+						if (hit.collider.tag != "Player" || BaseLogic.INWATER)
 						{
 							this.target = null;
 							Network.PLAYER.GetComponent<PhotonView>().RPC("SetTargetAnimalNull", PhotonTargets.Others, new object[]
@@ -510,11 +508,10 @@ public class AnimalAI : MonoBehaviour
 					this.navigator.SetDestination(transform.position);
 					return;
 				}
-				Vector3 vector2 = this.target.transform.position - this.myTransform.position;
-				float sqrMagnitude2 = vector2.sqrMagnitude;
+				float sqrDistance = (this.target.transform.position - this.myTransform.position).sqrMagnitude;
 				if (this._animalType != 4)
 				{
-					if (sqrMagnitude2 <= this.AttackDistance * 1.25f)
+					if (sqrDistance <= this.AttackDistance * 1.25f)
 					{
 						if (this.status != "Attack")
 						{
@@ -525,12 +522,12 @@ public class AnimalAI : MonoBehaviour
 							this.status = "Attack";
 						}
 					}
-					else if (sqrMagnitude2 < this.AttackRadius && this.status != "Run")
+					else if (sqrDistance < this.AttackRadius && this.status != "Run")
 					{
 						this.status = "Run";
 					}
 				}
-				else if (this.status != "Alarm" && this.target.GetComponent<HeroBase>().hitPointsReal > 0 && sqrMagnitude2 < this.AttackRadius)
+				else if (this.status != "Alarm" && this.target.GetComponent<HeroBase>().hitPointsReal > 0 && sqrDistance < this.AttackRadius)
 				{
 					this.status = "Alarm";
 				}
@@ -561,8 +558,8 @@ public class AnimalAI : MonoBehaviour
 					{
 						if (Network.PLAYER && this.target == Network.PLAYER)
 						{
-							RaycastHit raycastHit3;
-							if (Physics.Linecast(this.Head.position, Camera.main.transform.position, out raycastHit3, this.layerSet) && raycastHit3.collider.tag == "Player" && FPSPlayer.hitPointsReal > 0)
+							RaycastHit hit;
+							if (Physics.Linecast(this.Head.position, Camera.main.transform.position, out hit, this.layerSet) && hit.collider.tag == "Player" && FPSPlayer.hitPointsReal > 0)
 							{
 								BaseLogic._player.SendMessage("ApplyDamage", (int)this.damage);
 								GetComponent<AudioSource>().maxDistance = 55f;
@@ -592,7 +589,7 @@ public class AnimalAI : MonoBehaviour
 			else if (!this.isDead && this.status == "Seeking" && Time.time > this._attackTimer + this.delayReaction)
 			{
 				NavMeshPath navMeshPath = new NavMeshPath();
-				bool flag = this.navigator.CalculatePath(this.finalDestanation, navMeshPath);
+				this.navigator.CalculatePath(this.finalDestanation, navMeshPath);
 				if (navMeshPath.status == NavMeshPathStatus.PathPartial)
 				{
 					this.navigator.SetDestination(this.oldfinalDestanation);
@@ -601,10 +598,8 @@ public class AnimalAI : MonoBehaviour
 				{
 					this.oldfinalDestanation = this.finalDestanation;
 				}
-				Vector3 vector3 = this.oldfinalDestanation - this.myTransform.position;
-				float sqrMagnitude3 = vector3.sqrMagnitude;
-				float num2 = 15f;
-				if (sqrMagnitude3 < num2)
+				float sqrDistance = (this.oldfinalDestanation - this.myTransform.position).sqrMagnitude;
+				if (sqrDistance < 15f)
 				{
 					this.animator.SetBool("Idle", true);
 					this.animator.SetBool("Seeking", false);
@@ -621,7 +616,6 @@ public class AnimalAI : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1.2f);
 		this.navigator.SetDestination(transform.position);
-		yield break;
 	}
 
 	public int _animalType;
