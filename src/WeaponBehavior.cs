@@ -418,7 +418,7 @@ public class WeaponBehavior : MonoBehaviour
 		firefx = aSources[0];
 		FPSPlayerComponent = playerObj.GetComponent<FPSPlayer>();
 		FPSWalkerComponent = playerObj.GetComponent<FPSRigidBodyWalker>();
-		if ((bool)MOD)
+		if (MOD)
 		{
 			if (MOD_ACTIVE)
 			{
@@ -428,12 +428,12 @@ public class WeaponBehavior : MonoBehaviour
 			{
 				MOD.SetActive(false);
 			}
-			if ((bool)MOD2)
+			if (MOD2)
 			{
 				MOD2.SetActive(false);
 			}
 		}
-		if ((bool)MOD_SIL)
+		if (MOD_SIL)
 		{
 			if (MOD_SIL_ACTIVE)
 			{
@@ -447,7 +447,7 @@ public class WeaponBehavior : MonoBehaviour
 		SetKickUp(kickUpReal);
 		SetKickSide(kickSideReal);
 		modflash_id = 0;
-		if (base.name == "!Unarmed")
+		if (name == "!Unarmed")
 		{
 			range = 0;
 			SetDamage(0);
@@ -461,7 +461,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(7);
 			SetKickSide(2);
 		}
-		else if (base.name == "M_FONARIK")
+		else if (name == "M_FONARIK")
 		{
 			range = 1;
 			SetDamage(20);
@@ -475,7 +475,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(7);
 			SetKickSide(2);
 		}
-		else if (base.name == "M_AXE")
+		else if (name == "M_AXE")
 		{
 			range = 1;
 			SetDamage(15);
@@ -489,7 +489,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(7);
 			SetKickSide(2);
 		}
-		else if (base.name == "M_SHOVEL")
+		else if (name == "M_SHOVEL")
 		{
 			range = 1;
 			SetDamage(7);
@@ -503,7 +503,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(7);
 			SetKickSide(2);
 		}
-		else if (base.name == "M_FAKEL")
+		else if (name == "M_FAKEL")
 		{
 			range = 1;
 			SetDamage(4);
@@ -517,7 +517,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(7);
 			SetKickSide(2);
 		}
-		else if (base.name == "M_BASEBALLBAT")
+		else if (name == "M_BASEBALLBAT")
 		{
 			range = 1;
 			SetDamage(10);
@@ -531,7 +531,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(7);
 			SetKickSide(2);
 		}
-		else if (base.name == "P_COLT")
+		else if (name == "P_COLT")
 		{
 			range = 500;
 			SetDamage(28);
@@ -547,7 +547,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(9);
 			SetKickSide(3);
 		}
-		else if (base.name == "P_GLOCK")
+		else if (name == "P_GLOCK")
 		{
 			range = 500;
 			SetDamage(23);
@@ -564,7 +564,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(5);
 			SetKickSide(1);
 		}
-		else if (base.name == "P_NAGAN")
+		else if (name == "P_NAGAN")
 		{
 			range = 500;
 			SetDamage(22);
@@ -581,7 +581,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(6);
 			SetKickSide(2);
 		}
-		else if (base.name == "P_M1911")
+		else if (name == "P_M1911")
 		{
 			range = 500;
 			SetDamage(24);
@@ -598,7 +598,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(5);
 			SetKickSide(2);
 		}
-		else if (base.name == "P_APS")
+		else if (name == "P_APS")
 		{
 			range = 500;
 			SetDamage(23);
@@ -615,7 +615,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(6);
 			SetKickSide(2);
 		}
-		else if (base.name == "R_SKS")
+		else if (name == "R_SKS")
 		{
 			range = 500;
 			SetDamage(30);
@@ -632,7 +632,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(9);
 			SetKickSide(3);
 		}
-		else if (base.name == "R_MAS56")
+		else if (name == "R_MAS56")
 		{
 			range = 500;
 			SetDamage(33);
@@ -649,7 +649,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(10);
 			SetKickSide(4);
 		}
-		else if (base.name == "R_MK14")
+		else if (name == "R_MK14")
 		{
 			range = 500;
 			SetDamage(33);
@@ -665,7 +665,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(9);
 			SetKickSide(3);
 		}
-		else if (base.name == "R_AK74")
+		else if (name == "R_AK74")
 		{
 			range = 500;
 			SetDamage(30);
@@ -682,7 +682,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(7);
 			SetKickSide(3);
 		}
-		else if (base.name == "R_BIZON")
+		else if (name == "R_BIZON")
 		{
 			range = 500;
 			SetDamage(22);
@@ -699,7 +699,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(6);
 			SetKickSide(2);
 		}
-		else if (base.name == "R_RPK74")
+		else if (name == "R_RPK74")
 		{
 			range = 500;
 			SetDamage(33);
@@ -715,7 +715,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(7);
 			SetKickSide(2);
 		}
-		else if (base.name == "R_PECHENEG")
+		else if (name == "R_PECHENEG")
 		{
 			range = 500;
 			SetDamage(31);
@@ -732,7 +732,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(7);
 			SetKickSide(2);
 		}
-		else if (base.name == "R_HK")
+		else if (name == "R_HK")
 		{
 			range = 500;
 			SetDamage(32);
@@ -748,7 +748,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(8);
 			SetKickSide(2);
 		}
-		else if (base.name == "R_FNFAL")
+		else if (name == "R_FNFAL")
 		{
 			range = 500;
 			SetDamage(32);
@@ -764,7 +764,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(8);
 			SetKickSide(2);
 		}
-		else if (base.name == "R_M4A1")
+		else if (name == "R_M4A1")
 		{
 			range = 500;
 			SetDamage(26);
@@ -781,7 +781,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(6);
 			SetKickSide(2);
 		}
-		else if (base.name == "R_HKSL8")
+		else if (name == "R_HKSL8")
 		{
 			range = 500;
 			SetDamage(26);
@@ -798,7 +798,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(8);
 			SetKickSide(3);
 		}
-		else if (base.name == "R_MOSINA")
+		else if (name == "R_MOSINA")
 		{
 			range = 500;
 			SetDamage(35);
@@ -814,7 +814,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(14);
 			SetKickSide(4);
 		}
-		else if (base.name == "R_DELISLE")
+		else if (name == "R_DELISLE")
 		{
 			range = 500;
 			SetDamage(23);
@@ -830,7 +830,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(8);
 			SetKickSide(3);
 		}
-		else if (base.name == "R_TRG")
+		else if (name == "R_TRG")
 		{
 			range = 500;
 			SetDamage(40);
@@ -846,7 +846,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(7);
 			SetKickSide(2);
 		}
-		else if (base.name == "R_SVD")
+		else if (name == "R_SVD")
 		{
 			range = 500;
 			SetDamage(35);
@@ -863,7 +863,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(11);
 			SetKickSide(3);
 		}
-		else if (base.name == "R_VSS")
+		else if (name == "R_VSS")
 		{
 			range = 500;
 			SetDamage(30);
@@ -879,7 +879,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(5);
 			SetKickSide(1);
 		}
-		else if (base.name == "R_SHOTGUN")
+		else if (name == "R_SHOTGUN")
 		{
 			range = 120;
 			SetDamage(50);
@@ -895,7 +895,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(12);
 			SetKickSide(3);
 		}
-		else if (base.name == "R_DOUBLESHOTGUN")
+		else if (name == "R_DOUBLESHOTGUN")
 		{
 			range = 120;
 			SetDamage(50);
@@ -911,7 +911,7 @@ public class WeaponBehavior : MonoBehaviour
 			SetKickUp(13);
 			SetKickSide(3);
 		}
-		else if (base.name == "R_SAYGA12")
+		else if (name == "R_SAYGA12")
 		{
 			range = 120;
 			SetDamage(50);
@@ -1003,12 +1003,12 @@ public class WeaponBehavior : MonoBehaviour
 	{
         if (!unarmed)
         {
-            myTransform = base.transform;
+            myTransform = transform;
             mainCamTransform = BaseLogic._mainCamera.transform;
             if (meleeSwingDelay == 0f)
             {
                 muzzleFlash.GetComponent<Renderer>().enabled = false;
-                if ((bool)muzzleLightObj)
+                if (muzzleLightObj)
                 {
                     muzzleLightObj.GetComponent<Light>().enabled = false;
                 }
@@ -1043,7 +1043,7 @@ public class WeaponBehavior : MonoBehaviour
 		{
 			if (haveWeapon == 1)
 			{
-				if (base.name == "R_M4A1" || base.name == "R_AK74" || base.name == "R_BIZON" || base.name == "R_HK" || base.name == "R_FNFAL" || base.name == "R_SVD" || base.name == "R_HKSL8" || base.name == "R_SAYGA12" || base.name == "R_SKS" || base.name == "R_MAS56")
+				if (name == "R_M4A1" || name == "R_AK74" || name == "R_BIZON" || name == "R_HK" || name == "R_FNFAL" || name == "R_SVD" || name == "R_HKSL8" || name == "R_SAYGA12" || name == "R_SKS" || name == "R_MAS56")
 				{
 					if (BaseLogic._ClothPants == 0 && BaseLogic._ClothShirt == 0)
 					{
@@ -1052,13 +1052,13 @@ public class WeaponBehavior : MonoBehaviour
 				}
 				else
 				{
-					if (base.name == "R_HKSL8" || base.name == "R_HK" || base.name == "R_M4A1" || base.name == "R_PECHENEG" || base.name == "R_RPK74" || base.name == "R_TRG" || base.name == "R_MK14" || base.name == "R_SVU" || base.name == "R_AEK999" || base.name == "R_M16A1" || base.name == "R_PKM")
+					if (name == "R_HKSL8" || name == "R_HK" || name == "R_M4A1" || name == "R_PECHENEG" || name == "R_RPK74" || name == "R_TRG" || name == "R_MK14" || name == "R_SVU" || name == "R_AEK999" || name == "R_M16A1" || name == "R_PKM")
 					{
 						BaseLogic.SetBan(12345);
 						BaseLogic.Banz();
 						return;
 					}
-					if (base.name == "M_FAKEL")
+					if (name == "M_FAKEL")
 					{
 						if (BaseLogic.LOCATION_ID >= 200)
 						{
@@ -1083,7 +1083,7 @@ public class WeaponBehavior : MonoBehaviour
 				otherfx.clip = readySnd;
 				otherfx.PlayOneShot(otherfx.clip, 0.7f / otherfx.volume);
 				startTime = Time.time - Time.deltaTime;
-				myTransform = base.transform;
+				myTransform = transform;
 				gunAngles = gunAnglesTarget;
 				myTransform.localEulerAngles = gunAngles;
 				if (MOD_ACTIVE && !MOD_SIL_ACTIVE)
@@ -1450,11 +1450,11 @@ public class WeaponBehavior : MonoBehaviour
 				{
 					fireModeState = true;
 				}
-				if ((bool)barrelSmokePos)
+				if (barrelSmokePos)
 				{
 					if (shootStartTime + 0.25f > Time.time)
 					{
-						if ((bool)barrelSmokeParticles && bulletsJustFired >= barrelSmokeShots && (!Input.GetKey(FPSPlayerComponent.fire) || IronsightsComponent.reloading || (shootStartTime + fireRate < Time.time && Input.GetKey(FPSPlayerComponent.fire))))
+						if (barrelSmokeParticles && bulletsJustFired >= barrelSmokeShots && (!Input.GetKey(FPSPlayerComponent.fire) || IronsightsComponent.reloading || (shootStartTime + fireRate < Time.time && Input.GetKey(FPSPlayerComponent.fire))))
 						{
 							barrelSmokeParticles.transform.position = barrelSmokePos.position;
 							barrelSmokeParticles.Emit();
@@ -1519,7 +1519,7 @@ public class WeaponBehavior : MonoBehaviour
 					weaponMesh.GetComponent<Animation>().Play("Reload", PlayMode.StopAll);
 				}
 			}
-			if ((bool)muzzleFlash && muzzleFlash.GetComponent<Renderer>().enabled)
+			if (muzzleFlash && muzzleFlash.GetComponent<Renderer>().enabled)
 			{
 				if (muzzleFlashColor.a > 0f)
 				{
@@ -1530,7 +1530,7 @@ public class WeaponBehavior : MonoBehaviour
 					muzzleFlash.GetComponent<Renderer>().enabled = false;
 				}
 			}
-			if ((bool)muzzleLightObj && muzzleLightObj.GetComponent<Light>().enabled)
+			if (muzzleLightObj && muzzleLightObj.GetComponent<Light>().enabled)
 			{
 				if (muzzleLightObj.GetComponent<Light>().intensity > 0f)
 				{
@@ -1582,9 +1582,9 @@ public class WeaponBehavior : MonoBehaviour
 	{
 		FPSRigidBodyWalker walker = playerObj.GetComponent<FPSRigidBodyWalker>();
 		PlayerWeapons weapons = weaponObj.GetComponent<PlayerWeapons>();
-		if ((bool)muzzleFlash)
+		if (muzzleFlash)
 		{
-			if (!walker.holdingBreath && (bool)muzzleLightObj)
+			if (!walker.holdingBreath && muzzleLightObj)
 			{
 				muzzleLightObj.GetComponent<Light>().enabled = true;
 				muzzleLightObj.GetComponent<Light>().intensity = 2f;
@@ -1605,14 +1605,14 @@ public class WeaponBehavior : MonoBehaviour
 		GameObject shellMesh = UnityEngine.Object.Instantiate(shellPrefabMesh, shellEjectPosition.position, shellEjectPosition.transform.rotation) as GameObject;
 		shellMesh.transform.localScale = shellScale;
 		shellEjectDirection = new Vector3(shellSide * 0.7f + shellSide * 0.4f * UnityEngine.Random.value, shellUp * 0.6f + shellUp * 0.5f * UnityEngine.Random.value, shellForward * 0.4f + shellForward * 0.2f * UnityEngine.Random.value);
-		if ((bool)shell.GetComponent<Rigidbody>())
+		if (shell.GetComponent<Rigidbody>())
 		{
-			shell.GetComponent<Rigidbody>().AddForce(base.transform.TransformDirection(shellEjectDirection) * shellForce, ForceMode.Impulse);
+			shell.GetComponent<Rigidbody>().AddForce(transform.TransformDirection(shellEjectDirection) * shellForce, ForceMode.Impulse);
 		}
 		ShellEjection shellEjection = shell.GetComponent<ShellEjection>();
 		shellEjection.playerObj = playerObj;
 		shellEjection.lerpShell = shellMesh.transform;
-		shellEjection.gunObj = base.transform.gameObject;
+		shellEjection.gunObj = transform.gameObject;
 	}
 
 	private void Fire()
@@ -1770,7 +1770,7 @@ public class WeaponBehavior : MonoBehaviour
 				{
 					spreadFireReal /= 1.5f;
 				}
-				if (base.name == "R_SHOTGUN" || base.name == "R_DOUBLESHOTGUN" || base.name == "R_SAYGA12")
+				if (name == "R_SHOTGUN" || name == "R_DOUBLESHOTGUN" || name == "R_SAYGA12")
 				{
 					Quaternion _bulletRot = Quaternion.identity;
 					for (int i = 0; i < 5; i++)
@@ -1784,7 +1784,7 @@ public class WeaponBehavior : MonoBehaviour
 						bullet.transform.localScale = new Vector3(0.4f, 0.4f, 40f);
 						bullet.transform.Rotate(-0.5f, 0f, 0f);
 					}
-					if ((bool)Network.PLAYER)
+					if (Network.PLAYER)
 					{
 						Network.PLAYER.GetComponent<PhotonView>().RPC("FireEffect", PhotonTargets.Others, _bulletRot);
 					}
@@ -1795,7 +1795,7 @@ public class WeaponBehavior : MonoBehaviour
 					bullet.GetComponent<Ballistic>().weaponObj = weaponObj;
 					bullet.GetComponent<Ballistic>().SetDamage(damageReal);
 					bullet.transform.eulerAngles = new Vector3(bullet.transform.eulerAngles.x + UnityEngine.Random.Range((0f - (float)shotSpreadReal / 200f) * spreadFireReal, (float)shotSpreadReal / 200f * spreadFireReal), bullet.transform.eulerAngles.y + UnityEngine.Random.Range((0f - (float)shotSpreadReal / 200f) * spreadFireReal, (float)shotSpreadReal / 200f * spreadFireReal), 0f);
-					if (base.name == "R_PECHENEG" || base.name == "R_RPK74" || base.name == "R_MOSINA" || base.name == "R_SVD" || base.name == "R_HK" || base.name == "R_FNFAL")
+					if (name == "R_PECHENEG" || name == "R_RPK74" || name == "R_MOSINA" || name == "R_SVD" || name == "R_HK" || name == "R_FNFAL")
 					{
 						bullet.transform.localScale = new Vector3(1.2f, 1.2f, 50f);
 					}
@@ -1804,19 +1804,19 @@ public class WeaponBehavior : MonoBehaviour
 						bullet.transform.localScale = new Vector3(1f, 1f, 30f);
 					}
 					bullet.transform.Rotate(-0.5f, 0f, UnityEngine.Random.Range(0, 180));
-					if ((bool)Network.PLAYER)
+					if (Network.PLAYER)
 					{
 						Network.PLAYER.GetComponent<PhotonView>().RPC("FireEffect", PhotonTargets.Others, bullet.transform.rotation);
 					}
 				}
-				if (base.name == "R_TRG" || base.name == "R_DELISLE" || base.name == "R_MOSINA" || base.name == "R_SHOTGUN")
+				if (name == "R_TRG" || name == "R_DELISLE" || name == "R_MOSINA" || name == "R_SHOTGUN")
 				{
 					StartCoroutine("NoZoom");
 				}
 			}
 			else
 			{
-				if ((bool)Network.PLAYER)
+				if (Network.PLAYER)
 				{
 					Network.PLAYER.GetComponent<PhotonView>().RPC("AnimatorTrigger", PhotonTargets.Others, "MeleeAttack");
 				}
@@ -1843,11 +1843,11 @@ public class WeaponBehavior : MonoBehaviour
 		if (player.zoomed)
 		{
 			player.zoomed = false;
-			if (base.name == "R_SHOTGUN")
+			if (name == "R_SHOTGUN")
 			{
 				yield return new WaitForSeconds(0.4f);
 			}
-			else if (base.name == "R_MOSINA" || base.name == "R_DELISLE")
+			else if (name == "R_MOSINA" || name == "R_DELISLE")
 			{
 				yield return new WaitForSeconds(0.4f);
 			}
@@ -1863,13 +1863,13 @@ public class WeaponBehavior : MonoBehaviour
 	{
 		WeaponEffects effects = weaponObj.GetComponent<WeaponEffects>();
 		FPSRigidBodyWalker walker = playerObj.GetComponent<FPSRigidBodyWalker>();
-		if (base.name == "M_AXE" && hit.collider.name == "Terrain")
+		if (name == "M_AXE" && hit.collider.name == "Terrain")
 		{
-			base.transform.parent.GetComponent<PickaxeChop>().TreeChop(hit);
+			transform.parent.GetComponent<PickaxeChop>().TreeChop(hit);
 		}
-		if ((bool)hit.collider.GetComponent<RigidBodyExplore>() && hit.collider.GetComponent<RigidBodyExplore>().isDestroyedObject)
+		if (hit.collider.GetComponent<RigidBodyExplore>() && hit.collider.GetComponent<RigidBodyExplore>().isDestroyedObject)
 		{
-			if ((bool)hit.collider.GetComponent<RigidBodyExplore>()._buildingObj)
+			if (hit.collider.GetComponent<RigidBodyExplore>()._buildingObj)
 			{
 				hit.collider.GetComponent<RigidBodyExplore>().hp -= damageReal;
 				if (hit.collider.GetComponent<RigidBodyExplore>().hp <= 0)
@@ -1906,7 +1906,7 @@ public class WeaponBehavior : MonoBehaviour
 		if (hit.collider.tag == "armAnimal")
 		{
 			UnityEngine.Object.Instantiate(Melee_Effect_Blood, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
-			if ((bool)hit.collider.GetComponent<InputDamage>())
+			if (hit.collider.GetComponent<InputDamage>())
 			{
 				AnimalAI animal = hit.collider.GetComponent<InputDamage>().HeroBase.GetComponent<AnimalAI>();
 				if (animal.HP > 0f)
@@ -1914,7 +1914,7 @@ public class WeaponBehavior : MonoBehaviour
 					GameObject heroBase = hit.collider.GetComponent<InputDamage>().HeroBase;
 					float damageMult = hit.collider.GetComponent<InputDamage>().DamageMult;
 					animal.SendMessage("ApplyDamage", damageReal * damageMult);
-					if ((bool)Network.PLAYER && Time.time > Network.PLAYER.GetComponent<HeroBase>()._updateMobAttackRPC + 3f)
+					if (Network.PLAYER && Time.time > Network.PLAYER.GetComponent<HeroBase>()._updateMobAttackRPC + 3f)
 					{
 						Network.PLAYER.GetComponent<PhotonView>().RPC("SetTargetAnimal", PhotonTargets.Others, string.Empty + animal.name + ":" + animal.transform.position.x + ":" + animal.transform.position.y + ":" + animal.transform.position.z + ":" + animal._animalType);
 						Network.PLAYER.GetComponent<HeroBase>()._updateMobAttackRPC = Time.time;
@@ -1924,7 +1924,7 @@ public class WeaponBehavior : MonoBehaviour
 			else
 			{
 				hit.collider.SendMessage("ApplyDamage", 100f);
-				if ((bool)Network.PLAYER)
+				if (Network.PLAYER)
 				{
 					Network.PLAYER.GetComponent<PhotonView>().RPC("DeadAnimal", PhotonTargets.Others, string.Empty + hit.collider.name);
 				}
@@ -1966,12 +1966,12 @@ public class WeaponBehavior : MonoBehaviour
 				if (hero.hitPointsReal > 40)
 				{
 					int painIndex = UnityEngine.Random.Range(0, BaseLogic._player.GetComponent<FPSPlayer>().painLittle.Length);
-					AudioSource.PlayClipAtPoint(BaseLogic._player.GetComponent<FPSPlayer>().painLittle[painIndex], base.transform.position, 0.25f);
+					AudioSource.PlayClipAtPoint(BaseLogic._player.GetComponent<FPSPlayer>().painLittle[painIndex], transform.position, 0.25f);
 				}
 				else if (hero.hitPointsReal > 0)
 				{
 					int painIndex = UnityEngine.Random.Range(0, BaseLogic._player.GetComponent<FPSPlayer>().painBig.Length);
-					AudioSource.PlayClipAtPoint(BaseLogic._player.GetComponent<FPSPlayer>().painBig[painIndex], base.transform.position, 0.25f);
+					AudioSource.PlayClipAtPoint(BaseLogic._player.GetComponent<FPSPlayer>().painBig[painIndex], transform.position, 0.25f);
 				}
 				if (!hero._syncDead && hero.hitPointsReal <= 0)
 				{
@@ -1995,7 +1995,7 @@ public class WeaponBehavior : MonoBehaviour
 		{
 			UnityEngine.Object.Instantiate(Melee_Effect_Wood, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
 		}
-		if ((bool)hit.rigidbody && hit.rigidbody.useGravity && !hit.rigidbody.isKinematic)
+		if (hit.rigidbody && hit.rigidbody.useGravity && !hit.rigidbody.isKinematic)
 		{
 			hit.rigidbody.AddForceAtPosition((float)force * direction / (Time.fixedDeltaTime * 100f), hit.point);
 		}
@@ -2003,7 +2003,7 @@ public class WeaponBehavior : MonoBehaviour
 
 	private IEnumerator Reload()
 	{
-		if ((bool)MAGAZINE)
+		if (MAGAZINE)
 		{
 			MAGAZINE.enabled = true;
 			if (lenta)
@@ -2014,7 +2014,7 @@ public class WeaponBehavior : MonoBehaviour
 				}
 			}
 		}
-		if ((bool)Network.PLAYER)
+		if (Network.PLAYER)
 		{
 			Network.PLAYER.GetComponent<PhotonView>().RPC("AnimatorTrigger", PhotonTargets.Others, "Reloading");
 		}
@@ -2061,7 +2061,7 @@ public class WeaponBehavior : MonoBehaviour
 					weaponMesh.GetComponent<Animation>().Rewind("Reload");
 					weaponMesh.GetComponent<Animation>()["Reload"].speed = reloadAnimSpeed;
 					weaponMesh.GetComponent<Animation>().Play("Reload", PlayMode.StopAll);
-					if (base.name == "R_DOUBLESHOTGUN")
+					if (name == "R_DOUBLESHOTGUN")
 					{
 						shellEjectDelay = 0.35f;
 						StartCoroutine("SpawnShell");
@@ -2069,7 +2069,7 @@ public class WeaponBehavior : MonoBehaviour
 						StartCoroutine("SpawnShell");
 						shellEjectDelay = 9999f;
 					}
-					else if (base.name == "P_NAGAN" || base.name == "P_COLT")
+					else if (name == "P_NAGAN" || name == "P_COLT")
 					{
 						shellEjectDelay = 0.35f;
 						StartCoroutine("SpawnShell");
@@ -2176,7 +2176,7 @@ public class WeaponBehavior : MonoBehaviour
 		float spreadScale = 1.2f;
 		if (player.zoomed && meleeSwingDelay == 0f)
 		{
-			if ((base.name == "R_M4A1" || base.name == "R_HK" || base.name == "R_FNFAL" || base.name == "R_DELISLE" || base.name == "R_MOSINA" || base.name == "R_SVD" || base.name == "R_VSS" || base.name == "R_RPK74" || base.name == "R_AK107" || base.name == "R_SKS" || base.name == "R_MK14") && MOD_ACTIVE)
+			if ((name == "R_M4A1" || name == "R_HK" || name == "R_FNFAL" || name == "R_DELISLE" || name == "R_MOSINA" || name == "R_SVD" || name == "R_VSS" || name == "R_RPK74" || name == "R_AK107" || name == "R_SKS" || name == "R_MK14") && MOD_ACTIVE)
 			{
 				shotSpreadAmt = (float)shotSpreadReal / 700f;
 			}
@@ -2207,7 +2207,7 @@ public class WeaponBehavior : MonoBehaviour
 		}
 		else if (walker.proned)
 		{
-			if (base.name == "R_PECHENEG" || base.name == "R_RPK74")
+			if (name == "R_PECHENEG" || name == "R_RPK74")
 			{
 				kickUpAmt = (float)kickUpReal * 0.5f;
 				kickSideAmt = (float)kickSideReal * 0.6f;
@@ -2259,7 +2259,7 @@ public class WeaponBehavior : MonoBehaviour
 				continue;
 			}
 			slotCount = BaseLogic.PLAYER_SLOT_COUNT_REAL[i];
-			if (base.name == "R_MOSINA" || base.name == "R_SHOTGUN")
+			if (name == "R_MOSINA" || name == "R_SHOTGUN")
 			{
 				if (bulletsInClip < bulletsPerClipReal && slotCount > 0)
 				{
@@ -2269,7 +2269,7 @@ public class WeaponBehavior : MonoBehaviour
 					break;
 				}
 			}
-			else if (base.name == "R_DOUBLESHOTGUN")
+			else if (name == "R_DOUBLESHOTGUN")
 			{
 				if (bulletsInClip == 0 && slotCount >= 2)
 				{
@@ -2288,7 +2288,7 @@ public class WeaponBehavior : MonoBehaviour
 			}
 			else
 			{
-				if ((base.name == "P_COLT" || base.name == "P_NAGAN") && BaseLogic.PLAYER_SLOT_COUNT_REAL[i] > bulletsInClip)
+				if ((name == "P_COLT" || name == "P_NAGAN") && BaseLogic.PLAYER_SLOT_COUNT_REAL[i] > bulletsInClip)
 				{
 					if (bulletsInClip < slotCount && bulletsInClip < bulletsPerClipReal)
 					{
@@ -2318,7 +2318,7 @@ public class WeaponBehavior : MonoBehaviour
 				else if (BaseLogic.PLAYER_SLOT_COUNT_REAL[i] > bulletsInClip && bulletsInClip < slotCount && bulletsInClip < bulletsPerClipReal)
 				{
 					SetBulletsLeft(0);
-					if ((bool)MAGAZINE && MAGAZINE.enabled)
+					if (MAGAZINE && MAGAZINE.enabled)
 					{
 						BaseLogic.AddItem(magazine_id, bulletsInClip);
 					}
