@@ -1,4 +1,4 @@
-// Step 6's level parts: ahead of the survival start's spawn row (the inventory's racks stand behind it) a rack of
+// The survival map's weapons and targets: ahead of the survival start's spawn row (the inventory's racks stand behind it) a rack of
 // weapons and their magazines at eye height, a low plank wall (a building piece), farther a bird circling and the
 // waypoints of the wood's bot; the car gets damage zones at its front.
 using UnityEngine;
