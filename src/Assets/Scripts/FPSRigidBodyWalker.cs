@@ -340,7 +340,7 @@ public class FPSRigidBodyWalker : MonoBehaviour
             {
                 if (!crouched && !proned)
                 {
-                    AudioSource.PlayClipAtPoint(FPSScript.goCrouch, base.transform.position, 0.1f);
+                    AudioSource.PlayClipAtPoint(FPSScript.goCrouch, transform.position, 0.1f);
                     crouched = true;
                     this.sprintActive = false;
                     characterControl.SendMessage("Crouch");
@@ -348,7 +348,7 @@ public class FPSRigidBodyWalker : MonoBehaviour
                 }
                 else if (crouched)
                 {
-                    AudioSource.PlayClipAtPoint(FPSScript.goProne, base.transform.position, 0.1f);
+                    AudioSource.PlayClipAtPoint(FPSScript.goProne, transform.position, 0.1f);
                     CameraObj.SendMessage("SetMinMaxY", 25);
                     proned = true;
                     crouched = false;
@@ -545,7 +545,7 @@ public class FPSRigidBodyWalker : MonoBehaviour
                                 Network.PLAYER.GetComponent<Animator>().SetBool("Crouched", false);
                                 Network.PLAYER.GetComponent<Animator>().SetBool("Prone", false);
                             }
-                            AudioSource.PlayClipAtPoint(FPSScript.goStand, base.transform.position, 0.2f);
+                            AudioSource.PlayClipAtPoint(FPSScript.goStand, transform.position, 0.2f);
                             CameraObj.SendMessage("SetMinMaxY", 75);
                             crouched = false;
                             proned = false;
@@ -1042,7 +1042,7 @@ public class FPSRigidBodyWalker : MonoBehaviour
                 }
             }
 
-            if (Physics.CapsuleCast(PlayerBottom, PlayerTop, capsule.radius * 0.9f, -base.transform.up,
+            if (Physics.CapsuleCast(PlayerBottom, PlayerTop, capsule.radius * 0.9f, -transform.up,
                     out hit, (capsule.height / 2), clipMask) || Physics.Raycast(myTransform.position, -myTransform.up,
                     out hit, 1.2f, clipMask) || climbingProtected == 1 || swimming)
             {

@@ -15,16 +15,16 @@ public class CameraKick : MonoBehaviour
 
 	private void Awake()
 	{
-		restPosition = base.transform.localPosition;
-		restRotation = base.transform.localRotation;
+		restPosition = transform.localPosition;
+		restRotation = transform.localRotation;
 	}
 
 	private void LateUpdate()
 	{
 		if (!inVeh)
 		{
-			base.transform.localRotation = Quaternion.Slerp(base.transform.localRotation, restRotation, Time.deltaTime * recoverSpeed);
-			base.transform.localPosition = Vector3.Lerp(base.transform.localPosition, restPosition, Time.deltaTime * recoverSpeed);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, restRotation, Time.deltaTime * recoverSpeed);
+			transform.localPosition = Vector3.Lerp(transform.localPosition, restPosition, Time.deltaTime * recoverSpeed);
 		}
 	}
 }

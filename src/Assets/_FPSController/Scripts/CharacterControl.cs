@@ -8,7 +8,7 @@ public class CharacterControl : MonoBehaviour
 	private void Update()
 	{
 		Animator animator = GetComponent<Animator>();
-		if ((bool)animator)
+		if (animator)
 		{
 			animator.SetBool("Run", sprinting);
 		}
@@ -17,7 +17,7 @@ public class CharacterControl : MonoBehaviour
 	private void Crouch()
 	{
 		Animator animator = GetComponent<Animator>();
-		if ((bool)animator)
+		if (animator)
 		{
 			animator.SetBool("Crouched", true);
 		}
@@ -26,7 +26,7 @@ public class CharacterControl : MonoBehaviour
 	private void Stand()
 	{
 		Animator animator = GetComponent<Animator>();
-		if ((bool)animator)
+		if (animator)
 		{
 			animator.SetBool("Crouched", false);
 		}

@@ -58,7 +58,7 @@ public class Footsteps : MonoBehaviour
 		}
 		if (steps != null && steps.Length > 0)
 		{
-			AudioSource.PlayClipAtPoint(steps[Random.Range(0, steps.Length)], base.transform.position, footstepVolume);
+			AudioSource.PlayClipAtPoint(steps[Random.Range(0, steps.Length)], transform.position, footstepVolume);
 		}
 	}
 }

@@ -34,7 +34,7 @@ public class Ironsights : MonoBehaviour
 	private void Update()
 	{
 		Transform cameraTransform = FPSWalkerComponent.CameraObj.transform;
-		cameraTransform.position = base.transform.position + Vector3.up * FPSWalkerComponent.midPos;
+		cameraTransform.position = transform.position + Vector3.up * FPSWalkerComponent.midPos;
 	}
 
 	private void LateUpdate()

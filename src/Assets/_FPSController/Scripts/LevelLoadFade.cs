@@ -15,9 +15,9 @@ public class LevelLoadFade : MonoBehaviour
 		GUITexture screen = GetComponent<GUITexture>();
 		if (!screen)
 		{
-			screen = base.gameObject.AddComponent<GUITexture>();
-			base.transform.position = new Vector3(0.5f, 0.5f, 1000f);
-			base.transform.localScale = Vector3.one;
+			screen = gameObject.AddComponent<GUITexture>();
+			transform.position = new Vector3(0.5f, 0.5f, 1000f);
+			transform.localScale = Vector3.one;
 		}
 		float edge = Mathf.Min(fadeTime, fadeLength);
 		Color fade = color;
@@ -39,6 +39,6 @@ public class LevelLoadFade : MonoBehaviour
 			time += Time.deltaTime;
 			yield return null;
 		}
-		Object.Destroy(base.gameObject);
+		Object.Destroy(gameObject);
 	}
 }

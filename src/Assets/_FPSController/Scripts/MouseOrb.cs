@@ -31,7 +31,7 @@ public class MouseOrb : MonoBehaviour
 
 	private void OnEnable()
 	{
-		Vector3 angles = base.transform.eulerAngles;
+		Vector3 angles = transform.eulerAngles;
 		x = angles.y;
 		y = (angles.x > 180f) ? (angles.x - 360f) : angles.x;
 	}
@@ -50,7 +50,7 @@ public class MouseOrb : MonoBehaviour
 		y = Mathf.Clamp(y, yMinLimit, yMaxLimit);
 		distance = Mathf.Clamp(distance - Input.GetAxis("Mouse ScrollWheel") * zoomRate * 0.02f * Mathf.Abs(distance), minDistance, maxDistance);
 		Quaternion rotation = Quaternion.Euler(y, x, 0f);
-		base.transform.rotation = rotation;
-		base.transform.position = target.position + Vector3.up * targetHeight - rotation * Vector3.forward * distance;
+		transform.rotation = rotation;
+		transform.position = target.position + Vector3.up * targetHeight - rotation * Vector3.forward * distance;
 	}
 }

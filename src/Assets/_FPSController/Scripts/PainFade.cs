@@ -13,9 +13,9 @@ public class PainFade : MonoBehaviour
 		GUITexture screen = GetComponent<GUITexture>();
 		if (!screen)
 		{
-			screen = base.gameObject.AddComponent<GUITexture>();
-			base.transform.position = new Vector3(0.5f, 0.5f, 1000f);
-			base.transform.localScale = Vector3.one;
+			screen = gameObject.AddComponent<GUITexture>();
+			transform.position = new Vector3(0.5f, 0.5f, 1000f);
+			transform.localScale = Vector3.one;
 		}
 		Color fade = color;
 		float time = 0f;
@@ -26,6 +26,6 @@ public class PainFade : MonoBehaviour
 			time += Time.deltaTime;
 			yield return null;
 		}
-		Object.Destroy(base.gameObject);
+		Object.Destroy(gameObject);
 	}
 }

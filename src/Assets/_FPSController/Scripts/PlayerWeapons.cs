@@ -34,7 +34,7 @@ public class PlayerWeapons : MonoBehaviour
 	{
 		for (int i = 0; i < weaponOrder.Length; i++)
 		{
-			if ((bool)weaponOrder[i])
+			if (weaponOrder[i])
 			{
 				weaponOrder[i].GetComponent<WeaponBehavior>().weaponNumber = i;
 			}
@@ -47,7 +47,7 @@ public class PlayerWeapons : MonoBehaviour
 	{
 		for (int i = 0; i < weaponOrder.Length; i++)
 		{
-			if ((bool)weaponOrder[i])
+			if (weaponOrder[i])
 			{
 				weaponOrder[i].SetActive(weaponOrder[i] == weaponInHands);
 			}
@@ -90,7 +90,7 @@ public class PlayerWeapons : MonoBehaviour
 			int step = Input.GetKeyDown(player.selectNextWeapon) ? 1 : weaponOrder.Length - 1;
 			for (int i = (currentWeaponReal + step) % weaponOrder.Length; i != currentWeaponReal; i = (i + step) % weaponOrder.Length)
 			{
-				if (i != 0 && (bool)weaponOrder[i] && weaponOrder[i].GetComponent<WeaponBehavior>().haveWeapon == 1)
+				if (i != 0 && weaponOrder[i] && weaponOrder[i].GetComponent<WeaponBehavior>().haveWeapon == 1)
 				{
 					StartCoroutine(SelectWeapon(i));
 					break;
@@ -144,7 +144,7 @@ public class PlayerWeapons : MonoBehaviour
 		weaponInHands = weaponOrder[index];
 		for (int i = 0; i < weaponOrder.Length; i++)
 		{
-			if ((bool)weaponOrder[i] && i != index)
+			if (weaponOrder[i] && i != index)
 			{
 				weaponOrder[i].SetActive(false);
 			}
@@ -163,7 +163,7 @@ public class PlayerWeapons : MonoBehaviour
 		{
 			return;
 		}
-		if (!weapon.dropWillDupe && (bool)Network.PLAYER)
+		if (!weapon.dropWillDupe && Network.PLAYER)
 		{
 			Network.PLAYER.GetComponent<PhotonView>().RPC("CreateWeapon", PhotonTargets.All, new Vector2(index, weapon._weaponRepair));
 		}
@@ -193,7 +193,7 @@ public class PlayerWeapons : MonoBehaviour
 		totalWeapons = 0;
 		for (int i = 1; i < weaponOrder.Length; i++)
 		{
-			if ((bool)weaponOrder[i])
+			if (weaponOrder[i])
 			{
 				WeaponBehavior weapon = weaponOrder[i].GetComponent<WeaponBehavior>();
 				if (weapon.haveWeapon == 1 && weapon.addsToTotalWeaps)

@@ -17,21 +17,21 @@ public class ShellEjection : MonoBehaviour
 	{
 		WeaponBehavior weapon = gunObj.GetComponent<WeaponBehavior>();
 		Rigidbody shellBody = GetComponent<Rigidbody>();
-		if ((bool)shellBody)
+		if (shellBody)
 		{
 			shellBody.velocity += playerObj.GetComponent<Rigidbody>().velocity;
 			shellBody.angularVelocity = gunObj.transform.TransformDirection(new Vector3(weapon.shellRotateUp, weapon.shellRotateSide, 0f)) * 40f;
 		}
-		Object.Destroy(base.gameObject, weapon.shellDuration);
+		Object.Destroy(gameObject, weapon.shellDuration);
 		Object.Destroy(lerpShell.gameObject, weapon.shellDuration);
 	}
 
 	private void LateUpdate()
 	{
-		if ((bool)lerpShell)
+		if (lerpShell)
 		{
-			lerpShell.position = Vector3.Lerp(lerpShell.position, base.transform.position, Time.deltaTime * lerpSpeed);
-			lerpShell.rotation = base.transform.rotation;
+			lerpShell.position = Vector3.Lerp(lerpShell.position, transform.position, Time.deltaTime * lerpSpeed);
+			lerpShell.rotation = transform.rotation;
 		}
 	}
 }

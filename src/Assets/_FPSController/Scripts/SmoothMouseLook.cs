@@ -31,7 +31,7 @@ public class SmoothMouseLook : MonoBehaviour
 
 	private void Start()
 	{
-		rotationX = base.transform.eulerAngles.y;
+		rotationX = transform.eulerAngles.y;
 	}
 
 	private void Update()
@@ -55,7 +55,7 @@ public class SmoothMouseLook : MonoBehaviour
 			shakeX = Random.Range(0f - amount, amount);
 			shakeY = Random.Range(0f - amount, amount);
 		}
-		base.transform.rotation = Quaternion.Euler(0f - (rotationY + shakeY), rotationX + shakeX, 0f);
+		transform.rotation = Quaternion.Euler(0f - (rotationY + shakeY), rotationX + shakeX, 0f);
 	}
 
 	public void SetMinMaxY(int limit)
