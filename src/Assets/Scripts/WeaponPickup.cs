@@ -107,13 +107,13 @@ public class WeaponPickup : MonoBehaviour {
 		PlayerWeapons weapScript = BaseLogic._mainCamera.transform.GetComponent<CameraKick>().weaponObj.GetComponent<PlayerWeapons>();
 		WeaponBehavior weaponBehavior = weapScript.weaponOrder[weaponNumber].GetComponent<WeaponBehavior>();
 
-		bool hasMelee = false;
+		bool hasPistol = false;
 		
 		if(weapScript.weaponOrder[BaseLogic._weaponSlot1_real].GetComponent<WeaponBehavior>().isPistol || BaseLogic._weaponSlot3_real != 0) {
-			hasMelee = true;
+			hasPistol = true;
 		}
 		
-		if( (weapScript.totalWeapons >= 3) || (weaponBehavior.isPistol && hasMelee) || ((weapScript.totalWeapons >= 2) && (!hasMelee) && (!weaponBehavior.isPistol))) {
+		if( (weapScript.totalWeapons >= 3) || (weaponBehavior.isPistol && hasPistol) || ((weapScript.totalWeapons >= 2) && (!hasPistol) && (!weaponBehavior.isPistol))) {
 			weapScript.DropWeapon(weapScript.currentWeaponReal);
 			return;
 		}
