@@ -925,7 +925,7 @@ public class FPSPlayer : MonoBehaviour
 		if (Network.PLAYER)
 		{
 			Network.PLAYER.GetComponent<HeroBase>().SetHitPoints(hitPointsReal);
-			Network.PLAYER.GetComponent<PhotonView>().RPC("SetHP", PhotonTargets.Others, hitPointsReal);
+			Network.PLAYER.GetComponent<PhotonView>().RPC("SetHP", PhotonTargets.Others, System.Convert.ToInt32(hitPointsReal));
 		}
 	}
 
