@@ -1581,7 +1581,6 @@ public class WeaponBehavior : MonoBehaviour
 	private void MuzzFlash()
 	{
 		FPSRigidBodyWalker walker = playerObj.GetComponent<FPSRigidBodyWalker>();
-		PlayerWeapons weapons = weaponObj.GetComponent<PlayerWeapons>();
 		if (muzzleFlash)
 		{
 			if (!walker.holdingBreath && muzzleLightObj)
@@ -1861,8 +1860,6 @@ public class WeaponBehavior : MonoBehaviour
 
 	private void HitObject(RaycastHit hit, Vector3 direction, bool prostrel)
 	{
-		WeaponEffects effects = weaponObj.GetComponent<WeaponEffects>();
-		FPSRigidBodyWalker walker = playerObj.GetComponent<FPSRigidBodyWalker>();
 		if (name == "M_AXE" && hit.collider.name == "Terrain")
 		{
 			transform.parent.GetComponent<PickaxeChop>().TreeChop(hit);
@@ -1911,7 +1908,6 @@ public class WeaponBehavior : MonoBehaviour
 				AnimalAI animal = hit.collider.GetComponent<InputDamage>().HeroBase.GetComponent<AnimalAI>();
 				if (animal.HP > 0f)
 				{
-					GameObject heroBase = hit.collider.GetComponent<InputDamage>().HeroBase;
 					float damageMult = hit.collider.GetComponent<InputDamage>().DamageMult;
 					animal.SendMessage("ApplyDamage", damageReal * damageMult);
 					if (Network.PLAYER && Time.time > Network.PLAYER.GetComponent<HeroBase>()._updateMobAttackRPC + 3f)
@@ -2198,7 +2194,6 @@ public class WeaponBehavior : MonoBehaviour
 	private void WeaponKick()
 	{
 		FPSRigidBodyWalker walker = playerObj.GetComponent<FPSRigidBodyWalker>();
-		FPSPlayer player = playerObj.GetComponent<FPSPlayer>();
 		SmoothMouseLook mouseLook = mainCamTransform.parent.transform.GetComponent<SmoothMouseLook>();
 		if (walker.crouched)
 		{
@@ -2250,7 +2245,7 @@ public class WeaponBehavior : MonoBehaviour
 		{
 			return;
 		}
-		int bulletsInClip = this.bulletsLeftReal;
+		int bulletsInClip = bulletsLeftReal;
 		int slotCount = 0;
 		for (int i = 0; i < BaseLogic.PLAYER_MAXSLOTS; i++)
 		{
