@@ -37,9 +37,9 @@ public class WeaponsBack : MonoBehaviour
         if (isMyHero)
         {
             Renderer[] rendererComponents = GetComponentsInChildren<Renderer>();
-            foreach (Renderer component in rendererComponents)
+            foreach (Renderer childRenderer in rendererComponents)
             {
-                component.gameObject.layer = 5;
+                childRenderer.gameObject.layer = 5;
             }
         }
 
