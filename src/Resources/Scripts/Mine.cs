@@ -29,7 +29,7 @@ public class Mine : MonoBehaviour {
 		if (exploded)
 			return;
 		exploded = true;
-		Object blast = _explosion ? (Object)_explosion : Resources.Load("_EXPLOSION");
+		Object blast = _explosion ? _explosion : Resources.Load("_EXPLOSION");
 		GameObject expl = (GameObject)Instantiate(blast, transform.position, Quaternion.identity);
 		string[] parts = name.Split('_');
 		int owner = 0;

@@ -13,7 +13,7 @@ public class Mask : MonoBehaviour {
 
 	void Start () {
 		if (isMyHero) {
-			Renderer[] rent = GetComponentsInChildren<Renderer>() as Renderer[];
+			Renderer[] rent = GetComponentsInChildren<Renderer>();
 			foreach(Renderer rend in rent){
 				rend.gameObject.layer = 5;
 			}
