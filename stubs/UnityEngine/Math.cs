@@ -236,9 +236,9 @@ namespace UnityEngine
 		public static float Clamp01(float v) { return Clamp(v, 0, 1); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float InverseLerp(float a, float b, float v) { return a != b ? Clamp01((v - a) / (b - a)) : 0; }
-		public static float MoveTowards(float c, float t, float d) { return Abs(t - c) <= d ? t : c + Sign(t - c) * d; }
+		public static float MoveTowards(float current, float target, float maxDelta) { return Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta; }
 		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0, length); }
-		public static float DeltaAngle(float c, float t) { float d = Repeat(t - c, 360); if (d > 180) d -= 360; return d; }
+		public static float DeltaAngle(float current, float target) { float d = Repeat(target - current, 360); if (d > 180) d -= 360; return d; }
 		public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime)
 		{
 			return SmoothDamp(current, target, ref velocity, smoothTime, Infinity, Time.deltaTime);
