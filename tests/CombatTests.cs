@@ -330,10 +330,10 @@ public class CombatTests
 		BaseLogic.AddItem(14, 15);
 		Game.Press(KeyCode.R, 200);
 		Assert.Equal(15, InHands.bulletsLeftReal);
-		Assert.Equal(new[] { 0, 13 }, Enumerable.Range(0, 24).Where(i => BaseLogic.PLAYER_SLOT_REAL[i] == 14).Select(i => BaseLogic.PLAYER_SLOT_COUNT_REAL[i]).OrderBy(c => c));
+		Assert.Equal(new[] { 0, 13 }, Enumerable.Range(0, BaseLogic.PLAYER_MAXSLOTS).Where(i => BaseLogic.PLAYER_SLOT_REAL[i] == 14).Select(i => BaseLogic.PLAYER_SLOT_COUNT_REAL[i]).OrderBy(c => c));
 		// no magazine fuller than the clip: R does nothing
 		Game.Press(KeyCode.R, 200);
-		Assert.Equal(new[] { 0, 13 }, Enumerable.Range(0, 24).Where(i => BaseLogic.PLAYER_SLOT_REAL[i] == 14).Select(i => BaseLogic.PLAYER_SLOT_COUNT_REAL[i]).OrderBy(c => c));
+		Assert.Equal(new[] { 0, 13 }, Enumerable.Range(0, BaseLogic.PLAYER_MAXSLOTS).Where(i => BaseLogic.PLAYER_SLOT_REAL[i] == 14).Select(i => BaseLogic.PLAYER_SLOT_COUNT_REAL[i]).OrderBy(c => c));
 		// the shotgun (a saved profile's second weapon) takes a shell from the inventory a reload
 		BaseLogic.SetWeaponSlot2(3);
 		BaseLogic.CheckWeapons();
