@@ -210,7 +210,7 @@ public class FPSPlayer : MonoBehaviour
 
 	public LayerMask rayMask;
 
-	private int pickUpBtnID;
+	private int solidEnterCount;
 
 	public AudioClip door_metal_open1;
 
@@ -984,7 +984,7 @@ public class FPSPlayer : MonoBehaviour
 
 	private void SetCrosshairType()
 	{
-		pickUpBtnID = 0;
+		solidEnterCount = 0;
 	}
 
 	private void OnTriggerEnter(Collider other)
@@ -993,14 +993,14 @@ public class FPSPlayer : MonoBehaviour
 		{
 			if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
 			{
-				pickUpBtnID = 0;
+				solidEnterCount = 0;
 			}
 			else if (other.gameObject.layer == 10 && other.gameObject.name != Terrain.activeTerrain.name && other.tag != "Vehicle" && other.gameObject.layer != 23 && other.gameObject.layer != 25 && !other.gameObject.GetComponent<RigidBodyExplore>() && !other.gameObject.GetComponent<DoorInteractive>() && !other.isTrigger)
 			{
-				pickUpBtnID++;
-				if (pickUpBtnID >= 2)
+				solidEnterCount++;
+				if (solidEnterCount >= 2)
 				{
-					pickUpBtnID = 0;
+					solidEnterCount = 0;
 					ApplyDamage(200);
 				}
 			}
@@ -1094,7 +1094,7 @@ public class FPSPlayer : MonoBehaviour
 
 	private void Die()
 	{
-		pickUpBtnID = 0;
+		solidEnterCount = 0;
 		if (BaseLogic.PLAYER_DEATH)
 		{
 			return;
