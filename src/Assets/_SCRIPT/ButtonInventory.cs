@@ -254,7 +254,7 @@ public class ButtonInventory : MonoBehaviour
 			{
 				Debug.Log("#Find HeroBase Component!" + heroBase.name);
 				Camera.main.GetComponent<CameraKick>().enabled = false;
-				if ((bool)Camera.main.transform.parent && (bool)Camera.main.transform.parent.GetComponent<SmoothMouseLook>())
+				if (Camera.main.transform.parent && Camera.main.transform.parent.GetComponent<SmoothMouseLook>())
 				{
 					Camera.main.transform.parent.GetComponent<SmoothMouseLook>().enabled = false;
 				}
@@ -283,7 +283,7 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else if (ID_BUTTON == 1004)
 		{
-			if ((bool)Network.PLAYER && (bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
+			if (Network.PLAYER && Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
 			{
 				Network.PLAYER.GetComponent<HeroBase>().VEHICLE.SendMessage("SetCameraView", true);
 			}
@@ -291,7 +291,7 @@ public class ButtonInventory : MonoBehaviour
 			{
 				BaseLogic._playerWeapon.SetActive(true);
 				Camera.main.GetComponent<CameraKick>().enabled = true;
-				if ((bool)Camera.main.transform.parent)
+				if (Camera.main.transform.parent)
 				{
 					Camera.main.transform.parent.GetComponent<SmoothMouseLook>().enabled = true;
 				}
@@ -310,7 +310,7 @@ public class ButtonInventory : MonoBehaviour
 			Camera.main.GetComponent<CameraKick>().enabled = true;
 			Camera.main.transform.parent.GetComponent<SmoothMouseLook>().enabled = true;
 			Camera.main.GetComponent<MouseOrb>().enabled = false;
-			if ((bool)Network.PLAYER)
+			if (Network.PLAYER)
 			{
 				Network.PLAYER.SendMessage("AllRespawn");
 				Network.PLAYER.SendMessage("Bt2Respawn");
@@ -323,21 +323,21 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else if (ID_BUTTON == 1007)
 		{
-			if ((bool)Camera.main.GetComponent<MouseOrb>().target && Input.GetKey(KeyCode.K))
+			if (Camera.main.GetComponent<MouseOrb>().target && Input.GetKey(KeyCode.K))
 			{
 				Network.PLAYER.GetComponent<PhotonView>().RPC("Kill", PhotonTargets.All, Camera.main.GetComponent<MouseOrb>().target.GetComponent<PhotonView>().owner.ID);
 			}
 		}
 		else if (ID_BUTTON == 1008)
 		{
-			if ((bool)Camera.main.GetComponent<MouseOrb>().target && Input.GetKey(KeyCode.B))
+			if (Camera.main.GetComponent<MouseOrb>().target && Input.GetKey(KeyCode.B))
 			{
 				Network.PLAYER.GetComponent<PhotonView>().RPC("Ban", PhotonTargets.All, Camera.main.GetComponent<MouseOrb>().target.GetComponent<PhotonView>().owner.ID);
 			}
 		}
 		else if (ID_BUTTON == 1015)
 		{
-			if ((bool)Camera.main.GetComponent<MouseOrb>().target)
+			if (Camera.main.GetComponent<MouseOrb>().target)
 			{
 				Network.PLAYER.GetComponent<PhotonView>().RPC("Cheater", PhotonTargets.All, Camera.main.GetComponent<MouseOrb>().target.GetComponent<PhotonView>().owner.ID);
 				base.gameObject.SetActive(false);
@@ -384,7 +384,7 @@ public class ButtonInventory : MonoBehaviour
 			{
 				QualitySettings.SetQualityLevel(1);
 				TARGET.GetComponent<UILabel>().text = "Quality: 20%";
-				if ((bool)Terrain.activeTerrain)
+				if (Terrain.activeTerrain)
 				{
 					Terrain.activeTerrain.treeBillboardDistance = 80f;
 					Terrain.activeTerrain.treeMaximumFullLODCount = 8;
@@ -395,7 +395,7 @@ public class ButtonInventory : MonoBehaviour
 				Camera.main.GetComponent<AmplifyColorEffect>().enabled = true;
 				QualitySettings.SetQualityLevel(2);
 				TARGET.GetComponent<UILabel>().text = "Quality: 30%";
-				if ((bool)Terrain.activeTerrain)
+				if (Terrain.activeTerrain)
 				{
 					Terrain.activeTerrain.treeBillboardDistance = 80f;
 					Terrain.activeTerrain.treeMaximumFullLODCount = 10;
@@ -406,7 +406,7 @@ public class ButtonInventory : MonoBehaviour
 				Camera.main.GetComponent<FastBloom>().enabled = true;
 				QualitySettings.SetQualityLevel(3);
 				TARGET.GetComponent<UILabel>().text = "Quality: 50%";
-				if ((bool)Terrain.activeTerrain)
+				if (Terrain.activeTerrain)
 				{
 					Terrain.activeTerrain.treeBillboardDistance = 80f;
 					Terrain.activeTerrain.treeMaximumFullLODCount = 20;
@@ -416,7 +416,7 @@ public class ButtonInventory : MonoBehaviour
 			{
 				QualitySettings.SetQualityLevel(4);
 				TARGET.GetComponent<UILabel>().text = "Quality: 75%";
-				if ((bool)Terrain.activeTerrain)
+				if (Terrain.activeTerrain)
 				{
 					Terrain.activeTerrain.treeBillboardDistance = 80f;
 					Terrain.activeTerrain.treeMaximumFullLODCount = 25;
@@ -426,7 +426,7 @@ public class ButtonInventory : MonoBehaviour
 			{
 				QualitySettings.SetQualityLevel(5);
 				TARGET.GetComponent<UILabel>().text = "Quality: 100%";
-				if ((bool)Terrain.activeTerrain)
+				if (Terrain.activeTerrain)
 				{
 					Terrain.activeTerrain.treeBillboardDistance = 80f;
 					Terrain.activeTerrain.treeMaximumFullLODCount = 30;
@@ -438,7 +438,7 @@ public class ButtonInventory : MonoBehaviour
 				Camera.main.GetComponent<AmplifyColorEffect>().enabled = false;
 				QualitySettings.SetQualityLevel(0);
 				TARGET.GetComponent<UILabel>().text = string.Format(Localization.instance.Get("Video"), 10);
-				if ((bool)Terrain.activeTerrain)
+				if (Terrain.activeTerrain)
 				{
 					Terrain.activeTerrain.treeBillboardDistance = 40f;
 					Terrain.activeTerrain.treeMaximumFullLODCount = 5;
@@ -497,7 +497,7 @@ public class ButtonInventory : MonoBehaviour
 				{
 					return;
 				}
-				if (BaseLogic.PLAYER_ACTIVE_SLOT_REAL >= 0 && BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] > 0 && (bool)Network.PLAYER)
+				if (BaseLogic.PLAYER_ACTIVE_SLOT_REAL >= 0 && BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] > 0 && Network.PLAYER)
 				{
 					if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 65)
 					{
@@ -527,7 +527,7 @@ public class ButtonInventory : MonoBehaviour
 			}
 			if (ID_BUTTON == 905)
 			{
-				if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands)
+				if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands)
 				{
 					Ironsights ironsights = BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().playerObj.GetComponent<Ironsights>();
 					if (!ironsights.reloading && !(BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().meleeSwingDelay != 0f))
@@ -536,12 +536,12 @@ public class ButtonInventory : MonoBehaviour
 						{
 							BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().weaponMesh.GetComponent<Animation>().Play("Idle", PlayMode.StopAll);
 						}
-						if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MAGAZINE && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MAGAZINE.enabled)
+						if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MAGAZINE && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MAGAZINE.enabled)
 						{
 							BaseLogic.AddItem(BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().magazine_id, BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().bulletsLeftReal);
 							BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().SetBulletsLeft(0);
 							AudioSource.PlayClipAtPoint(BaseLogic._inventory2.GetComponent<BaseInventory>().RELOAD_MAG, Camera.main.transform.position, 0.75f);
-							if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MAGAZINE)
+							if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MAGAZINE)
 							{
 								BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MAGAZINE.enabled = false;
 							}
@@ -562,7 +562,7 @@ public class ButtonInventory : MonoBehaviour
 				{
 					return;
 				}
-				if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic._weaponMod1 != 0 && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.name != "R_TRG")
+				if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic._weaponMod1 != 0 && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.name != "R_TRG")
 				{
 					if ((BaseLogic._weaponMod1 == 1 || BaseLogic._weaponMod1 == 3) && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().modflash_id > 0)
 					{
@@ -607,7 +607,7 @@ public class ButtonInventory : MonoBehaviour
 						}
 					}
 					AudioSource.PlayClipAtPoint(BaseLogic._inventory2.GetComponent<BaseInventory>().RELOAD_MAG, BaseLogic._mainCamera.transform.position, 0.75f);
-					if ((bool)Network.PLAYER)
+					if (Network.PLAYER)
 					{
 						Network.PLAYER.GetComponent<HeroBase>().photonView.RPC("SetWeapons", PhotonTargets.Others, new Quaternion(BaseLogic._weaponSlot1_real, BaseLogic._weaponSlot2_real, BaseLogic._weaponMod1, BaseLogic._weaponSlot3_real));
 					}
@@ -620,7 +620,7 @@ public class ButtonInventory : MonoBehaviour
 				{
 					return;
 				}
-				if ((bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE && (bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>() && !Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>().vehicleGun)
+				if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>() && !Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>().vehicleGun)
 				{
 					BaseLogic._backpack = 15;
 					string mortarName = Network.PLAYER.GetComponent<HeroBase>().VEHICLE.name;
@@ -1232,7 +1232,7 @@ public class ButtonInventory : MonoBehaviour
 							BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MOD.SetActive(true);
 							BaseLogic._weaponMod1 = 1;
 							AudioSource.PlayClipAtPoint(BaseLogic._inventory2.GetComponent<BaseInventory>().RELOAD_MAG, Camera.main.transform.position, 0.75f);
-							if ((bool)Network.PLAYER)
+							if (Network.PLAYER)
 							{
 								Network.PLAYER.GetComponent<HeroBase>().photonView.RPC("SetWeapons", PhotonTargets.Others, new Quaternion(BaseLogic._weaponSlot1_real, BaseLogic._weaponSlot2_real, BaseLogic._weaponMod1, BaseLogic._weaponSlot3_real));
 							}
@@ -1290,7 +1290,7 @@ public class ButtonInventory : MonoBehaviour
 							BaseLogic.AddItem(39, 0);
 						}
 						CombineComplete();
-						if ((bool)Network.PLAYER)
+						if (Network.PLAYER)
 						{
 							Network.PLAYER.GetComponent<PhotonView>().RPC("CreateWeapon", PhotonTargets.All, new Vector2(5000f, 0f));
 						}
@@ -1307,7 +1307,7 @@ public class ButtonInventory : MonoBehaviour
 							BaseLogic.AddItem(39, 0);
 						}
 						CombineComplete();
-						if ((bool)Network.PLAYER)
+						if (Network.PLAYER)
 						{
 							Network.PLAYER.GetComponent<PhotonView>().RPC("CreateWeapon", PhotonTargets.All, new Vector2(5001f, 0f));
 						}
@@ -1577,7 +1577,7 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else if (ID_BUTTON == 907)
 		{
-			if ((bool)Network.PLAYER && (bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE && (bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>())
+			if (Network.PLAYER && Network.PLAYER.GetComponent<HeroBase>().VEHICLE && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>())
 			{
 				TARGET.SetActive(true);
 				TARGET.GetComponent<UILabel>().text = "Advice:\nРазобрать миномет";
@@ -1676,7 +1676,7 @@ public class ButtonInventory : MonoBehaviour
 		int itemId = BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL];
 		if ((itemId >= 12 && itemId <= 15) || itemId == 21 || itemId == 40 || itemId == 41 || itemId == 66 || itemId == 68 || itemId == 69 || itemId == 74 || itemId == 82 || itemId == 83 || itemId == 85 || itemId == 86 || itemId == 92 || itemId == 94 || itemId == 95 || itemId == 96 || itemId == 109 || itemId == 110 || itemId == 112)
 		{
-			if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().magazine_id == itemId)
+			if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().magazine_id == itemId)
 			{
 				if (BaseLogic._player.GetComponent<Ironsights>().reloading)
 				{
@@ -1689,7 +1689,7 @@ public class ButtonInventory : MonoBehaviour
 					BaseLogic.AddItem(BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().magazine_id, BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().bulletsLeftReal);
 					BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().SetBulletsLeft(0);
 				}
-				else if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MAGAZINE && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MAGAZINE.enabled)
+				else if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MAGAZINE && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MAGAZINE.enabled)
 				{
 					BaseLogic.AddItem(BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().magazine_id, 0);
 				}
@@ -1697,9 +1697,9 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 102 || BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 103)
 		{
-			if ((bool)Network.PLAYER && BaseLogic.GAME_MODE != 4 && (bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
+			if (Network.PLAYER && BaseLogic.GAME_MODE != 4 && Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
 			{
-				if ((bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>() && (bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>()._nogi && BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 102)
+				if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>() && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>()._nogi && BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 102)
 				{
 					if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>()._control && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>().ammo < 15)
 					{
@@ -1709,7 +1709,7 @@ public class ButtonInventory : MonoBehaviour
 						BaseLogic.RemoveItem(BaseLogic.PLAYER_ACTIVE_SLOT_REAL, 100);
 					}
 				}
-				else if ((bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>() && BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 103 && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>()._control && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>().ammo < 15)
+				else if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>() && BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 103 && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>()._control && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>().ammo < 15)
 				{
 					AudioSource.PlayClipAtPoint(BaseLogic._inventory2.GetComponent<BaseInventory>().RELOAD_MAG, Camera.main.transform.position, 1f);
 					Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>().ammo++;
@@ -1720,9 +1720,9 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 76)
 		{
-			if ((bool)Network.PLAYER && (bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
+			if (Network.PLAYER && Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
 			{
-				if ((bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>())
+				if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>())
 				{
 					if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>()._control && !Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>().detail_accuma)
 					{
@@ -1732,7 +1732,7 @@ public class ButtonInventory : MonoBehaviour
 						Network.PLAYER.GetComponent<HeroBase>().photonView.RPC("SetAccuma", PhotonTargets.Others, Network.PLAYER.GetComponent<HeroBase>().VEHICLE.name);
 					}
 				}
-				else if ((bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>() && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>()._control && !Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>().detail_accuma)
+				else if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>() && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>()._control && !Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>().detail_accuma)
 				{
 					AudioSource.PlayClipAtPoint(BaseLogic._inventory2.GetComponent<BaseInventory>().RELOAD_MAG, Camera.main.transform.position, 1f);
 					Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>().detail_accuma = true;
@@ -1743,9 +1743,9 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 77)
 		{
-			if ((bool)Network.PLAYER && (bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
+			if (Network.PLAYER && Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
 			{
-				if ((bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>())
+				if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>())
 				{
 					if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>()._control && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>().FUEL < 100)
 					{
@@ -1755,7 +1755,7 @@ public class ButtonInventory : MonoBehaviour
 						Network.PLAYER.GetComponent<HeroBase>().photonView.RPC("SetVehicleFuel", PhotonTargets.Others, Network.PLAYER.GetComponent<HeroBase>().VEHICLE.name + "\n" + Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>().FUEL);
 					}
 				}
-				else if ((bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>() && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>()._control && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>().FUEL < 100)
+				else if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>() && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>()._control && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>().FUEL < 100)
 				{
 					AudioSource.PlayClipAtPoint(BaseLogic._inventory2.GetComponent<BaseInventory>().BENZIN, Camera.main.transform.position, 1f);
 					Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>().FUEL += BaseLogic.PLAYER_SLOT_COUNT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL];
@@ -1766,9 +1766,9 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 78 || BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 27)
 		{
-			if ((bool)Network.PLAYER && (bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
+			if (Network.PLAYER && Network.PLAYER.GetComponent<HeroBase>().VEHICLE)
 			{
-				if ((bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>())
+				if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>())
 				{
 					if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>()._control && !Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>().engine_start && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<CarSystem>().detail_accuma)
 					{
@@ -1787,7 +1787,7 @@ public class ButtonInventory : MonoBehaviour
 						}
 					}
 				}
-				else if ((bool)Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>() && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>()._control && !Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>().engine_start && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>().detail_accuma)
+				else if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>() && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>()._control && !Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>().engine_start && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>().detail_accuma)
 				{
 					if (Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<HeliSystem>().FUEL > 0)
 					{
@@ -1807,7 +1807,7 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 16)
 		{
-			if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands)
+			if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands)
 			{
 				if (BaseLogic._player.GetComponent<Ironsights>().reloading)
 				{
@@ -1841,7 +1841,7 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 37)
 		{
-			if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands)
+			if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands)
 			{
 				if (BaseLogic._player.GetComponent<Ironsights>().reloading)
 				{
@@ -1857,7 +1857,7 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else if (itemId == 22 || itemId == 42)
 		{
-			if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands)
+			if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands)
 			{
 				if (BaseLogic._player.GetComponent<Ironsights>().reloading)
 				{
@@ -1880,9 +1880,9 @@ public class ButtonInventory : MonoBehaviour
 				}
 			}
 		}
-		else if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().mod_id)
+		else if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().mod_id)
 		{
-			if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && !BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MOD_ACTIVE)
+			if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && !BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MOD_ACTIVE)
 			{
 				BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MOD_ACTIVE = true;
 				BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().MOD.SetActive(true);
@@ -1896,15 +1896,15 @@ public class ButtonInventory : MonoBehaviour
 				}
 				ActivationItem();
 				AudioSource.PlayClipAtPoint(BaseLogic._inventory2.GetComponent<BaseInventory>().RELOAD_MAG, Camera.main.transform.position, 0.75f);
-				if ((bool)Network.PLAYER)
+				if (Network.PLAYER)
 				{
 					Network.PLAYER.GetComponent<HeroBase>().photonView.RPC("SetWeapons", PhotonTargets.Others, new Quaternion(BaseLogic._weaponSlot1_real, BaseLogic._weaponSlot2_real, BaseLogic._weaponMod1, BaseLogic._weaponSlot3_real));
 				}
 			}
 		}
-		else if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().mod2_id)
+		else if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().mod2_id)
 		{
-			if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands)
+			if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands)
 			{
 				if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().mod2_id == 84)
 				{
@@ -1922,7 +1922,7 @@ public class ButtonInventory : MonoBehaviour
 						}
 						ActivationItem();
 						AudioSource.PlayClipAtPoint(BaseLogic._inventory2.GetComponent<BaseInventory>().RELOAD_MAG, Camera.main.transform.position, 0.75f);
-						if ((bool)Network.PLAYER)
+						if (Network.PLAYER)
 						{
 							Network.PLAYER.GetComponent<HeroBase>().photonView.RPC("SetWeapons", PhotonTargets.Others, new Quaternion(BaseLogic._weaponSlot1_real, BaseLogic._weaponSlot2_real, BaseLogic._weaponMod1, BaseLogic._weaponSlot3_real));
 						}
@@ -1942,7 +1942,7 @@ public class ButtonInventory : MonoBehaviour
 					}
 					ActivationItem();
 					AudioSource.PlayClipAtPoint(BaseLogic._inventory2.GetComponent<BaseInventory>().RELOAD_MAG, Camera.main.transform.position, 0.75f);
-					if ((bool)Network.PLAYER)
+					if (Network.PLAYER)
 					{
 						Network.PLAYER.GetComponent<HeroBase>().photonView.RPC("SetWeapons", PhotonTargets.Others, new Quaternion(BaseLogic._weaponSlot1_real, BaseLogic._weaponSlot2_real, BaseLogic._weaponMod1, BaseLogic._weaponSlot3_real));
 					}
@@ -1951,7 +1951,7 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 105)
 		{
-			if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().meleeSwingDelay == 0f)
+			if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().meleeSwingDelay == 0f)
 			{
 				WeaponBehavior weapon = BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>();
 				if (weapon._weaponRepair >= 800 && weapon._weaponRepair < 1200)
@@ -1975,7 +1975,7 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 106)
 		{
-			if ((bool)BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().meleeSwingDelay == 0f)
+			if (BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().meleeSwingDelay == 0f)
 			{
 				WeaponBehavior weapon = BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>();
 				if (weapon._weaponRepair >= 1200 && weapon._weaponRepair < 1500)
@@ -2328,7 +2328,7 @@ public class ButtonInventory : MonoBehaviour
 		else if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 80)
 		{
 			RemoveActivationItem(100);
-			if ((bool)Network.PLAYER)
+			if (Network.PLAYER)
 			{
 				Network.PLAYER.GetComponent<PhotonView>().RPC("CreateWeapon", PhotonTargets.All, new Vector2(Random.Range(5004, 5100), 0f));
 			}
@@ -2336,7 +2336,7 @@ public class ButtonInventory : MonoBehaviour
 		else if (BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] == 81)
 		{
 			RemoveActivationItem(100);
-			if ((bool)Network.PLAYER)
+			if (Network.PLAYER)
 			{
 				Network.PLAYER.GetComponent<PhotonView>().RPC("CreateWeapon", PhotonTargets.All, new Vector2(Random.Range(5101, 5199), 0f));
 			}

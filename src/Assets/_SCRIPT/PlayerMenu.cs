@@ -9,7 +9,7 @@ public class PlayerMenu : MonoBehaviour
 
 	private void Update()
 	{
-		if (Input.GetKeyDown(inventoryKey) && (bool)BaseLogic._inventory2)
+		if (Input.GetKeyDown(inventoryKey) && BaseLogic._inventory2)
 		{
 			if (BaseLogic._inventory2.activeSelf)
 			{
@@ -84,7 +84,7 @@ public class PlayerMenu : MonoBehaviour
 
 	private void RespawnPlayer()
 	{
-		if ((bool)Network.PLAYER)
+		if (Network.PLAYER)
 		{
 			Network.PLAYER.GetComponent<PhotonView>().RPC("SetSide", PhotonTargets.All, new Vector3(BaseLogic.SideReal, BaseLogic.LOCATION_ID, BaseLogic.SKIN_ID));
 			Network.PLAYER.SendMessage("AllRespawn");
