@@ -87,7 +87,7 @@ public class ButtonInventory : MonoBehaviour
 		{
 			if (Network.PLAYER != null)
 			{
-				Object.Destroy(base.gameObject);
+				Object.Destroy(gameObject);
 			}
 			int armyCount = 0;
 			int militiaCount = 0;
@@ -315,7 +315,7 @@ public class ButtonInventory : MonoBehaviour
 				Network.PLAYER.SendMessage("AllRespawn");
 				Network.PLAYER.SendMessage("Bt2Respawn");
 			}
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 		else if (ID_BUTTON == 1005 || ID_BUTTON == 1006)
 		{
@@ -340,7 +340,7 @@ public class ButtonInventory : MonoBehaviour
 			if (Camera.main.GetComponent<MouseOrb>().target)
 			{
 				Network.PLAYER.GetComponent<PhotonView>().RPC("Cheater", PhotonTargets.All, Camera.main.GetComponent<MouseOrb>().target.GetComponent<PhotonView>().owner.ID);
-				base.gameObject.SetActive(false);
+				gameObject.SetActive(false);
 			}
 		}
 		else if (ID_BUTTON == 1012)
@@ -635,7 +635,7 @@ public class ButtonInventory : MonoBehaviour
 					mortar.transform.position = new Vector3(Network.PLAYER.transform.position.x, Network.PLAYER.transform.position.y + 0.85f, Network.PLAYER.transform.position.z);
 					mortar.transform.rotation = Network.PLAYER.transform.rotation;
 					mortar.name = "_MORTAR_" + PhotonNetwork.player.ID + "_" + Random.Range(0, 5000);
-					base.gameObject.SetActive(false);
+					gameObject.SetActive(false);
 					Network.PLAYER.GetComponent<PhotonView>().RPC("MortarCreate", PhotonTargets.Others, mortar.name);
 					BaseLogic._player.SendMessage("HideInventory");
 				}
@@ -1550,7 +1550,7 @@ public class ButtonInventory : MonoBehaviour
 			BaseLogic.SetMoney(BaseLogic.PLAYER_MONEY - BaseLogic._inventory2.GetComponent<BaseInventory>().WEAPON_PRICE[BaseLogic._inventory2.GetComponent<BaseInventory>().WEAPON_SLOT[BaseLogic.PLAYER_ACTIVE_SLOT_REAL]]);
 			BaseLogic.SetWeaponSlot1(BaseLogic._inventory2.GetComponent<BaseInventory>().WEAPON_SLOT[BaseLogic.PLAYER_ACTIVE_SLOT_REAL]);
 			BaseLogic.CheckWeapons();
-			AudioSource.PlayClipAtPoint(BaseLogic._player.GetComponent<BaseLogic>().KASSA, base.transform.position);
+			AudioSource.PlayClipAtPoint(BaseLogic._player.GetComponent<BaseLogic>().KASSA, transform.position);
 			BuyAmmo();
 		}
 		else if (BaseLogic._weaponSlot2_real == 0 && BaseLogic._inventory2.GetComponent<BaseInventory>().WEAPON_SLOT[BaseLogic.PLAYER_ACTIVE_SLOT_REAL] != BaseLogic._weaponSlot1_real)
@@ -1558,7 +1558,7 @@ public class ButtonInventory : MonoBehaviour
 			BaseLogic.SetMoney(BaseLogic.PLAYER_MONEY - BaseLogic._inventory2.GetComponent<BaseInventory>().WEAPON_PRICE[BaseLogic._inventory2.GetComponent<BaseInventory>().WEAPON_SLOT[BaseLogic.PLAYER_ACTIVE_SLOT_REAL]]);
 			BaseLogic.SetWeaponSlot2(BaseLogic._inventory2.GetComponent<BaseInventory>().WEAPON_SLOT[BaseLogic.PLAYER_ACTIVE_SLOT_REAL]);
 			BaseLogic.CheckWeapons();
-			AudioSource.PlayClipAtPoint(BaseLogic._player.GetComponent<BaseLogic>().KASSA, base.transform.position);
+			AudioSource.PlayClipAtPoint(BaseLogic._player.GetComponent<BaseLogic>().KASSA, transform.position);
 			BuyAmmo();
 		}
 		BaseLogic._inventory2.SendMessage("CheckInventory");
