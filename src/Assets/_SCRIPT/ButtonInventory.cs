@@ -520,7 +520,7 @@ public class ButtonInventory : MonoBehaviour
 							}
 						}
 					}
-					Network.PLAYER.GetComponent<PhotonView>().RPC("CreateItem", PhotonTargets.All, new Vector2((float)BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL], (float)BaseLogic.PLAYER_SLOT_COUNT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL]));
+					Network.PLAYER.GetComponent<PhotonView>().RPC("CreateItem", PhotonTargets.All, new Vector2(BaseLogic.PLAYER_SLOT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL], BaseLogic.PLAYER_SLOT_COUNT_REAL[BaseLogic.PLAYER_ACTIVE_SLOT_REAL]));
 					ActivationItem();
 				}
 				return;
