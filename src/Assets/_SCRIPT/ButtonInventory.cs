@@ -347,9 +347,9 @@ public class ButtonInventory : MonoBehaviour
 		{
 			Object[] heroObjects = Object.FindObjectsOfType(typeof(HeroBase));
 			int sideCount = 0;
-			foreach (HeroBase heroBase2 in heroObjects)
+			foreach (HeroBase heroBase in heroObjects)
 			{
-				if (heroBase2.SIDE == 1)
+				if (heroBase.SIDE == 1)
 				{
 					sideCount++;
 				}
@@ -364,9 +364,9 @@ public class ButtonInventory : MonoBehaviour
 		{
 			Object[] heroObjects = Object.FindObjectsOfType(typeof(HeroBase));
 			int sideCount = 0;
-			foreach (HeroBase heroBase3 in heroObjects)
+			foreach (HeroBase heroBase in heroObjects)
 			{
-				if (heroBase3.SIDE == 2)
+				if (heroBase.SIDE == 2)
 				{
 					sideCount++;
 				}
