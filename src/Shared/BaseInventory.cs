@@ -195,7 +195,7 @@ public class BaseInventory : MonoBehaviour
     this.SetBackPack();
     if ((UnityEngine.Object) BaseLogic._playerWeapon != (UnityEngine.Object) null && (double) BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().meleeSwingDelay == 0.0 && BaseLogic._weaponSlot1_real > 0)
     {
-      int num = BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>()._weaponRepair;
+      int weaponRepair = BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>()._weaponRepair;
       this.weaponInfo.text = string.Format(Localization.instance.Get("weaponInfo")) + " ";
       if (BaseLogic._weaponSlot1_real == 2)
         this.weaponInfo.text += string.Format(Localization.instance.Get("weapon_COLT"));
@@ -236,32 +236,32 @@ public class BaseInventory : MonoBehaviour
       else if (BaseLogic._weaponSlot1_real == 27)
         this.weaponInfo.text += string.Format(Localization.instance.Get("weapon_MAS56"));
       this.weaponInfo.text += string.Format(Localization.instance.Get("weaponRepair"));
-      if (num < 600)
+      if (weaponRepair < 600)
       {
         UILabel weaponInfo = this.weaponInfo;
         weaponInfo.text = weaponInfo.text + " " + string.Format(Localization.instance.Get("weapon50"));
       }
-      else if (num < 700)
+      else if (weaponRepair < 700)
       {
         UILabel weaponInfo = this.weaponInfo;
         weaponInfo.text = weaponInfo.text + " " + string.Format(Localization.instance.Get("weapon60"));
       }
-      else if (num < 800)
+      else if (weaponRepair < 800)
       {
         UILabel weaponInfo = this.weaponInfo;
         weaponInfo.text = weaponInfo.text + " " + string.Format(Localization.instance.Get("weapon70"));
       }
-      else if (num < 1200)
+      else if (weaponRepair < 1200)
       {
         UILabel weaponInfo = this.weaponInfo;
         weaponInfo.text = weaponInfo.text + " " + string.Format(Localization.instance.Get("weapon80"));
       }
-      else if (num <= 1500)
+      else if (weaponRepair <= 1500)
       {
         UILabel weaponInfo = this.weaponInfo;
         weaponInfo.text = weaponInfo.text + " " + string.Format(Localization.instance.Get("weapon90"));
       }
-      else if (num < 2000)
+      else if (weaponRepair < 2000)
       {
         UILabel weaponInfo = this.weaponInfo;
         weaponInfo.text = weaponInfo.text + " " + string.Format(Localization.instance.Get("weapon100"));
@@ -417,8 +417,8 @@ public class BaseInventory : MonoBehaviour
       this.HEALTH.color = new Color(1f, 0.1764706f, 0.1764706f);
       this.HEALTH.text = string.Format(Localization.instance.Get("Critical_Wounded"));
     }
-    double num1 = 36.6f - FPSPlayer.temperaturePoints / 8.83f;
-    this.TEMPERATURE.text += (object) (float) Math.Round(num1, 1) + " C";
+    double bodyTemperature = 36.6f - FPSPlayer.temperaturePoints / 8.83f;
+    this.TEMPERATURE.text += (object) (float) Math.Round(bodyTemperature, 1) + " C";
     this.MONEY_LABEL.text = "$ " + (object) BaseLogic.PLAYER_MONEY;
   }
 
