@@ -238,33 +238,27 @@ public class BaseInventory : MonoBehaviour
       this.weaponInfo.text += string.Format(Localization.instance.Get("weaponRepair"));
       if (weaponRepair < 600)
       {
-        UILabel weaponInfo = this.weaponInfo;
-        weaponInfo.text = weaponInfo.text + " " + string.Format(Localization.instance.Get("weapon50"));
+        this.weaponInfo.text += " " + string.Format(Localization.instance.Get("weapon50"));
       }
       else if (weaponRepair < 700)
       {
-        UILabel weaponInfo = this.weaponInfo;
-        weaponInfo.text = weaponInfo.text + " " + string.Format(Localization.instance.Get("weapon60"));
+        this.weaponInfo.text += " " + string.Format(Localization.instance.Get("weapon60"));
       }
       else if (weaponRepair < 800)
       {
-        UILabel weaponInfo = this.weaponInfo;
-        weaponInfo.text = weaponInfo.text + " " + string.Format(Localization.instance.Get("weapon70"));
+        this.weaponInfo.text += " " + string.Format(Localization.instance.Get("weapon70"));
       }
       else if (weaponRepair < 1200)
       {
-        UILabel weaponInfo = this.weaponInfo;
-        weaponInfo.text = weaponInfo.text + " " + string.Format(Localization.instance.Get("weapon80"));
+        this.weaponInfo.text += " " + string.Format(Localization.instance.Get("weapon80"));
       }
       else if (weaponRepair <= 1500)
       {
-        UILabel weaponInfo = this.weaponInfo;
-        weaponInfo.text = weaponInfo.text + " " + string.Format(Localization.instance.Get("weapon90"));
+        this.weaponInfo.text += " " + string.Format(Localization.instance.Get("weapon90"));
       }
       else if (weaponRepair < 2000)
       {
-        UILabel weaponInfo = this.weaponInfo;
-        weaponInfo.text = weaponInfo.text + " " + string.Format(Localization.instance.Get("weapon100"));
+        this.weaponInfo.text += " " + string.Format(Localization.instance.Get("weapon100"));
       }
     }
     else
