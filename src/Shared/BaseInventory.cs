@@ -132,7 +132,7 @@ public class BaseInventory : MonoBehaviour
       else
         BaseLogic.SetAllSlots(20);
     }
-    else if ((UnityEngine.Object) Network.PLAYER != (UnityEngine.Object) null && (UnityEngine.Object) Network.PLAYER.GetComponent<HeroBase>().VEHICLE != (UnityEngine.Object) null && (UnityEngine.Object) Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>() != (UnityEngine.Object) null)
+    else if (Network.PLAYER != null && Network.PLAYER.GetComponent<HeroBase>().VEHICLE != null && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>() != null)
     {
       if (BaseLogic._ClothShirt >= 50 && BaseLogic._ClothShirt <= 69 || (BaseLogic._ClothShirt >= 1 && BaseLogic._ClothShirt <= 9 || (BaseLogic._ClothShirt >= 20 && BaseLogic._ClothShirt <= 29)))
         BaseLogic.SetAllSlots(20);
@@ -179,7 +179,7 @@ public class BaseInventory : MonoBehaviour
 
   private void Update()
   {
-    if ((double) Time.time <= (double) this.updateTimer + 5.0)
+    if (Time.time <= this.updateTimer + 5.0)
       return;
     this.UpdateHero();
     this.updateTimer = Time.time;
@@ -191,9 +191,9 @@ public class BaseInventory : MonoBehaviour
     {
       this.SERVER_NAME.text = "Survival: Postapocalypse Now, " + string.Format(Localization.instance.Get("Server_Online"), (object) PhotonNetwork.room.name, (object) PhotonNetwork.room.playerCount, (object) PhotonNetwork.room.maxPlayers) + ", Ping: " + (object) PhotonNetwork.GetPing();
     }
-    this._BUTTON_MORTAR.SetActive(BaseLogic._backpack == 15 || (UnityEngine.Object) Network.PLAYER != (UnityEngine.Object) null && (UnityEngine.Object) Network.PLAYER.GetComponent<HeroBase>().VEHICLE != (UnityEngine.Object) null && (UnityEngine.Object) Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>() != (UnityEngine.Object) null);
+    this._BUTTON_MORTAR.SetActive(BaseLogic._backpack == 15 || Network.PLAYER != null && Network.PLAYER.GetComponent<HeroBase>().VEHICLE != null && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>() != null);
     this.SetBackPack();
-    if ((UnityEngine.Object) BaseLogic._playerWeapon != (UnityEngine.Object) null && (double) BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().meleeSwingDelay == 0.0 && BaseLogic._weaponSlot1_real > 0)
+    if (BaseLogic._playerWeapon != null && BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>().meleeSwingDelay == 0.0 && BaseLogic._weaponSlot1_real > 0)
     {
       int weaponRepair = BaseLogic._playerWeapon.GetComponent<PlayerWeapons>().weaponInHands.GetComponent<WeaponBehavior>()._weaponRepair;
       this.weaponInfo.text = string.Format(Localization.instance.Get("weaponInfo")) + " ";
