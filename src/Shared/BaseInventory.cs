@@ -189,7 +189,7 @@ public class BaseInventory : MonoBehaviour
   {
     if (PhotonNetwork.room != null)
     {
-      this.SERVER_NAME.text = "Survival: Postapocalypse Now, " + string.Format(Localization.instance.Get("Server_Online"), (object) PhotonNetwork.room.name, (object) PhotonNetwork.room.playerCount, (object) PhotonNetwork.room.maxPlayers) + ", Ping: " + (object) PhotonNetwork.GetPing();
+      this.SERVER_NAME.text = "Survival: Postapocalypse Now, " + string.Format(Localization.instance.Get("Server_Online"), PhotonNetwork.room.name, PhotonNetwork.room.playerCount, PhotonNetwork.room.maxPlayers) + ", Ping: " + PhotonNetwork.GetPing();
     }
     this._BUTTON_MORTAR.SetActive(BaseLogic._backpack == 15 || Network.PLAYER != null && Network.PLAYER.GetComponent<HeroBase>().VEHICLE != null && Network.PLAYER.GetComponent<HeroBase>().VEHICLE.GetComponent<MortarSystem>() != null);
     this.SetBackPack();
@@ -412,8 +412,8 @@ public class BaseInventory : MonoBehaviour
       this.HEALTH.text = string.Format(Localization.instance.Get("Critical_Wounded"));
     }
     double bodyTemperature = 36.6f - FPSPlayer.temperaturePoints / 8.83f;
-    this.TEMPERATURE.text += (object) (float) Math.Round(bodyTemperature, 1) + " C";
-    this.MONEY_LABEL.text = "$ " + (object) BaseLogic.PLAYER_MONEY;
+    this.TEMPERATURE.text += (float) Math.Round(bodyTemperature, 1) + " C";
+    this.MONEY_LABEL.text = "$ " + BaseLogic.PLAYER_MONEY;
   }
 
   public void CheckInventory()
@@ -472,51 +472,51 @@ public class BaseInventory : MonoBehaviour
         if (BaseLogic.PLAYER_ACTIVE_HINT == index)
         {
           if (this.WEAPON_SLOT[index] == 2)
-            this.NAME.text = "Colt Phytoon\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "Colt Phytoon\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 4)
-            this.NAME.text = "M4A1\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "M4A1\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 5)
-            this.NAME.text = "AK74\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "AK74\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 6)
-            this.NAME.text = "HK G3\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "HK G3\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 7)
-            this.NAME.text = "Mauser C96\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "Mauser C96\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 8)
-            this.NAME.text = "Glock\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "Glock\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 10)
-            this.NAME.text = "Mosina Rifle\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "Mosina Rifle\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 11)
-            this.NAME.text = "SVD Rifle\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "SVD Rifle\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 12)
-            this.NAME.text = "Makarov\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "Makarov\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 14)
-            this.NAME.text = "PP-91\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "PP-91\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 15)
-            this.NAME.text = "PP-2000\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "PP-2000\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 16)
-            this.NAME.text = "Pecheneg\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "Pecheneg\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 17)
-            this.NAME.text = "VSS\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "VSS\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 18)
-            this.NAME.text = "HKSL8\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "HKSL8\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 19)
-            this.NAME.text = "Sayga 12 mod. 340\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "Sayga 12 mod. 340\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 20)
-            this.NAME.text = "Sako TRG Sniper Rifle\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "Sako TRG Sniper Rifle\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 21)
-            this.NAME.text = "RPK-74\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "RPK-74\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 23)
-            this.NAME.text = "AKS-74U\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "AKS-74U\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 24)
-            this.NAME.text = "SKS-45 Rifle\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "SKS-45 Rifle\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 25)
-            this.NAME.text = "AK-107\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "AK-107\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 26)
-            this.NAME.text = "AK-12\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "AK-12\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 27)
-            this.NAME.text = "AKMS\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "AKMS\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
           else if (this.WEAPON_SLOT[index] == 28)
-            this.NAME.text = "MK14 Rifle\n[800000]Price: $" + (object) this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
+            this.NAME.text = "MK14 Rifle\n[800000]Price: $" + this.WEAPON_PRICE[this.WEAPON_SLOT[index]];
         }
         if (this.WEAPON_SLOT[index] != 0)
         {
@@ -583,63 +583,63 @@ public class BaseInventory : MonoBehaviour
         {
           this.NAME.text = string.Empty;
           if (BaseLogic.PLAYER_SLOT_REAL[index] == 1)
-            this.NAME.text += string.Format(Localization.instance.Get("Cans_Soup"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cans_Soup"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 2)
-            this.NAME.text += string.Format(Localization.instance.Get("Cans_Porridge"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cans_Porridge"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 3)
             this.NAME.text += string.Format(Localization.instance.Get("Opener_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 4)
-            this.NAME.text += string.Format(Localization.instance.Get("Raw_fish"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Raw_fish"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 5)
-            this.NAME.text += string.Format(Localization.instance.Get("Cans_sprat"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cans_sprat"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 6)
-            this.NAME.text += string.Format(Localization.instance.Get("Lighter"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Lighter"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 7)
-            this.NAME.text += string.Format(Localization.instance.Get("Cans_Tinned_meat"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cans_Tinned_meat"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 8)
-            this.NAME.text += string.Format(Localization.instance.Get("Beer"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Beer"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 9)
-            this.NAME.text += string.Format(Localization.instance.Get("Whiskey"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Whiskey"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 10)
-            this.NAME.text += string.Format(Localization.instance.Get("Cola"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cola"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 11)
-            this.NAME.text += string.Format(Localization.instance.Get("Dry_breakfast"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Dry_breakfast"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 12)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_M4"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_M4"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 13)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_AK"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_AK"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 14)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_GLOCK"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_GLOCK"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 15)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_HK"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_HK"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 16)
-            this.NAME.text += string.Format(Localization.instance.Get("12_caliber_cartridges"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("12_caliber_cartridges"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 17)
-            this.NAME.text += string.Format(Localization.instance.Get("Cans_Soup"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cans_Soup"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 18)
-            this.NAME.text += string.Format(Localization.instance.Get("Cans_Porridge"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cans_Porridge"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 19)
-            this.NAME.text += string.Format(Localization.instance.Get("Cans_Tinned_meat"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cans_Tinned_meat"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 20)
-            this.NAME.text += string.Format(Localization.instance.Get("Cans_sprat"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cans_sprat"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 21)
-            this.NAME.text += string.Format(Localization.instance.Get("Charge_from_Mauser_C96"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Charge_from_Mauser_C96"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 22)
-            this.NAME.text += string.Format(Localization.instance.Get("357_Magnum_cartridges"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("357_Magnum_cartridges"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 23)
-            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_5.45x39"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_5.45x39"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 24)
-            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_5.56x45_Nato"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_5.56x45_Nato"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 25)
-            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_7.62x51"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_7.62x51"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 26)
-            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_9x19"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_9x19"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 27)
             this.NAME.text += string.Format(Localization.instance.Get("Scissors_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 28)
-            this.NAME.text += string.Format(Localization.instance.Get("Pepsi"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Pepsi"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 29)
-            this.NAME.text += string.Format(Localization.instance.Get("Lemonade"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Lemonade"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 30)
             this.NAME.text += string.Format(Localization.instance.Get("Syringe_antibiotic_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 31)
@@ -651,25 +651,25 @@ public class BaseInventory : MonoBehaviour
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 34)
             this.NAME.text += string.Format(Localization.instance.Get("Firewood_gasoline_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 35)
-            this.NAME.text += string.Format(Localization.instance.Get("Gasoline"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Gasoline"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 36)
-            this.NAME.text += string.Format(Localization.instance.Get("Gas"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Gas"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 37)
-            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_7.62x54"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_7.62x54"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 38)
-            this.NAME.text += string.Format(Localization.instance.Get("Penicillin"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Penicillin"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 39)
-            this.NAME.text += string.Format(Localization.instance.Get("Lighter"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Lighter"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 40)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_SVD"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_SVD"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 41)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_Makarov_gun"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_Makarov_gun"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 42)
-            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_9x18"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_9x18"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 43)
             this.NAME.text += string.Format(Localization.instance.Get("Fuze_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 44)
-            this.NAME.text += string.Format(Localization.instance.Get("Bandage"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Bandage"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 45)
             this.NAME.text += string.Format(Localization.instance.Get("Ammonal_1"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 46)
@@ -679,9 +679,9 @@ public class BaseInventory : MonoBehaviour
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 48)
             this.NAME.text += string.Format(Localization.instance.Get("Ignition_cartridge_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 49)
-            this.NAME.text += string.Format(Localization.instance.Get("Vitamins"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Vitamins"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 50)
-            this.NAME.text += string.Format(Localization.instance.Get("Anabolic"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Anabolic"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 51)
             this.NAME.text += string.Format(Localization.instance.Get("Potato_Fresh"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 52)
@@ -691,21 +691,21 @@ public class BaseInventory : MonoBehaviour
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 54)
             this.NAME.text += string.Format(Localization.instance.Get("Scope_PU-3.5_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 55)
-            this.NAME.text += string.Format(Localization.instance.Get("Fried_fish"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Fried_fish"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 56)
-            this.NAME.text += string.Format(Localization.instance.Get("Raw_meat"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Raw_meat"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 57)
-            this.NAME.text += string.Format(Localization.instance.Get("Fried_meat"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Fried_meat"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 58)
             this.NAME.text += string.Format(Localization.instance.Get("Scope_PSO_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 59)
-            this.NAME.text += string.Format(Localization.instance.Get("Mineral_water"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Mineral_water"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 60)
-            this.NAME.text += string.Format(Localization.instance.Get("Juice"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Juice"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 61)
-            this.NAME.text += string.Format(Localization.instance.Get("Raw_poultry"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Raw_poultry"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 62)
-            this.NAME.text += string.Format(Localization.instance.Get("Fried_poultry"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Fried_poultry"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 63)
             this.NAME.text += string.Format(Localization.instance.Get("Charge_battery_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 64)
@@ -718,13 +718,13 @@ public class BaseInventory : MonoBehaviour
               this.NAME.text += string.Format(Localization.instance.Get("Portable_radio_set_100"));
           }
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 66)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_PP-91"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_PP-91"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 67)
             this.NAME.text += string.Format(Localization.instance.Get("Tactical_flashlight_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 68)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_PP-2000"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_PP-2000"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 69)
-            this.NAME.text += string.Format(Localization.instance.Get("Cartridge_box_for_PKM"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cartridge_box_for_PKM"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 70)
             this.NAME.text += string.Format(Localization.instance.Get("item_70_key_hospital"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 71)
@@ -732,15 +732,15 @@ public class BaseInventory : MonoBehaviour
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 72)
             this.NAME.text += string.Format(Localization.instance.Get("item_72_key_army"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 73)
-            this.NAME.text += string.Format(Localization.instance.Get("item_73_flask"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("item_73_flask"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 74)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_VSS"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_VSS"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 75)
-            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_9х39"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_9х39"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 76)
             this.NAME.text += string.Format(Localization.instance.Get("Accumulator_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 77)
-            this.NAME.text += string.Format(Localization.instance.Get("Gasoline"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Gasoline"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 78)
             this.NAME.text += string.Format(Localization.instance.Get("Turn-screw_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 79)
@@ -750,35 +750,35 @@ public class BaseInventory : MonoBehaviour
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 81)
             this.NAME.text += "Противопехотная мина";
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 82)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_HK_SL8"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_HK_SL8"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 83)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_Saiga_12"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_Saiga_12"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 84)
             this.NAME.text += string.Format(Localization.instance.Get("Collimator_scope_New"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 85)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_TRG"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_TRG"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 86)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_RPK74"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_RPK74"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 87)
-            this.NAME.text += string.Format(Localization.instance.Get("Rotten_carrot"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Rotten_carrot"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 88)
-            this.NAME.text += string.Format(Localization.instance.Get("Rotten_tomato"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Rotten_tomato"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 89)
-            this.NAME.text += string.Format(Localization.instance.Get("Rotten_radish"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Rotten_radish"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 90)
-            this.NAME.text += string.Format(Localization.instance.Get("Rotten_banana"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Rotten_banana"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 91)
-            this.NAME.text += string.Format(Localization.instance.Get("Rotten_apple"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Rotten_apple"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 92)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_SKS"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_SKS"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 93)
-            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_7.62x39"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Cartridges_7.62x39"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 94)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_AK12"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_AK12"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 95)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_AKM"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_AKM"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 96)
-            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_MK14"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("Magazine_for_MK14"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 97)
             this.NAME.text += string.Format(Localization.instance.Get("Scope_TBO"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 98)
@@ -796,27 +796,27 @@ public class BaseInventory : MonoBehaviour
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 104)
             this.NAME.text += string.Format(Localization.instance.Get("item_104_sil"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 105)
-            this.NAME.text += string.Format(Localization.instance.Get("item_105_oil"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("item_105_oil"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 106)
-            this.NAME.text += string.Format(Localization.instance.Get("item_106"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("item_106"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 107)
-            this.NAME.text += string.Format(Localization.instance.Get("item_107"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("item_107"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 108)
-            this.NAME.text += string.Format(Localization.instance.Get("item_108"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("item_108"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 109)
-            this.NAME.text += string.Format(Localization.instance.Get("item_109"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("item_109"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 110)
-            this.NAME.text += string.Format(Localization.instance.Get("item_110"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("item_110"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 111)
             this.NAME.text += string.Format(Localization.instance.Get("item_111"));
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 112)
-            this.NAME.text += string.Format(Localization.instance.Get("item_112"), (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
+            this.NAME.text += string.Format(Localization.instance.Get("item_112"), BaseLogic.PLAYER_SLOT_COUNT_REAL[index]);
         }
         if (BaseLogic.PLAYER_SLOT_REAL[index] != 0)
         {
           this.SLOT[index].alpha = 1f;
           if (BaseLogic.PLAYER_SLOT_COUNT_REAL[index] > 0 && BaseLogic.PLAYER_SLOT_COUNT_REAL[index] != 100)
-            this.SLOT_LABEL[index].text = string.Empty + (object) BaseLogic.PLAYER_SLOT_COUNT_REAL[index];
+            this.SLOT_LABEL[index].text = string.Empty + BaseLogic.PLAYER_SLOT_COUNT_REAL[index];
           if (BaseLogic.PLAYER_SLOT_REAL[index] == 1)
             this.SLOT[index].spriteName = "01_canned";
           else if (BaseLogic.PLAYER_SLOT_REAL[index] == 2)
