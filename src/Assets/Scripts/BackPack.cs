@@ -16,9 +16,7 @@ public class BackPack : MonoBehaviour
 	{
 		if (isMyHero)
 		{
-			Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
-			Renderer[] array = componentsInChildren;
-			foreach (Renderer renderer in array)
+			foreach (Renderer renderer in GetComponentsInChildren<Renderer>())
 			{
 				renderer.gameObject.layer = 5;
 			}
