@@ -31,12 +31,12 @@ public class BackPack : MonoBehaviour
 		}
 	}
 
-	private void ShowBackpack(int helm)
+	private void ShowBackpack(int backpack)
 	{
 		HideAllBackpack();
-		if (helm >= 1)
+		if (backpack >= 1)
 		{
-			BACKPACK[helm - 1].enabled = true;
+			BACKPACK[backpack - 1].enabled = true;
 		}
 	}
 
