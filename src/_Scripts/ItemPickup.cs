@@ -577,21 +577,21 @@ public class ItemPickup : MonoBehaviour
 	
 	void HideAllItems() {
 		int i=0;
-		foreach (Renderer helm in ITEM) {
+		foreach (Renderer item in ITEM) {
 			if (ITEM[i])
 			ITEM[i].enabled = false;
 			i++;
 		}
 	}
 	
-	void ShowItem (int helm) {
+	void ShowItem (int id) {
 		HideAllItems();
-		if (helm > 0) {
-			ITEM[helm - 1].enabled = true;
-			ITEM_ID = helm-1;
+		if (id > 0) {
+			ITEM[id - 1].enabled = true;
+			ITEM_ID = id-1;
 		int i = 0;
-			foreach (Renderer helm2 in ITEM) {
-				if (helm-1==i) {
+			foreach (Renderer item in ITEM) {
+				if (id-1==i) {
 				}
 				else {
 				if (ITEM[i])
