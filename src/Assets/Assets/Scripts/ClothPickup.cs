@@ -45,7 +45,7 @@ public class ClothPickup : MonoBehaviour
 		}
 		else	// spawn on Player Death
 		{
-			HideAllBackpacks();
+			HideAllClothes();
 			
 			if (isLoot == true)
 			{
@@ -70,7 +70,7 @@ public class ClothPickup : MonoBehaviour
 		}  
 	}
 	 
-	private void HideAllBackpacks()
+	private void HideAllClothes()
 	{
 		//BOOTS//
 		B_Kirzach.enabled = false;
@@ -105,7 +105,7 @@ public class ClothPickup : MonoBehaviour
 			}
 		}
 		
-		HideAllBackpacks();
+		HideAllClothes();
 		
 		CLOTH_ID = randSpawn;
 		
@@ -205,7 +205,7 @@ public class ClothPickup : MonoBehaviour
 	
 	public void PickUpItem ()
 	{ 
-		HideAllBackpacks();
+		HideAllClothes();
 		GetComponent<Collider>().enabled = false; 
 		if(pickupSound)
 			AudioSource.PlayClipAtPoint(pickupSound, Camera.main.transform.position, 0.75f);
