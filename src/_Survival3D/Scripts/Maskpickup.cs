@@ -29,7 +29,7 @@ public class MaskPickup : MonoBehaviour {
 			Destroy(gameObject);		
 		}else{
 	
-			HideAllHelmets();
+			HideAllMasks();
 			
 			if(isLoot){
 			name = "MASK_LOOT_ID: " + BaseLogic.LOOT_MASK;
@@ -38,8 +38,8 @@ public class MaskPickup : MonoBehaviour {
 			// Remove physic
 			Destroy(gameObject.GetComponent<Rigidbody>());
 			
-			// Generate Helmets Loot
-			GenerateHelmets();
+			// Generate Masks Loot
+			GenerateMasks();
 			
 			}else{
 			// Remove physic delayed
@@ -55,25 +55,25 @@ public class MaskPickup : MonoBehaviour {
 		}
 	}
 	
-	void HideAllHelmets(){
+	void HideAllMasks(){
 		for(int i=0; i<MASK.Length; i++) {
 			MASK[i].enabled = false;
 		}
 	}
 	
-	void GenerateHelmets(){
+	void GenerateMasks(){
 		int rnd = Random.Range(0,2000);
 		if(rnd < 100){
-			// Change helmet chanse 100/2000
+			// Change mask chanse 100/2000
 			int hid = Random.Range(1,MASK.Length+1);
 			MASK_ID = hid;
 			MASK[MASK_ID-1].enabled = true;
 			for(int i=0; i<MASK.Length; i++) {
-				// Destroy unused helmet
+				// Destroy unused mask
 				if(i != MASK_ID-1)Destroy(MASK[i].gameObject);
 			}
 		}else{
-			// REMOVE Helmet Drop
+			// REMOVE Mask Drop
 			Destroy(gameObject);
 		}
 	}
