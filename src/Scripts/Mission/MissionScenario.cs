@@ -61,13 +61,13 @@ public class MissionScenario : MonoBehaviour {
 		BaseLogic._control = true;
 	}
 
-	void ShowHint (string texz) {
+	void ShowHint (string text) {
 		BaseLogic._player.SendMessage("HideInventory");
 		BaseLogic._control = false;
 		BaseLogic._player.GetComponent<FPSPlayer>().DisableKeys(true);
 		hintShow = true;
 		HINT_LABEL.SetActive(true);
-		HINT_LABEL.GetComponent<UILabel>().text = texz;
+		HINT_LABEL.GetComponent<UILabel>().text = text;
 	}
 
 	void CompleteQuest () {
