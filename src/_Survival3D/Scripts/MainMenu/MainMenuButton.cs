@@ -485,12 +485,12 @@ public class MainMenuButton : MonoBehaviour {
 	{
 		if(BaseLogic.GAME_MODE==0)
 		{
-		var temp1 = TARGET2.GetComponent<UILabel>().text.Split(':');
-		TARGET2.GetComponent<UILabel>().text = temp1[0] + ": DM Classic"; 
+		var parts = TARGET2.GetComponent<UILabel>().text.Split(':');
+		TARGET2.GetComponent<UILabel>().text = parts[0] + ": DM Classic"; 
 		}else if(BaseLogic.GAME_MODE == 1)
 		{
-		var temp2 = TARGET2.GetComponent<UILabel>().text.Split(':');
-		TARGET2.GetComponent<UILabel>().text = temp2[0] + ": TDM Classic"; 
+		var parts = TARGET2.GetComponent<UILabel>().text.Split(':');
+		TARGET2.GetComponent<UILabel>().text = parts[0] + ": TDM Classic"; 
 		}
 		else if(minus)
 		{
