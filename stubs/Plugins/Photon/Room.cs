@@ -41,8 +41,6 @@ public class RoomInfo
 public class Room : RoomInfo
 {
 	internal Room(string name, int playerCount, int maxPlayers, IDictionary properties) : base(name, playerCount, maxPlayers, properties) { }
-
-	// merges the given properties; a null value removes the key (as PUN does)
 }
 
 public class RoomOptions
