@@ -39,10 +39,10 @@ public class ClanTests
 	[Fact]
 	public void ConstructAsksForTheViewersClan()
 	{
-		Clan o = Owner(7101, "Clan7101");
+		Clan owner = Owner(7101, "Clan7101");
 		Clan again = new Clan("7101", "vk");
 		Assert.True(Game.Until(() => again.ID != 0), "the viewer's clan was not found");
-		Assert.Equal(o.ID, again.ID);
+		Assert.Equal(owner.ID, again.ID);
 		Assert.True(again.IsOwner);
 		Assert.Empty(Engine.errors);
 	}
@@ -84,80 +84,80 @@ public class ClanTests
 	[Fact]
 	public void MembersInviteRoleRemoveAndJoinRequest()
 	{
-		Clan o = Owner(7401, "Clan7401");
-		Row(cb => o.InviteClanUser(cb, 7402));
-		Row(cb => o.SetClanUserRole(cb, 7402, 2));
-		Assert.Equal("7401:1 7402:2", string.Join(" ", Rows(cb => o.GetClanUsers(cb)).Select(r => r["user_id"] + ":" + r["clan_role"])));
-		Row(cb => o.RemoveClanUser(cb, 7402));
-		Assert.Single(Rows(cb => o.GetClanUsers(cb)));
-		Clan j = new Clan(7403, Clan.Social.vk);
-		Row(cb => j.CreateMeInviteRequest(cb, o.ID));
-		Assert.Equal("7403", Rows(cb => o.GetClanInviteRequests(cb)).Single()["user_id"]);
-		Assert.Equal("1", Row(cb => o.SetClanInviteRequests(cb, 7403, true))["status"]);
-		Assert.Contains("7403", Rows(cb => o.GetClanUsers(cb)).Select(r => r["user_id"]));
-		Assert.Empty(Rows(cb => o.GetClanInviteRequests(cb)));
+		Clan owner = Owner(7401, "Clan7401");
+		Row(cb => owner.InviteClanUser(cb, 7402));
+		Row(cb => owner.SetClanUserRole(cb, 7402, 2));
+		Assert.Equal("7401:1 7402:2", string.Join(" ", Rows(cb => owner.GetClanUsers(cb)).Select(r => r["user_id"] + ":" + r["clan_role"])));
+		Row(cb => owner.RemoveClanUser(cb, 7402));
+		Assert.Single(Rows(cb => owner.GetClanUsers(cb)));
+		Clan joiner = new Clan(7403, Clan.Social.vk);
+		Row(cb => joiner.CreateMeInviteRequest(cb, owner.ID));
+		Assert.Equal("7403", Rows(cb => owner.GetClanInviteRequests(cb)).Single()["user_id"]);
+		Assert.Equal("1", Row(cb => owner.SetClanInviteRequests(cb, 7403, true))["status"]);
+		Assert.Contains("7403", Rows(cb => owner.GetClanUsers(cb)).Select(r => r["user_id"]));
+		Assert.Empty(Rows(cb => owner.GetClanInviteRequests(cb)));
 		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
 	public void AchievementsReadSetAddAndBatch()
 	{
-		Clan o = Owner(7501, "Clan7501");
-		Row(cb => o.SetClanAchievement(cb, "kills", 10));
-		Assert.Equal("4", Row(cb => o.SetClanAchievements(cb, new Dictionary<string, object> { { "kills", 4 }, { "wins", 2 } }))["kills"]);
-		Row(cb => o.AddClanAchievement(cb, "kills", 5));
-		Row(cb => o.AddClanAchievements(cb, new Dictionary<string, object> { { "kills", 1 }, { "wins", 1 } }));
-		o.AddClanAchievementsAsync("kills", 2);
-		o.AddClanAchievementsAsync("kills", 3);
+		Clan owner = Owner(7501, "Clan7501");
+		Row(cb => owner.SetClanAchievement(cb, "kills", 10));
+		Assert.Equal("4", Row(cb => owner.SetClanAchievements(cb, new Dictionary<string, object> { { "kills", 4 }, { "wins", 2 } }))["kills"]);
+		Row(cb => owner.AddClanAchievement(cb, "kills", 5));
+		Row(cb => owner.AddClanAchievements(cb, new Dictionary<string, object> { { "kills", 1 }, { "wins", 1 } }));
+		owner.AddClanAchievementsAsync("kills", 2);
+		owner.AddClanAchievementsAsync("kills", 3);
 		Game.Frames(400);	// the batch goes every 6 s
-		Assert.Equal("15", Row(cb => o.GetClanAchievement(cb, "kills"))["kills"]);
-		Dictionary<string, string> all = Row(cb => o.GetClanAchievements(cb, new[] { "kills", "wins" }));
+		Assert.Equal("15", Row(cb => owner.GetClanAchievement(cb, "kills"))["kills"]);
+		Dictionary<string, string> all = Row(cb => owner.GetClanAchievements(cb, new[] { "kills", "wins" }));
 		Assert.Equal(new[] { "15", "3" }, new[] { all["kills"], all["wins"] });
-		Assert.Equal("15", Row(cb => o.GetAchievements(cb))["kills"]);
+		Assert.Equal("15", Row(cb => owner.GetAchievements(cb))["kills"]);
 		// added before and after the clan's id has come, within one batch
 		Clan again = new Clan(7501, Clan.Social.vk);
 		again.AddClanAchievementsAsync("kills", 2);
 		Assert.True(Game.Until(() => again.ID != 0));
 		again.AddClanAchievementsAsync("kills", 3);
 		Game.Frames(400);
-		Assert.Equal("20", Row(cb => o.GetClanAchievement(cb, "kills"))["kills"]);
+		Assert.Equal("20", Row(cb => owner.GetClanAchievement(cb, "kills"))["kills"]);
 		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
 	public void EachCallbackFormGetsTheAnswer()
 	{
-		Clan o = Owner(7601, "Clan7601");
+		Clan owner = Owner(7601, "Clan7601");
 		string text = null, allText = null;
 		JsonData allData = null;
-		o.GetClanInfo((string t) => text = t);
-		o.GetClanInfo((JsonData d, string t) => { allData = d; allText = t; });
+		owner.GetClanInfo((string t) => text = t);
+		owner.GetClanInfo((JsonData d, string t) => { allData = d; allText = t; });
 		Assert.True(Game.Until(() => text != null && allText != null));
 		Assert.Contains("\"name\":\"Clan7601\"", text);
 		Assert.Equal(text, allText);
 		Assert.Equal("Clan7601", allData.response.row["name"]);
-		Assert.Equal("Clan7601", Row(cb => o.GetClanInfo(cb))["name"]);
+		Assert.Equal("Clan7601", Row(cb => owner.GetClanInfo(cb))["name"]);
 		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
 	public void OwnersCallsFromANonOwnerAndAMissingClanAreRefused()
 	{
-		Clan o = Owner(7701, "Clan7701");
-		Row(cb => o.InviteClanUser(cb, 7702));
-		Clan m = new Clan(7702, Clan.Social.vk), stranger = new Clan(7703, Clan.Social.vk);
-		Row(cb => stranger.CreateMeInviteRequest(cb, o.ID));
-		Assert.Equal(3, Call(cb => m.SetClanInfo(cb, "motto", "mine")).error.code);
-		Assert.Equal(3, Call(cb => m.InviteClanUser(cb, 7704)).error.code);
-		Assert.Equal(3, Call(cb => m.SetClanUserRole(cb, 7701, 2)).error.code);
-		Assert.Equal(3, Call(cb => m.RemoveClanUser(cb, 7701)).error.code);
-		Assert.Equal(3, Call(cb => m.SetClanInviteRequests(cb, 7703, true)).error.code);
-		Assert.Equal(3, Call(cb => stranger.SetClanInfo(cb, "motto", "mine", o.ID)).error.code);
-		Assert.Equal("Clan7701", Row(cb => o.GetClanInfo(cb))["name"]);
-		Assert.Equal(2, Rows(cb => o.GetClanUsers(cb)).Length);
-		Assert.Equal(2, Call(cb => o.GetClanInfo(cb, 999999)).error.code);
-		Assert.Equal(2, Call(cb => o.GetClanUsers(cb, 999999)).error.code);
-		Assert.Equal(2, Call(cb => o.SetClanAchievement(cb, "kills", 1, 999999)).error.code);
+		Clan owner = Owner(7701, "Clan7701");
+		Row(cb => owner.InviteClanUser(cb, 7702));
+		Clan member = new Clan(7702, Clan.Social.vk), stranger = new Clan(7703, Clan.Social.vk);
+		Row(cb => stranger.CreateMeInviteRequest(cb, owner.ID));
+		Assert.Equal(3, Call(cb => member.SetClanInfo(cb, "motto", "mine")).error.code);
+		Assert.Equal(3, Call(cb => member.InviteClanUser(cb, 7704)).error.code);
+		Assert.Equal(3, Call(cb => member.SetClanUserRole(cb, 7701, 2)).error.code);
+		Assert.Equal(3, Call(cb => member.RemoveClanUser(cb, 7701)).error.code);
+		Assert.Equal(3, Call(cb => member.SetClanInviteRequests(cb, 7703, true)).error.code);
+		Assert.Equal(3, Call(cb => stranger.SetClanInfo(cb, "motto", "mine", owner.ID)).error.code);
+		Assert.Equal("Clan7701", Row(cb => owner.GetClanInfo(cb))["name"]);
+		Assert.Equal(2, Rows(cb => owner.GetClanUsers(cb)).Length);
+		Assert.Equal(2, Call(cb => owner.GetClanInfo(cb, 999999)).error.code);
+		Assert.Equal(2, Call(cb => owner.GetClanUsers(cb, 999999)).error.code);
+		Assert.Equal(2, Call(cb => owner.SetClanAchievement(cb, "kills", 1, 999999)).error.code);
 		Assert.Equal(2, Call(cb => stranger.GetAchievements(cb)).error.code);
 		Assert.Equal(2, Call(cb => stranger.RemoveMeClan(cb)).error.code);
 	}
