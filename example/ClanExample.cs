@@ -57,19 +57,19 @@ public static class ClanExample
 
 	public static void Run()
 	{
-		long a = 100;
-		Clan owner = new Clan(a + 1, Clan.Social.vk);
+		long idBase = 100;
+		Clan owner = new Clan(idBase + 1, Clan.Social.vk);
 		Ask("GetMeClanInfo", () => owner.GetMeClanInfo(Text));
 		Ask("CreateMeClan", () => owner.CreateMeClan(Data, "Wolves"));
 		Console.WriteLine("ID " + owner.ID + ", Owner " + owner.Owner + ", IsOwner " + owner.IsOwner);
-		Clan again = new Clan((a + 1).ToString(), "vk");
+		Clan again = new Clan((idBase + 1).ToString(), "vk");
 		Wait(again);
-		Console.WriteLine("new Clan(\"" + (a + 1) + "\", \"vk\"): ID " + again.ID + ", IsOwner " + again.IsOwner);
+		Console.WriteLine("new Clan(\"" + (idBase + 1) + "\", \"vk\"): ID " + again.ID + ", IsOwner " + again.IsOwner);
 		Ask("SetClanInfo motto", () => owner.SetClanInfo(Data, "motto", "Hunt together"));
 		Ask("SetClanInfo several", () => owner.SetClanInfo(Data, new Dictionary<string, object> { { "emblem", 3 }, { "name", "Grey Wolves" } }));
 		Ask("GetClanInfo", () => owner.GetClanInfo(All));
 
-		Clan other = new Clan(a + 2, Clan.Social.vk);
+		Clan other = new Clan(idBase + 2, Clan.Social.vk);
 		Ask("other CreateMeClan", () => other.CreateMeClan(Data, "Bears"));
 		Ask("SetClanAchievement kills 10", () => owner.SetClanAchievement(Data, "kills", 10));
 		Ask("SetClanAchievements kills 4 wins 2", () => owner.SetClanAchievements(Data, new Dictionary<string, object> { { "kills", 4 }, { "wins", 2 } }));
@@ -86,22 +86,22 @@ public static class ClanExample
 		Ask("GetClansRand 5", () => owner.GetClansRand(Data, 5));
 		Ask("GetClansTop kills", () => owner.GetClansTop(Data, 5, "kills"));
 
-		Ask("InviteClanUser " + (a + 3), () => owner.InviteClanUser(Data, a + 3));
-		Ask("SetClanUserRole 2", () => owner.SetClanUserRole(Data, a + 3, 2));
+		Ask("InviteClanUser " + (idBase + 3), () => owner.InviteClanUser(Data, idBase + 3));
+		Ask("SetClanUserRole 2", () => owner.SetClanUserRole(Data, idBase + 3, 2));
 		Ask("GetClanUsers", () => owner.GetClanUsers(Data));
-		Ask("RemoveClanUser", () => owner.RemoveClanUser(Data, a + 3));
-		Clan joiner = new Clan(a + 4, Clan.Social.vk);
+		Ask("RemoveClanUser", () => owner.RemoveClanUser(Data, idBase + 3));
+		Clan joiner = new Clan(idBase + 4, Clan.Social.vk);
 		Ask("joiner CreateMeInviteRequest", () => joiner.CreateMeInviteRequest(Data, owner.ID));
 		Ask("joiner GetMeInviteRequest", () => joiner.GetMeInviteRequest(Data));
 		Ask("GetClanInviteRequests", () => owner.GetClanInviteRequests(Data));
-		Ask("SetClanInviteRequests yes", () => owner.SetClanInviteRequests(Data, a + 4, true));
+		Ask("SetClanInviteRequests yes", () => owner.SetClanInviteRequests(Data, idBase + 4, true));
 		Ask("GetClanUsers", () => owner.GetClanUsers(Text));
 
-		Clan member = new Clan((a + 4).ToString(), Clan.Social.vk);
+		Clan member = new Clan((idBase + 4).ToString(), Clan.Social.vk);
 		Wait(member);
-		Console.WriteLine("new Clan(\"" + (a + 4) + "\", vk): ID " + member.ID + ", IsOwner " + member.IsOwner);
+		Console.WriteLine("new Clan(\"" + (idBase + 4) + "\", vk): ID " + member.ID + ", IsOwner " + member.IsOwner);
 		Ask("member SetClanInfo", () => member.SetClanInfo(Data, "motto", "mine now"));
-		Ask("member RemoveClanUser", () => member.RemoveClanUser(Data, a + 1));
+		Ask("member RemoveClanUser", () => member.RemoveClanUser(Data, idBase + 1));
 		Ask("GetClanInfo 999999", () => owner.GetClanInfo(All, 999999));
 		int id = owner.ID;
 		Ask("RemoveMeClan", () => owner.RemoveMeClan(Data));
