@@ -24,9 +24,9 @@ public class ButtonInventory : MonoBehaviour
 		case 1012:
 		{
 			int sideCount = 0;
-			for (int j = 0; j < heroes.Length; j++)
+			for (int i = 0; i < heroes.Length; i++)
 			{
-				if (heroes[j].SIDE == 1)
+				if (heroes[i].SIDE == 1)
 				{
 					sideCount++;
 				}
@@ -183,17 +183,17 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else
 		{
-			for (int j = 0; j < heroes.Length; j++)
+			for (int i = 0; i < heroes.Length; i++)
 			{
-				if (j == BaseLogic.SELECT_PLAYER && heroes[j].GetComponent<PhotonView>().owner.ID != myId && BaseLogic.LOCATION_ID == heroes[j].GetComponent<HeroBase>().LOCATION_ID)
+				if (i == BaseLogic.SELECT_PLAYER && heroes[i].GetComponent<PhotonView>().owner.ID != myId && BaseLogic.LOCATION_ID == heroes[i].GetComponent<HeroBase>().LOCATION_ID)
 				{
-					TARGET.GetComponent<UILabel>().text = string.Empty + heroes[j].GetComponent<PhotonView>().owner.name + " / HP: " + heroes[j].hitPointsReal;
-					BaseLogic.target_playerID = string.Empty + heroes[j].GetComponent<PhotonView>().owner.name;
+					TARGET.GetComponent<UILabel>().text = string.Empty + heroes[i].GetComponent<PhotonView>().owner.name + " / HP: " + heroes[i].hitPointsReal;
+					BaseLogic.target_playerID = string.Empty + heroes[i].GetComponent<PhotonView>().owner.name;
 					Camera.main.GetComponent<CameraKick>().enabled = false;
 					Camera.main.transform.parent.GetComponent<SmoothMouseLook>().enabled = false;
 					Camera.main.GetComponent<MouseOrb>().enabled = true;
-					Camera.main.GetComponent<MouseOrb>().target = heroes[j].transform;
-					heroes[j].GetComponent<HeroBase>()._lodSysTimer = Time.time - 8f;
+					Camera.main.GetComponent<MouseOrb>().target = heroes[i].transform;
+					heroes[i].GetComponent<HeroBase>()._lodSysTimer = Time.time - 8f;
 					return;
 				}
 			}
@@ -201,9 +201,9 @@ public class ButtonInventory : MonoBehaviour
 		bool hasOthers = false;
 		if (BaseLogic.ADMIN == 25)
 		{
-			for (int k = 0; k < heroes.Length; k++)
+			for (int i = 0; i < heroes.Length; i++)
 			{
-				if (heroes[k].GetComponent<PhotonView>().owner.ID != myId)
+				if (heroes[i].GetComponent<PhotonView>().owner.ID != myId)
 				{
 					hasOthers = true;
 					break;
@@ -212,9 +212,9 @@ public class ButtonInventory : MonoBehaviour
 		}
 		else
 		{
-			for (int l = 0; l < heroes.Length; l++)
+			for (int i = 0; i < heroes.Length; i++)
 			{
-				if (heroes[l].GetComponent<PhotonView>().owner.ID != myId && BaseLogic.LOCATION_ID == heroes[l].GetComponent<HeroBase>().LOCATION_ID)
+				if (heroes[i].GetComponent<PhotonView>().owner.ID != myId && BaseLogic.LOCATION_ID == heroes[i].GetComponent<HeroBase>().LOCATION_ID)
 				{
 					hasOthers = true;
 					break;
