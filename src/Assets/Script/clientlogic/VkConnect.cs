@@ -22,9 +22,9 @@ public class VkConnect : MonoBehaviour
 		BaseLogic.viewer_id = v_id;
 		PhotonNetwork.playerName = v_id;
 	}
-	void _game_mode(string v_id)
+	void _game_mode(string mode)
 	{
-		game_mode = v_id;
+		game_mode = mode;
 		BaseLogic.game_mode = game_mode;
 	}
 	
