@@ -17,7 +17,7 @@ public class MainMenuNetwork : MonoBehaviour
 	
 	public int timer=0;
 	
-	private int roomID2 = 0;
+	private int listedRooms = 0;
 	
 		
 		//Selections
@@ -41,7 +41,7 @@ public class MainMenuNetwork : MonoBehaviour
   		}
   		void UpdateServerList()
         {
-			roomID2=0;
+			listedRooms=0;
 			roomID=0;
 			_scroll=true;
 			GameObject _parentGO = _parent;
@@ -61,8 +61,8 @@ public class MainMenuNetwork : MonoBehaviour
 					
 					int game_mode = System.Convert.ToInt32(element.customProperties["mode"]);
 					
-					if(roomID2 > 17 || element.playerCount >= element.maxPlayers-2 || game_mode != BaseLogic.GAME_MODE)continue;
-					roomID2++;
+					if(listedRooms > 17 || element.playerCount >= element.maxPlayers-2 || game_mode != BaseLogic.GAME_MODE)continue;
+					listedRooms++;
 					_parentGO = NGUITools.AddChild(_parentGO);
 					_parentGO.name = "MyButton";
 					_goButton[roomID] = _parentGO;
