@@ -16,9 +16,7 @@ public class BackPack : MonoBehaviour
 	{
 		if (isMyHero)
 		{
-			Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
-			Renderer[] array = componentsInChildren;
-			foreach (Renderer renderer in array)
+			foreach (Renderer renderer in GetComponentsInChildren<Renderer>())
 			{
 				renderer.gameObject.layer = 5;
 			}
@@ -33,12 +31,12 @@ public class BackPack : MonoBehaviour
 		}
 	}
 
-	private void ShowBackpack(int helm)
+	private void ShowBackpack(int backpack)
 	{
 		HideAllBackpack();
-		if (helm >= 1)
+		if (backpack >= 1)
 		{
-			BACKPACK[helm - 1].enabled = true;
+			BACKPACK[backpack - 1].enabled = true;
 		}
 	}
 
