@@ -117,11 +117,8 @@ public class HeliSystem : MonoBehaviour
 	{
 		NormalModel.SetActive(false);
 		DestroyModel.SetActive(true);
-		WheelCollider[] componentsInChildren = base.GetComponentsInChildren<WheelCollider>();
-		WheelCollider[] array = componentsInChildren;
-		for (int i = 0; i < array.Length; i++)
+		foreach (WheelCollider wheelCollider in base.GetComponentsInChildren<WheelCollider>())
 		{
-			WheelCollider wheelCollider = array[i];
 			UnityEngine.Object.Destroy(wheelCollider.gameObject);
 		}
 		UnityEngine.Object.Destroy(base.GetComponent<Rigidbody>());
@@ -132,10 +129,10 @@ public class HeliSystem : MonoBehaviour
 	}
 	private void DestroyVehicle()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_EXPLOSION"));
-		gameObject.GetComponent<Explosion>()._carBoom = true;
-		gameObject.transform.position = base.transform.position;
-		gameObject.transform.rotation = Quaternion.identity;
+		GameObject explosion = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_EXPLOSION"));
+		explosion.GetComponent<Explosion>()._carBoom = true;
+		explosion.transform.position = base.transform.position;
+		explosion.transform.rotation = Quaternion.identity;
 		if (_control || _passenger)
 		{
 			ExitCar();
@@ -149,8 +146,8 @@ public class HeliSystem : MonoBehaviour
 	{
 		_oldTimeEnterCar = -1f;
 		PILOT = base.gameObject;
-		GameObject gameObject = GameObject.Find("_BASEPARENTSYNC");
-		base.transform.parent = gameObject.transform;
+		GameObject syncParent = GameObject.Find("_BASEPARENTSYNC");
+		base.transform.parent = syncParent.transform;
 		hitPointsReal = hitPoints;
 		FUEL = 0;
 		startPos = base.transform.position;
@@ -460,8 +457,8 @@ public class HeliSystem : MonoBehaviour
 		_player.GetComponent<CapsuleCollider>().enabled = true;
 		_player.GetComponent<AudioSource>().enabled = true;
 		Network.PLAYER.transform.parent = BaseLogic._player.transform;
-		GameObject gameObject = GameObject.Find("!!!FPS Player Main");
-		BaseLogic._player.transform.parent = gameObject.transform;
+		GameObject fpsPlayerMain = GameObject.Find("!!!FPS Player Main");
+		BaseLogic._player.transform.parent = fpsPlayerMain.transform;
 		Network.PLAYER.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
 		Network.PLAYER.transform.localPosition = new Vector3(0f, -1.088882f, 0f);
 		_player.transform.localEulerAngles = Vector3.zero;
@@ -590,8 +587,8 @@ public class HeliSystem : MonoBehaviour
 						base.StartCoroutine("ExitCarSleep");
 					}
 				}
-				float num = Vector3.Distance(Camera.main.transform.position, base.transform.position);
-				if (num < 400f)
+				float distance = Vector3.Distance(Camera.main.transform.position, base.transform.position);
+				if (distance < 400f)
 				{
 					if (_lodSys)
 					{
@@ -611,8 +608,8 @@ public class HeliSystem : MonoBehaviour
 		{
 			if (Camera.main)
 			{
-				Component[] componentsInChildren = base.GetComponentsInChildren<HeroBase>();
-				if (componentsInChildren.Length == 0)
+				Component[] heroes = base.GetComponentsInChildren<HeroBase>();
+				if (heroes.Length == 0)
 				{
 					for (int i = 0; i < allow_slot.Length; i++)
 					{
@@ -656,10 +653,10 @@ public class HeliSystem : MonoBehaviour
 		}
 		if (!_control && allow_slot[0])
 		{
-			float num2 = speedcar / 30f;
-			if (num2 > 1f)
+			float speedPitch = speedcar / 30f;
+			if (speedPitch > 1f)
 			{
-				num2 = 1f;
+				speedPitch = 1f;
 			}
 			if (speedcar > 1f)
 			{
@@ -667,7 +664,7 @@ public class HeliSystem : MonoBehaviour
 				{
 					base.GetComponent<AudioSource>().Play();
 				}
-				base.GetComponent<AudioSource>().pitch = 0.5f + num2;
+				base.GetComponent<AudioSource>().pitch = 0.5f + speedPitch;
 				thrustInput = 0.5f + speedcar / 300f;
 			}
 		}
@@ -725,15 +722,14 @@ public class HeliSystem : MonoBehaviour
 		{
 			if (rockets > 0 && RocketPos.Length > 0)
 			{
-				Vector3 vector;
-				int num3 = UnityEngine.Random.Range(0, RocketPos.Length);
-				vector = RocketPos[num3].eulerAngles;
-				Fire(vector);
+				int rocketIndex = UnityEngine.Random.Range(0, RocketPos.Length);
+				Vector3 direction = RocketPos[rocketIndex].eulerAngles;
+				Fire(direction);
 				if (Network.PLAYER)
 				{
 					Network.PLAYER.GetComponent<PhotonView>().RPC("FireVehicle", PhotonTargets.Others, new object[]
 					{
-						vector
+						direction
 					});
 				}
 			}
@@ -741,8 +737,8 @@ public class HeliSystem : MonoBehaviour
 		}
 		if (Input.GetKeyDown("e") && Time.time > _oldTimeEnterCar + 3f)
 		{
-			RaycastHit raycastHit;
-			if (!Physics.Raycast(EXIT_POS.position, EXIT_POS.TransformDirection(Vector3.left), out raycastHit, 1f))
+			RaycastHit hit;
+			if (!Physics.Raycast(EXIT_POS.position, EXIT_POS.TransformDirection(Vector3.left), out hit, 1f))
 			{
 				base.StartCoroutine("OutCarEffect");
 				_oldTimeEnterCar = Time.time;
@@ -780,10 +776,10 @@ public class HeliSystem : MonoBehaviour
 		}
 		else
 		{
-			Material[] materials2 = base_model.GetComponent<Renderer>().materials;
-			materials2[0] = base_material;
-			materials2[1] = base_material;
-			base_model.GetComponent<Renderer>().materials = materials2;
+			Material[] materials = base_model.GetComponent<Renderer>().materials;
+			materials[0] = base_material;
+			materials[1] = base_material;
+			base_model.GetComponent<Renderer>().materials = materials;
 			fars_light.enabled = false;
 		}
 	}
@@ -793,9 +789,9 @@ public class HeliSystem : MonoBehaviour
 		{
 			AudioSource.PlayClipAtPoint(fireSnd, base.transform.position, 1f);
 			rockets--;
-			int num = UnityEngine.Random.Range(0, RocketPos.Length);
-			GameObject gameObject = UnityEngine.Object.Instantiate(Rocketz, RocketPos[num].position, RocketPos[num].rotation) as GameObject;
-			gameObject.transform.eulerAngles = direction;
+			int rocketIndex = UnityEngine.Random.Range(0, RocketPos.Length);
+			GameObject rocket = UnityEngine.Object.Instantiate(Rocketz, RocketPos[rocketIndex].position, RocketPos[rocketIndex].rotation) as GameObject;
+			rocket.transform.eulerAngles = direction;
 		}
 	}
 	private void OnCollisionEnter(Collision col)
