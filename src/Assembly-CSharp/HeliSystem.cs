@@ -156,7 +156,7 @@ public class HeliSystem : MonoBehaviour
 	private void Start()
 	{
 		CheckStart();
-		base.GetComponent<Rigidbody>().mass = (float)mass;
+		base.GetComponent<Rigidbody>().mass = mass;
 		base.GetComponent<Rigidbody>().angularDrag = angularDrag;
 		base.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
 		base.GetComponent<AudioSource>().loop = true;
@@ -798,7 +798,7 @@ public class HeliSystem : MonoBehaviour
 	{
 		if (_control && col.gameObject.layer != 12)
 		{
-			if ((double)col.relativeVelocity.magnitude > 12.0)
+			if (col.relativeVelocity.magnitude > 12f)
 			{
 				if (Network.PLAYER)
 				{
@@ -810,7 +810,7 @@ public class HeliSystem : MonoBehaviour
 				fire_timer = Time.time;
 				_damaged = 1;
 			}
-			if ((double)col.relativeVelocity.magnitude > 15.0)
+			if (col.relativeVelocity.magnitude > 15f)
 			{
 				if (Network.PLAYER)
 				{
