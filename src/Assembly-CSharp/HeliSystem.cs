@@ -106,7 +106,7 @@ public class HeliSystem : MonoBehaviour
 		{
 			Network.PLAYER.GetComponent<PhotonView>().RPC("ApplyVehicleDamage2", PhotonTargets.Others, new object[]
 			{
-				base.name
+				name
 			});
 			_alarm_timer = Time.time;
 			fire_timer = Time.time;
@@ -117,21 +117,21 @@ public class HeliSystem : MonoBehaviour
 	{
 		NormalModel.SetActive(false);
 		DestroyModel.SetActive(true);
-		foreach (WheelCollider wheelCollider in base.GetComponentsInChildren<WheelCollider>())
+		foreach (WheelCollider wheelCollider in GetComponentsInChildren<WheelCollider>())
 		{
 			UnityEngine.Object.Destroy(wheelCollider.gameObject);
 		}
-		UnityEngine.Object.Destroy(base.GetComponent<Rigidbody>());
-		UnityEngine.Object.Destroy(base.GetComponent<Collider>());
-		base.enabled = false;
-		base.GetComponent<AudioSource>().enabled = false;
-		UnityEngine.Object.Destroy(base.gameObject, 60f);
+		UnityEngine.Object.Destroy(GetComponent<Rigidbody>());
+		UnityEngine.Object.Destroy(GetComponent<Collider>());
+		enabled = false;
+		GetComponent<AudioSource>().enabled = false;
+		UnityEngine.Object.Destroy(gameObject, 60f);
 	}
 	private void DestroyVehicle()
 	{
 		GameObject explosion = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_EXPLOSION"));
 		explosion.GetComponent<Explosion>()._carBoom = true;
-		explosion.transform.position = base.transform.position;
+		explosion.transform.position = transform.position;
 		explosion.transform.rotation = Quaternion.identity;
 		if (_control || _passenger)
 		{
@@ -145,21 +145,21 @@ public class HeliSystem : MonoBehaviour
 	private void Awake()
 	{
 		_oldTimeEnterCar = -1f;
-		PILOT = base.gameObject;
+		PILOT = gameObject;
 		GameObject syncParent = GameObject.Find("_BASEPARENTSYNC");
-		base.transform.parent = syncParent.transform;
+		transform.parent = syncParent.transform;
 		hitPointsReal = hitPoints;
 		FUEL = 0;
-		startPos = base.transform.position;
-		startRot = base.transform.rotation;
+		startPos = transform.position;
+		startRot = transform.rotation;
 	}
 	private void Start()
 	{
 		CheckStart();
-		base.GetComponent<Rigidbody>().mass = mass;
-		base.GetComponent<Rigidbody>().angularDrag = angularDrag;
-		base.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
-		base.GetComponent<AudioSource>().loop = true;
+		GetComponent<Rigidbody>().mass = mass;
+		GetComponent<Rigidbody>().angularDrag = angularDrag;
+		GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
+		GetComponent<AudioSource>().loop = true;
 		if (mainRotor != null)
 		{
 			mainRotorOriginalRotation = mainRotor.localRotation;
@@ -191,7 +191,7 @@ public class HeliSystem : MonoBehaviour
 			BaseLogic._player.GetComponent<FPSRigidBodyWalker>().characterControl.gameObject.SetActive(false);
 			Camera.main.GetComponent<CameraKick>().enabled = false;
 			Camera.main.GetComponent<MouseOrb>().enabled = true;
-			Camera.main.GetComponent<MouseOrb>().target = base.transform;
+			Camera.main.GetComponent<MouseOrb>().target = transform;
 			Camera.main.GetComponent<MouseOrb>().maxDistance = 22f;
 			Camera.main.GetComponent<MouseOrb>().distance = 22f;
 			Camera.main.GetComponent<MouseOrb>().targetHeight = 3f;
@@ -282,12 +282,12 @@ public class HeliSystem : MonoBehaviour
 	{
 		if (_passenger || _control)
 		{
-			base.StartCoroutine("OutCarEffect");
+			StartCoroutine("OutCarEffect");
 		}
 		yield return new WaitForSeconds(1f);
 		Network.PLAYER.GetComponent<PhotonView>().RPC("DestroyVehicle", PhotonTargets.All, new object[]
 		{
-			base.name
+			name
 		});
 		yield break;
 	}
@@ -307,12 +307,12 @@ public class HeliSystem : MonoBehaviour
 		_player.GetComponent<FPSRigidBodyWalker>().isGUNNER = true;
 		_player.GetComponent<CapsuleCollider>().enabled = false;
 		_player.GetComponent<AudioSource>().enabled = false;
-		_player.transform.parent = base.transform;
+		_player.transform.parent = transform;
 		_player.transform.localEulerAngles = Vector3.zero;
 		_player.transform.localPosition = new Vector3(pos_slot[_choiceSlot].transform.localPosition.x, pos_slot[_choiceSlot].transform.localPosition.y, pos_slot[_choiceSlot].transform.localPosition.z);
 		Network.PLAYER.GetComponent<PhotonView>().RPC("InGunner", PhotonTargets.All, new object[]
 		{
-			base.name + "\n" + _choiceSlot
+			name + "\n" + _choiceSlot
 		});
 	}
 	private void GoToPassenger(int _slot)
@@ -326,7 +326,7 @@ public class HeliSystem : MonoBehaviour
 		{
 			string.Concat(new object[]
 			{
-				base.name,
+				name,
 				"\n",
 				_choiceSlot,
 				"\n",
@@ -335,9 +335,9 @@ public class HeliSystem : MonoBehaviour
 		});
 		Camera.main.GetComponent<CameraKick>().inVeh = true;
 		_lodSys = false;
-		base.GetComponent<Rigidbody>().isKinematic = false;
+		GetComponent<Rigidbody>().isKinematic = false;
 		_fpsWeapons.SetActive(false);
-		_fpsCamera.transform.parent = base.transform;
+		_fpsCamera.transform.parent = transform;
 		_fpsCamera.transform.localEulerAngles = Vector3.zero;
 		_fpsCamera.GetComponent<SmoothMouseLook>().enabled = false;
 		_fpsCamera.GetComponent<CameraInVehicle>().enabled = true;
@@ -353,7 +353,7 @@ public class HeliSystem : MonoBehaviour
 		_player.GetComponent<Ironsights>().enabled = false;
 		_player.GetComponent<CapsuleCollider>().enabled = false;
 		_player.GetComponent<AudioSource>().enabled = false;
-		_player.transform.parent = base.transform;
+		_player.transform.parent = transform;
 		_player.transform.localEulerAngles = Vector3.zero;
 		if (_choiceSlot == 0)
 		{
@@ -370,7 +370,7 @@ public class HeliSystem : MonoBehaviour
 	{
 		if (!BaseLogic._player.GetComponent<FPSRigidBodyWalker>().crouched && !BaseLogic._player.GetComponent<FPSRigidBodyWalker>().proned)
 		{
-			AudioSource.PlayClipAtPoint(_carDoor, base.transform.position);
+			AudioSource.PlayClipAtPoint(_carDoor, transform.position);
 			CheckStart();
 			for (int i = 0; i < allow_slot.Length; i++)
 			{
@@ -381,7 +381,7 @@ public class HeliSystem : MonoBehaviour
 					{
 						string.Concat(new object[]
 						{
-							base.name,
+							name,
 							"\n",
 							i,
 							"\n",
@@ -390,29 +390,29 @@ public class HeliSystem : MonoBehaviour
 					});
 					if (i == 0)
 					{
-						base.StartCoroutine("InCarEffect");
+						StartCoroutine("InCarEffect");
 						_control = true;
 						_choiceSlot = i;
-						base.StartCoroutine("IEGoToDriver");
+						StartCoroutine("IEGoToDriver");
 						break;
 					}
 					if (GUNNER_CAR && i <= CountGunners)
 					{
 						if (!allow_slot[i])
 						{
-							base.StartCoroutine("InCarEffect");
+							StartCoroutine("InCarEffect");
 							_choiceSlot = i;
 							_passenger = true;
-							base.StartCoroutine("IEGoToGunner");
+							StartCoroutine("IEGoToGunner");
 							break;
 						}
 					}
 					else
 					{
-						base.StartCoroutine("InCarEffect");
+						StartCoroutine("InCarEffect");
 						_choiceSlot = i;
 						_passenger = true;
-						base.StartCoroutine("IEGoToPassenger");
+						StartCoroutine("IEGoToPassenger");
 						break;
 					}
 				}
@@ -427,7 +427,7 @@ public class HeliSystem : MonoBehaviour
 		{
 			Network.PLAYER.GetComponent<PhotonView>().RPC("ExitCar", PhotonTargets.All, new object[]
 			{
-				base.name + "\n" + _choiceSlot
+				name + "\n" + _choiceSlot
 			});
 		}
 		else
@@ -437,7 +437,7 @@ public class HeliSystem : MonoBehaviour
 		if (_choiceSlot == 0)
 		{
 			engine_start = false;
-			base.GetComponent<AudioSource>().Stop();
+			GetComponent<AudioSource>().Stop();
 		}
 		_fpsWeapons.SetActive(true);
 		_fpsCamera.transform.parent = _fpsWeapons.transform.parent;
@@ -472,20 +472,20 @@ public class HeliSystem : MonoBehaviour
 	private void SetEngine()
 	{
 		engine_start = true;
-		base.GetComponent<AudioSource>().Play();
+		GetComponent<AudioSource>().Play();
 	}
 	private void FixedUpdate()
 	{
-		if (base.GetComponent<Rigidbody>().isKinematic)
+		if (GetComponent<Rigidbody>().isKinematic)
 		{
 			return;
 		}
-		if (!base.GetComponent<AudioSource>().isPlaying && thrustInput > 0.1f && engine_start)
+		if (!GetComponent<AudioSource>().isPlaying && thrustInput > 0.1f && engine_start)
 		{
-			base.GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().Play();
 		}
-		speedcar = base.GetComponent<Rigidbody>().velocity.magnitude * 2.6f;
-		base.GetComponent<Rigidbody>().centerOfMass = COM.localPosition;
+		speedcar = GetComponent<Rigidbody>().velocity.magnitude * 2.6f;
+		GetComponent<Rigidbody>().centerOfMass = COM.localPosition;
 		pitchInput = 0f;
 		turnInput = 0f;
 		if (_control)
@@ -529,23 +529,23 @@ public class HeliSystem : MonoBehaviour
 			{
 				rotorPower = thrustInput * 1.2f;
 			}
-			dragDirection = base.transform.InverseTransformDirection(base.GetComponent<Rigidbody>().velocity);
-			dragForces = -Vector3.Scale(dragDirection, drag) * base.GetComponent<Rigidbody>().velocity.magnitude;
-			base.GetComponent<Rigidbody>().AddForce(base.transform.TransformDirection(dragForces));
-			base.GetComponent<Rigidbody>().AddForce(base.transform.up * engineForce * rotorPower);
-			pitch = Mathf.Asin(base.transform.forward.y);
+			dragDirection = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
+			dragForces = -Vector3.Scale(dragDirection, drag) * GetComponent<Rigidbody>().velocity.magnitude;
+			GetComponent<Rigidbody>().AddForce(transform.TransformDirection(dragForces));
+			GetComponent<Rigidbody>().AddForce(transform.up * engineForce * rotorPower);
+			pitch = Mathf.Asin(transform.forward.y);
 			pitchDampingFactor = 1f - Mathf.Clamp01(-pitch * Mathf.Sign(pitchInput) / 1.57079637f);
-			base.GetComponent<Rigidbody>().AddTorque(base.transform.right * turningTorques.x * pitchInput * pitchDampingFactor);
-			base.GetComponent<Rigidbody>().AddTorque(base.transform.right * pitchRecenterTorque * turningTorques.x * pitch);
-			base.GetComponent<Rigidbody>().AddTorque(-base.transform.forward * turningTorques.z * turnInput * Mathf.Abs(pitch));
-			roll = Mathf.Asin(base.transform.right.y);
-			base.GetComponent<Rigidbody>().AddTorque(-base.transform.forward * rollRecenterTorque * turningTorques.z * roll);
-			base.GetComponent<Rigidbody>().AddTorque(base.transform.up * turningTorques.y * turnInput);
-			base.GetComponent<Rigidbody>().angularVelocity = new Vector3(base.GetComponent<Rigidbody>().angularVelocity.x, base.GetComponent<Rigidbody>().angularVelocity.y + turnInput / 300f, base.GetComponent<Rigidbody>().angularVelocity.z);
+			GetComponent<Rigidbody>().AddTorque(transform.right * turningTorques.x * pitchInput * pitchDampingFactor);
+			GetComponent<Rigidbody>().AddTorque(transform.right * pitchRecenterTorque * turningTorques.x * pitch);
+			GetComponent<Rigidbody>().AddTorque(-transform.forward * turningTorques.z * turnInput * Mathf.Abs(pitch));
+			roll = Mathf.Asin(transform.right.y);
+			GetComponent<Rigidbody>().AddTorque(-transform.forward * rollRecenterTorque * turningTorques.z * roll);
+			GetComponent<Rigidbody>().AddTorque(transform.up * turningTorques.y * turnInput);
+			GetComponent<Rigidbody>().angularVelocity = new Vector3(GetComponent<Rigidbody>().angularVelocity.x, GetComponent<Rigidbody>().angularVelocity.y + turnInput / 300f, GetComponent<Rigidbody>().angularVelocity.z);
 			rotorVolume = Mathf.Lerp(rotorVolume, rotorPower, Time.deltaTime);
 			rotorPitch = Mathf.Lerp(rotorPitch, rotorVolume, Time.deltaTime * 0.5f);
-			base.GetComponent<AudioSource>().pitch = 0.5f + rotorPitch;
-			base.GetComponent<AudioSource>().volume = 0.3f + 1.2f * rotorVolume;
+			GetComponent<AudioSource>().pitch = 0.5f + rotorPitch;
+			GetComponent<AudioSource>().volume = 0.3f + 1.2f * rotorVolume;
 		}
 	}
 	private void Update()
@@ -571,9 +571,9 @@ public class HeliSystem : MonoBehaviour
 			}
 			if (_control)
 			{
-				base.GetComponent<Rigidbody>().AddTorque(base.transform.right * turningTorques.x * 2.05f);
-				base.GetComponent<Rigidbody>().AddTorque(-base.transform.forward * turningTorques.z * 1.15f * Mathf.Abs(pitch));
-				base.GetComponent<Rigidbody>().angularVelocity = new Vector3(base.GetComponent<Rigidbody>().angularVelocity.x, base.GetComponent<Rigidbody>().angularVelocity.y + 0.205f * rotorPower, base.GetComponent<Rigidbody>().angularVelocity.z);
+				GetComponent<Rigidbody>().AddTorque(transform.right * turningTorques.x * 2.05f);
+				GetComponent<Rigidbody>().AddTorque(-transform.forward * turningTorques.z * 1.15f * Mathf.Abs(pitch));
+				GetComponent<Rigidbody>().angularVelocity = new Vector3(GetComponent<Rigidbody>().angularVelocity.x, GetComponent<Rigidbody>().angularVelocity.y + 0.205f * rotorPower, GetComponent<Rigidbody>().angularVelocity.z);
 			}
 		}
 		if (Time.time > _lodSysTimer + 5f)
@@ -584,21 +584,21 @@ public class HeliSystem : MonoBehaviour
 				{
 					if (!PILOT)
 					{
-						base.StartCoroutine("ExitCarSleep");
+						StartCoroutine("ExitCarSleep");
 					}
 				}
-				float distance = Vector3.Distance(Camera.main.transform.position, base.transform.position);
+				float distance = Vector3.Distance(Camera.main.transform.position, transform.position);
 				if (distance < 400f)
 				{
 					if (_lodSys)
 					{
-						base.GetComponent<Rigidbody>().isKinematic = false;
+						GetComponent<Rigidbody>().isKinematic = false;
 						_lodSys = false;
 					}
 				}
 				else if (!_lodSys)
 				{
-					base.GetComponent<Rigidbody>().isKinematic = true;
+					GetComponent<Rigidbody>().isKinematic = true;
 					_lodSys = true;
 				}
 			}
@@ -608,7 +608,7 @@ public class HeliSystem : MonoBehaviour
 		{
 			if (Camera.main)
 			{
-				Component[] heroes = base.GetComponentsInChildren<HeroBase>();
+				Component[] heroes = GetComponentsInChildren<HeroBase>();
 				if (heroes.Length == 0)
 				{
 					for (int i = 0; i < allow_slot.Length; i++)
@@ -625,7 +625,7 @@ public class HeliSystem : MonoBehaviour
 					{
 						Network.PLAYER.GetComponent<PhotonView>().RPC("InGunner", PhotonTargets.Others, new object[]
 						{
-							base.name + "\n" + _choiceSlot
+							name + "\n" + _choiceSlot
 						});
 					}
 					else
@@ -639,7 +639,7 @@ public class HeliSystem : MonoBehaviour
 						{
 							string.Concat(new object[]
 							{
-								base.name,
+								name,
 								"\n",
 								_choiceSlot,
 								"\n",
@@ -660,11 +660,11 @@ public class HeliSystem : MonoBehaviour
 			}
 			if (speedcar > 1f)
 			{
-				if (!base.GetComponent<AudioSource>().isPlaying)
+				if (!GetComponent<AudioSource>().isPlaying)
 				{
-					base.GetComponent<AudioSource>().Play();
+					GetComponent<AudioSource>().Play();
 				}
-				base.GetComponent<AudioSource>().pitch = 0.5f + speedPitch;
+				GetComponent<AudioSource>().pitch = 0.5f + speedPitch;
 				thrustInput = 0.5f + speedcar / 300f;
 			}
 		}
@@ -672,15 +672,15 @@ public class HeliSystem : MonoBehaviour
 		{
 			if (thrustInput > 0f)
 			{
-				base.GetComponent<AudioSource>().pitch -= 0.001f;
+				GetComponent<AudioSource>().pitch -= 0.001f;
 				thrustInput -= 0.001f;
 			}
 			if (thrustInput < 0.1f)
 			{
 				engine_start = false;
-				if (base.GetComponent<AudioSource>().isPlaying)
+				if (GetComponent<AudioSource>().isPlaying)
 				{
-					base.GetComponent<AudioSource>().Stop();
+					GetComponent<AudioSource>().Stop();
 				}
 			}
 		}
@@ -712,7 +712,7 @@ public class HeliSystem : MonoBehaviour
 		}
 		if (_passenger && Input.GetKeyDown("e") && Time.time > _oldTimeEnterCar + 3f)
 		{
-			base.StartCoroutine("OutCarEffect");
+			StartCoroutine("OutCarEffect");
 		}
 		if (!_control)
 		{
@@ -740,7 +740,7 @@ public class HeliSystem : MonoBehaviour
 			RaycastHit hit;
 			if (!Physics.Raycast(EXIT_POS.position, EXIT_POS.TransformDirection(Vector3.left), out hit, 1f))
 			{
-				base.StartCoroutine("OutCarEffect");
+				StartCoroutine("OutCarEffect");
 				_oldTimeEnterCar = Time.time;
 			}
 		}
@@ -787,7 +787,7 @@ public class HeliSystem : MonoBehaviour
 	{
 		if (Rocketz)
 		{
-			AudioSource.PlayClipAtPoint(fireSnd, base.transform.position, 1f);
+			AudioSource.PlayClipAtPoint(fireSnd, transform.position, 1f);
 			rockets--;
 			int rocketIndex = UnityEngine.Random.Range(0, RocketPos.Length);
 			GameObject rocket = UnityEngine.Object.Instantiate(Rocketz, RocketPos[rocketIndex].position, RocketPos[rocketIndex].rotation) as GameObject;
@@ -804,7 +804,7 @@ public class HeliSystem : MonoBehaviour
 				{
 					Network.PLAYER.GetComponent<PhotonView>().RPC("DamagedVehicle", PhotonTargets.Others, new object[]
 					{
-						base.name
+						name
 					});
 				}
 				fire_timer = Time.time;
@@ -816,7 +816,7 @@ public class HeliSystem : MonoBehaviour
 				{
 					Network.PLAYER.GetComponent<PhotonView>().RPC("DestroyVehicle", PhotonTargets.Others, new object[]
 					{
-						base.name
+						name
 					});
 				}
 				DestroyVehicle();
