@@ -22,18 +22,18 @@ public class CameraInVehicle : MonoBehaviour
 
 	private void LateUpdate()
 	{
-		yaw = Mathf.Clamp(yaw + Input.GetAxis("Mouse X") * sensitivity, 0f - maxYaw, maxYaw);
-		pitch = Mathf.Clamp(pitch + Input.GetAxis("Mouse Y") * sensitivity, 0f - maxPitch, maxPitch);
-		if ((bool)BaseLogic._player)
+		yaw = Mathf.Clamp(yaw + Input.GetAxis("Mouse X") * sensitivity, -maxYaw, maxYaw);
+		pitch = Mathf.Clamp(pitch + Input.GetAxis("Mouse Y") * sensitivity, -maxPitch, maxPitch);
+		if (BaseLogic._player)
 		{
-			base.transform.position = BaseLogic._player.transform.position + BaseLogic._player.transform.up * eyeHeight;
+			transform.position = BaseLogic._player.transform.position + BaseLogic._player.transform.up * eyeHeight;
 		}
-		base.transform.localRotation = Quaternion.Euler(0f - pitch, yaw, 0f);
+		transform.localRotation = Quaternion.Euler(-pitch, yaw, 0f);
 		Camera mainCamera = Camera.main;
-		if ((bool)mainCamera && mainCamera.transform.parent == null)
+		if (mainCamera && mainCamera.transform.parent == null)
 		{
-			mainCamera.transform.position = base.transform.position;
-			mainCamera.transform.rotation = base.transform.rotation;
+			mainCamera.transform.position = transform.position;
+			mainCamera.transform.rotation = transform.rotation;
 		}
 	}
 }
