@@ -218,19 +218,19 @@ public class TrackSystem : MonoBehaviour {
         WheelCollider col = (WheelCollider)go.AddComponent(typeof(WheelCollider));
         WheelCollider template = wheelCollider.GetComponent<WheelCollider>();
 		if((_checkWheel==1||_checkWheel==7)&&rightTrackWheels.Length==6){
-			FCarWheel __wfwc = (FCarWheel)go.AddComponent(typeof(FCarWheel));
-			__wfwc.TANK = true;
-			__wfwc.wdWheel = true;
-			__wfwc.enabled = true;
-			__wfwc.carRigidbody = GetComponent<Rigidbody>();
-			__wfwc.wheelTransform = wheel;
+			FCarWheel __carWheel = (FCarWheel)go.AddComponent(typeof(FCarWheel));
+			__carWheel.TANK = true;
+			__carWheel.wdWheel = true;
+			__carWheel.enabled = true;
+			__carWheel.carRigidbody = GetComponent<Rigidbody>();
+			__carWheel.wheelTransform = wheel;
 		}else if(_checkWheel==1||_checkWheel==8){
-			FCarWheel __wfwc = (FCarWheel)go.AddComponent(typeof(FCarWheel));
-			__wfwc.TANK = true;
-			__wfwc.wdWheel = true;
-			__wfwc.enabled = true;
-			__wfwc.carRigidbody = GetComponent<Rigidbody>();
-			__wfwc.wheelTransform = wheel;
+			FCarWheel __carWheel = (FCarWheel)go.AddComponent(typeof(FCarWheel));
+			__carWheel.TANK = true;
+			__carWheel.wdWheel = true;
+			__carWheel.enabled = true;
+			__carWheel.carRigidbody = GetComponent<Rigidbody>();
+			__carWheel.wheelTransform = wheel;
 		}
 		col.gameObject.layer = 0;
         col.mass = template.mass;
@@ -400,16 +400,16 @@ public class TrackSystem : MonoBehaviour {
 		if(_control&&speedcar>=10f){ 
 			if(Network.PLAYER){
 				if(other.gameObject.layer == 21){
-					GameObject bodaTorso = other.GetComponent<Collider>().GetComponent<InputDamage>().HeroBase;
-					if(bodaTorso.GetComponent<Heroserialize>()&&bodaTorso.GetComponent<HeroBase>().SIDE!=BaseLogic.SideReal){
-						bodaTorso.GetComponent<Heroserialize>().enabled = false;
-						HeroBase heroabum = bodaTorso.GetComponent<HeroBase>();
-						heroabum.animator.enabled = false;
-						bodaTorso.SendMessage("RagdollOn");
-						heroabum.photonView.RPC("Death",PhotonTargets.All,PhotonNetwork.player.ID);
-						heroabum._syncDead = true;
-					}else if(!bodaTorso.GetComponent<Heroserialize>()){
-						bodaTorso.SendMessage("ApplyDamage",bodaTorso.GetComponent<AnimalAI>() ? (object)200f : (int)200);
+					GameObject hitBody = other.GetComponent<Collider>().GetComponent<InputDamage>().HeroBase;
+					if(hitBody.GetComponent<Heroserialize>()&&hitBody.GetComponent<HeroBase>().SIDE!=BaseLogic.SideReal){
+						hitBody.GetComponent<Heroserialize>().enabled = false;
+						HeroBase hitHero = hitBody.GetComponent<HeroBase>();
+						hitHero.animator.enabled = false;
+						hitBody.SendMessage("RagdollOn");
+						hitHero.photonView.RPC("Death",PhotonTargets.All,PhotonNetwork.player.ID);
+						hitHero._syncDead = true;
+					}else if(!hitBody.GetComponent<Heroserialize>()){
+						hitBody.SendMessage("ApplyDamage",hitBody.GetComponent<AnimalAI>() ? (object)200f : 200);
 					}
 				}else if(other.gameObject.name == Terrain.activeTerrain.name){
 					if(Time.time>treeChopTimer+1f){
