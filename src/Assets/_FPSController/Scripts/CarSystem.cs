@@ -556,11 +556,11 @@ public class CarSystem : Photon.MonoBehaviour
 			if (_hit.GetComponent<Heroserialize>() && _hit.GetComponent<HeroBase>().SIDE != BaseLogic.SideReal)
 			{
 				_hit.GetComponent<Heroserialize>().enabled=false;
-				HeroBase _mysteriousMan = _hit.GetComponent<HeroBase>();
-				_mysteriousMan.animator.enabled = false;
+				HeroBase hitHero = _hit.GetComponent<HeroBase>();
+				hitHero.animator.enabled = false;
 				_hit.SendMessage("RagdollOn"); 
-				_mysteriousMan.photonView.RPC("Death", PhotonTargets.All, PhotonNetwork.player.ID);
-				_mysteriousMan._syncDead = true;
+				hitHero.photonView.RPC("Death", PhotonTargets.All, PhotonNetwork.player.ID);
+				hitHero._syncDead = true;
 			}
 			else if (!_hit.GetComponent<Heroserialize>())
 			{
