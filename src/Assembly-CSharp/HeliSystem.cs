@@ -230,7 +230,6 @@ public class HeliSystem : MonoBehaviour
 			GoToDriver();
 			GoToPassenger(_choiceSlot);
 		}
-		yield break;
 	}
 	private IEnumerator IEGoToGunner()
 	{
@@ -243,7 +242,6 @@ public class HeliSystem : MonoBehaviour
 		{
 			GoToGunner(_choiceSlot);
 		}
-		yield break;
 	}
 	private IEnumerator IEGoToPassenger()
 	{
@@ -256,27 +254,18 @@ public class HeliSystem : MonoBehaviour
 		{
 			GoToPassenger(_choiceSlot);
 		}
-		yield break;
 	}
 	private IEnumerator InCarEffect()
 	{
-		for (;;)
-		{
-			BaseLogic._player.SendMessage("FadeIn", 1.8f);
-			yield return new WaitForSeconds(0.7f);
-			SetCameraView(true);
-			yield break;
-		}
+		BaseLogic._player.SendMessage("FadeIn", 1.8f);
+		yield return new WaitForSeconds(0.7f);
+		SetCameraView(true);
 	}
 	private IEnumerator OutCarEffect()
 	{
-		for (;;)
-		{
-			BaseLogic._player.SendMessage("FadeIn", 0.8f);
-			yield return new WaitForSeconds(0.4f);
-			ExitCar();
-			yield break;
-		}
+		BaseLogic._player.SendMessage("FadeIn", 0.8f);
+		yield return new WaitForSeconds(0.4f);
+		ExitCar();
 	}
 	private IEnumerator ExitCarSleep()
 	{
@@ -289,7 +278,6 @@ public class HeliSystem : MonoBehaviour
 		{
 			name
 		});
-		yield break;
 	}
 	private void GoToDriver()
 	{
