@@ -104,10 +104,7 @@ public class HeliSystem : MonoBehaviour
 		hitPoints -= damage;
 		if (hitPoints <= 1000 && _damaged != 1)
 		{
-			Network.PLAYER.GetComponent<PhotonView>().RPC("ApplyVehicleDamage2", PhotonTargets.Others, new object[]
-			{
-				name
-			});
+			Network.PLAYER.GetComponent<PhotonView>().RPC("ApplyVehicleDamage2", PhotonTargets.Others, name);
 			_alarm_timer = Time.time;
 			fire_timer = Time.time;
 			_damaged = 1;
@@ -274,10 +271,7 @@ public class HeliSystem : MonoBehaviour
 			StartCoroutine("OutCarEffect");
 		}
 		yield return new WaitForSeconds(1f);
-		Network.PLAYER.GetComponent<PhotonView>().RPC("DestroyVehicle", PhotonTargets.All, new object[]
-		{
-			name
-		});
+		Network.PLAYER.GetComponent<PhotonView>().RPC("DestroyVehicle", PhotonTargets.All, name);
 	}
 	private void GoToDriver()
 	{
@@ -298,10 +292,7 @@ public class HeliSystem : MonoBehaviour
 		_player.transform.parent = transform;
 		_player.transform.localEulerAngles = Vector3.zero;
 		_player.transform.localPosition = new Vector3(pos_slot[_choiceSlot].transform.localPosition.x, pos_slot[_choiceSlot].transform.localPosition.y, pos_slot[_choiceSlot].transform.localPosition.z);
-		Network.PLAYER.GetComponent<PhotonView>().RPC("InGunner", PhotonTargets.All, new object[]
-		{
-			name + "\n" + _choiceSlot
-		});
+		Network.PLAYER.GetComponent<PhotonView>().RPC("InGunner", PhotonTargets.All, name + "\n" + _choiceSlot);
 	}
 	private void GoToPassenger(int _slot)
 	{
@@ -310,17 +301,7 @@ public class HeliSystem : MonoBehaviour
 			BaseLogic._playerVehicleId = _VEH_ID;
 			BaseLogic._playerVehicleFuel = FUEL;
 		}
-		Network.PLAYER.GetComponent<PhotonView>().RPC("InCar", PhotonTargets.All, new object[]
-		{
-			string.Concat(new object[]
-			{
-				name,
-				"\n",
-				_choiceSlot,
-				"\n",
-				_VEH_ID
-			})
-		});
+		Network.PLAYER.GetComponent<PhotonView>().RPC("InCar", PhotonTargets.All, name + "\n" + _choiceSlot + "\n" + _VEH_ID);
 		Camera.main.GetComponent<CameraKick>().inVeh = true;
 		_lodSys = false;
 		GetComponent<Rigidbody>().isKinematic = false;
@@ -365,17 +346,7 @@ public class HeliSystem : MonoBehaviour
 				if (!allow_slot[i])
 				{
 					_oldTimeEnterCar = Time.time;
-					Network.PLAYER.GetComponent<PhotonView>().RPC("SetCarAllowSlot", PhotonTargets.Others, new object[]
-					{
-						string.Concat(new object[]
-						{
-							name,
-							"\n",
-							i,
-							"\n",
-							_VEH_ID
-						})
-					});
+					Network.PLAYER.GetComponent<PhotonView>().RPC("SetCarAllowSlot", PhotonTargets.Others, name + "\n" + i + "\n" + _VEH_ID);
 					if (i == 0)
 					{
 						StartCoroutine("InCarEffect");
@@ -413,10 +384,7 @@ public class HeliSystem : MonoBehaviour
 		SetCameraView(false);
 		if (Network.PLAYER)
 		{
-			Network.PLAYER.GetComponent<PhotonView>().RPC("ExitCar", PhotonTargets.All, new object[]
-			{
-				name + "\n" + _choiceSlot
-			});
+			Network.PLAYER.GetComponent<PhotonView>().RPC("ExitCar", PhotonTargets.All, name + "\n" + _choiceSlot);
 		}
 		else
 		{
@@ -611,10 +579,7 @@ public class HeliSystem : MonoBehaviour
 				{
 					if (GUNNER_CAR && (_choiceSlot == 1 || (CountGunners == 2 && _choiceSlot == 2)))
 					{
-						Network.PLAYER.GetComponent<PhotonView>().RPC("InGunner", PhotonTargets.Others, new object[]
-						{
-							name + "\n" + _choiceSlot
-						});
+						Network.PLAYER.GetComponent<PhotonView>().RPC("InGunner", PhotonTargets.Others, name + "\n" + _choiceSlot);
 					}
 					else
 					{
@@ -623,17 +588,7 @@ public class HeliSystem : MonoBehaviour
 							BaseLogic._playerVehicleId = _VEH_ID;
 							BaseLogic._playerVehicleFuel = FUEL;
 						}
-						Network.PLAYER.GetComponent<PhotonView>().RPC("InCar", PhotonTargets.Others, new object[]
-						{
-							string.Concat(new object[]
-							{
-								name,
-								"\n",
-								_choiceSlot,
-								"\n",
-								_VEH_ID
-							})
-						});
+						Network.PLAYER.GetComponent<PhotonView>().RPC("InCar", PhotonTargets.Others, name + "\n" + _choiceSlot + "\n" + _VEH_ID);
 					}
 				}
 			}
@@ -715,10 +670,7 @@ public class HeliSystem : MonoBehaviour
 				Fire(direction);
 				if (Network.PLAYER)
 				{
-					Network.PLAYER.GetComponent<PhotonView>().RPC("FireVehicle", PhotonTargets.Others, new object[]
-					{
-						direction
-					});
+					Network.PLAYER.GetComponent<PhotonView>().RPC("FireVehicle", PhotonTargets.Others, direction);
 				}
 			}
 			fireRate = Time.time;
@@ -744,10 +696,7 @@ public class HeliSystem : MonoBehaviour
 			}
 			if (Network.PLAYER)
 			{
-				Network.PLAYER.GetComponent<PhotonView>().RPC("SetVehicleLight", PhotonTargets.Others, new object[]
-				{
-					fars_light.enabled
-				});
+				Network.PLAYER.GetComponent<PhotonView>().RPC("SetVehicleLight", PhotonTargets.Others, fars_light.enabled);
 			}
 			_oldTimeSignal = Time.time;
 		}
@@ -790,10 +739,7 @@ public class HeliSystem : MonoBehaviour
 			{
 				if (Network.PLAYER)
 				{
-					Network.PLAYER.GetComponent<PhotonView>().RPC("DamagedVehicle", PhotonTargets.Others, new object[]
-					{
-						name
-					});
+					Network.PLAYER.GetComponent<PhotonView>().RPC("DamagedVehicle", PhotonTargets.Others, name);
 				}
 				fire_timer = Time.time;
 				_damaged = 1;
@@ -802,10 +748,7 @@ public class HeliSystem : MonoBehaviour
 			{
 				if (Network.PLAYER)
 				{
-					Network.PLAYER.GetComponent<PhotonView>().RPC("DestroyVehicle", PhotonTargets.Others, new object[]
-					{
-						name
-					});
+					Network.PLAYER.GetComponent<PhotonView>().RPC("DestroyVehicle", PhotonTargets.Others, name);
 				}
 				DestroyVehicle();
 			}
