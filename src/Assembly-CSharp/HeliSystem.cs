@@ -116,17 +116,17 @@ public class HeliSystem : MonoBehaviour
 		DestroyModel.SetActive(true);
 		foreach (WheelCollider wheelCollider in GetComponentsInChildren<WheelCollider>())
 		{
-			UnityEngine.Object.Destroy(wheelCollider.gameObject);
+			Destroy(wheelCollider.gameObject);
 		}
-		UnityEngine.Object.Destroy(GetComponent<Rigidbody>());
-		UnityEngine.Object.Destroy(GetComponent<Collider>());
+		Destroy(GetComponent<Rigidbody>());
+		Destroy(GetComponent<Collider>());
 		enabled = false;
 		GetComponent<AudioSource>().enabled = false;
-		UnityEngine.Object.Destroy(gameObject, 60f);
+		Destroy(gameObject, 60f);
 	}
 	private void DestroyVehicle()
 	{
-		GameObject explosion = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_EXPLOSION"));
+		GameObject explosion = (GameObject)Instantiate(Resources.Load("_EXPLOSION"));
 		explosion.GetComponent<Explosion>()._carBoom = true;
 		explosion.transform.position = transform.position;
 		explosion.transform.rotation = Quaternion.identity;
@@ -727,7 +727,7 @@ public class HeliSystem : MonoBehaviour
 			AudioSource.PlayClipAtPoint(fireSnd, transform.position, 1f);
 			rockets--;
 			int rocketIndex = UnityEngine.Random.Range(0, RocketPos.Length);
-			GameObject rocket = UnityEngine.Object.Instantiate(Rocketz, RocketPos[rocketIndex].position, RocketPos[rocketIndex].rotation) as GameObject;
+			GameObject rocket = Instantiate(Rocketz, RocketPos[rocketIndex].position, RocketPos[rocketIndex].rotation) as GameObject;
 			rocket.transform.eulerAngles = direction;
 		}
 	}
