@@ -104,10 +104,7 @@ public class HeliSystem : MonoBehaviour
 		hitPoints -= damage;
 		if (hitPoints <= 1000 && _damaged != 1)
 		{
-			Network.PLAYER.GetComponent<PhotonView>().RPC("ApplyVehicleDamage2", PhotonTargets.Others, new object[]
-			{
-				base.name
-			});
+			Network.PLAYER.GetComponent<PhotonView>().RPC("ApplyVehicleDamage2", PhotonTargets.Others, name);
 			_alarm_timer = Time.time;
 			fire_timer = Time.time;
 			_damaged = 1;
@@ -117,25 +114,22 @@ public class HeliSystem : MonoBehaviour
 	{
 		NormalModel.SetActive(false);
 		DestroyModel.SetActive(true);
-		WheelCollider[] componentsInChildren = base.GetComponentsInChildren<WheelCollider>();
-		WheelCollider[] array = componentsInChildren;
-		for (int i = 0; i < array.Length; i++)
+		foreach (WheelCollider wheelCollider in GetComponentsInChildren<WheelCollider>())
 		{
-			WheelCollider wheelCollider = array[i];
-			UnityEngine.Object.Destroy(wheelCollider.gameObject);
+			Destroy(wheelCollider.gameObject);
 		}
-		UnityEngine.Object.Destroy(base.GetComponent<Rigidbody>());
-		UnityEngine.Object.Destroy(base.GetComponent<Collider>());
-		base.enabled = false;
-		base.GetComponent<AudioSource>().enabled = false;
-		UnityEngine.Object.Destroy(base.gameObject, 60f);
+		Destroy(GetComponent<Rigidbody>());
+		Destroy(GetComponent<Collider>());
+		enabled = false;
+		GetComponent<AudioSource>().enabled = false;
+		Destroy(gameObject, 60f);
 	}
 	private void DestroyVehicle()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_EXPLOSION"));
-		gameObject.GetComponent<Explosion>()._carBoom = true;
-		gameObject.transform.position = base.transform.position;
-		gameObject.transform.rotation = Quaternion.identity;
+		GameObject explosion = (GameObject)Instantiate(Resources.Load("_EXPLOSION"));
+		explosion.GetComponent<Explosion>()._carBoom = true;
+		explosion.transform.position = transform.position;
+		explosion.transform.rotation = Quaternion.identity;
 		if (_control || _passenger)
 		{
 			ExitCar();
@@ -148,21 +142,21 @@ public class HeliSystem : MonoBehaviour
 	private void Awake()
 	{
 		_oldTimeEnterCar = -1f;
-		PILOT = base.gameObject;
-		GameObject gameObject = GameObject.Find("_BASEPARENTSYNC");
-		base.transform.parent = gameObject.transform;
+		PILOT = gameObject;
+		GameObject syncParent = GameObject.Find("_BASEPARENTSYNC");
+		transform.parent = syncParent.transform;
 		hitPointsReal = hitPoints;
 		FUEL = 0;
-		startPos = base.transform.position;
-		startRot = base.transform.rotation;
+		startPos = transform.position;
+		startRot = transform.rotation;
 	}
 	private void Start()
 	{
 		CheckStart();
-		base.GetComponent<Rigidbody>().mass = (float)mass;
-		base.GetComponent<Rigidbody>().angularDrag = angularDrag;
-		base.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
-		base.GetComponent<AudioSource>().loop = true;
+		GetComponent<Rigidbody>().mass = mass;
+		GetComponent<Rigidbody>().angularDrag = angularDrag;
+		GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
+		GetComponent<AudioSource>().loop = true;
 		if (mainRotor != null)
 		{
 			mainRotorOriginalRotation = mainRotor.localRotation;
@@ -194,7 +188,7 @@ public class HeliSystem : MonoBehaviour
 			BaseLogic._player.GetComponent<FPSRigidBodyWalker>().characterControl.gameObject.SetActive(false);
 			Camera.main.GetComponent<CameraKick>().enabled = false;
 			Camera.main.GetComponent<MouseOrb>().enabled = true;
-			Camera.main.GetComponent<MouseOrb>().target = base.transform;
+			Camera.main.GetComponent<MouseOrb>().target = transform;
 			Camera.main.GetComponent<MouseOrb>().maxDistance = 22f;
 			Camera.main.GetComponent<MouseOrb>().distance = 22f;
 			Camera.main.GetComponent<MouseOrb>().targetHeight = 3f;
@@ -233,7 +227,6 @@ public class HeliSystem : MonoBehaviour
 			GoToDriver();
 			GoToPassenger(_choiceSlot);
 		}
-		yield break;
 	}
 	private IEnumerator IEGoToGunner()
 	{
@@ -246,7 +239,6 @@ public class HeliSystem : MonoBehaviour
 		{
 			GoToGunner(_choiceSlot);
 		}
-		yield break;
 	}
 	private IEnumerator IEGoToPassenger()
 	{
@@ -259,40 +251,27 @@ public class HeliSystem : MonoBehaviour
 		{
 			GoToPassenger(_choiceSlot);
 		}
-		yield break;
 	}
 	private IEnumerator InCarEffect()
 	{
-		for (;;)
-		{
-			BaseLogic._player.SendMessage("FadeIn", 1.8f);
-			yield return new WaitForSeconds(0.7f);
-			SetCameraView(true);
-			yield break;
-		}
+		BaseLogic._player.SendMessage("FadeIn", 1.8f);
+		yield return new WaitForSeconds(0.7f);
+		SetCameraView(true);
 	}
 	private IEnumerator OutCarEffect()
 	{
-		for (;;)
-		{
-			BaseLogic._player.SendMessage("FadeIn", 0.8f);
-			yield return new WaitForSeconds(0.4f);
-			ExitCar();
-			yield break;
-		}
+		BaseLogic._player.SendMessage("FadeIn", 0.8f);
+		yield return new WaitForSeconds(0.4f);
+		ExitCar();
 	}
 	private IEnumerator ExitCarSleep()
 	{
 		if (_passenger || _control)
 		{
-			base.StartCoroutine("OutCarEffect");
+			StartCoroutine("OutCarEffect");
 		}
 		yield return new WaitForSeconds(1f);
-		Network.PLAYER.GetComponent<PhotonView>().RPC("DestroyVehicle", PhotonTargets.All, new object[]
-		{
-			base.name
-		});
-		yield break;
+		Network.PLAYER.GetComponent<PhotonView>().RPC("DestroyVehicle", PhotonTargets.All, name);
 	}
 	private void GoToDriver()
 	{
@@ -310,13 +289,10 @@ public class HeliSystem : MonoBehaviour
 		_player.GetComponent<FPSRigidBodyWalker>().isGUNNER = true;
 		_player.GetComponent<CapsuleCollider>().enabled = false;
 		_player.GetComponent<AudioSource>().enabled = false;
-		_player.transform.parent = base.transform;
+		_player.transform.parent = transform;
 		_player.transform.localEulerAngles = Vector3.zero;
 		_player.transform.localPosition = new Vector3(pos_slot[_choiceSlot].transform.localPosition.x, pos_slot[_choiceSlot].transform.localPosition.y, pos_slot[_choiceSlot].transform.localPosition.z);
-		Network.PLAYER.GetComponent<PhotonView>().RPC("InGunner", PhotonTargets.All, new object[]
-		{
-			base.name + "\n" + _choiceSlot
-		});
+		Network.PLAYER.GetComponent<PhotonView>().RPC("InGunner", PhotonTargets.All, name + "\n" + _choiceSlot);
 	}
 	private void GoToPassenger(int _slot)
 	{
@@ -325,22 +301,12 @@ public class HeliSystem : MonoBehaviour
 			BaseLogic._playerVehicleId = _VEH_ID;
 			BaseLogic._playerVehicleFuel = FUEL;
 		}
-		Network.PLAYER.GetComponent<PhotonView>().RPC("InCar", PhotonTargets.All, new object[]
-		{
-			string.Concat(new object[]
-			{
-				base.name,
-				"\n",
-				_choiceSlot,
-				"\n",
-				_VEH_ID
-			})
-		});
+		Network.PLAYER.GetComponent<PhotonView>().RPC("InCar", PhotonTargets.All, name + "\n" + _choiceSlot + "\n" + _VEH_ID);
 		Camera.main.GetComponent<CameraKick>().inVeh = true;
 		_lodSys = false;
-		base.GetComponent<Rigidbody>().isKinematic = false;
+		GetComponent<Rigidbody>().isKinematic = false;
 		_fpsWeapons.SetActive(false);
-		_fpsCamera.transform.parent = base.transform;
+		_fpsCamera.transform.parent = transform;
 		_fpsCamera.transform.localEulerAngles = Vector3.zero;
 		_fpsCamera.GetComponent<SmoothMouseLook>().enabled = false;
 		_fpsCamera.GetComponent<CameraInVehicle>().enabled = true;
@@ -356,7 +322,7 @@ public class HeliSystem : MonoBehaviour
 		_player.GetComponent<Ironsights>().enabled = false;
 		_player.GetComponent<CapsuleCollider>().enabled = false;
 		_player.GetComponent<AudioSource>().enabled = false;
-		_player.transform.parent = base.transform;
+		_player.transform.parent = transform;
 		_player.transform.localEulerAngles = Vector3.zero;
 		if (_choiceSlot == 0)
 		{
@@ -373,49 +339,39 @@ public class HeliSystem : MonoBehaviour
 	{
 		if (!BaseLogic._player.GetComponent<FPSRigidBodyWalker>().crouched && !BaseLogic._player.GetComponent<FPSRigidBodyWalker>().proned)
 		{
-			AudioSource.PlayClipAtPoint(_carDoor, base.transform.position);
+			AudioSource.PlayClipAtPoint(_carDoor, transform.position);
 			CheckStart();
 			for (int i = 0; i < allow_slot.Length; i++)
 			{
 				if (!allow_slot[i])
 				{
 					_oldTimeEnterCar = Time.time;
-					Network.PLAYER.GetComponent<PhotonView>().RPC("SetCarAllowSlot", PhotonTargets.Others, new object[]
-					{
-						string.Concat(new object[]
-						{
-							base.name,
-							"\n",
-							i,
-							"\n",
-							_VEH_ID
-						})
-					});
+					Network.PLAYER.GetComponent<PhotonView>().RPC("SetCarAllowSlot", PhotonTargets.Others, name + "\n" + i + "\n" + _VEH_ID);
 					if (i == 0)
 					{
-						base.StartCoroutine("InCarEffect");
+						StartCoroutine("InCarEffect");
 						_control = true;
 						_choiceSlot = i;
-						base.StartCoroutine("IEGoToDriver");
+						StartCoroutine("IEGoToDriver");
 						break;
 					}
 					if (GUNNER_CAR && i <= CountGunners)
 					{
 						if (!allow_slot[i])
 						{
-							base.StartCoroutine("InCarEffect");
+							StartCoroutine("InCarEffect");
 							_choiceSlot = i;
 							_passenger = true;
-							base.StartCoroutine("IEGoToGunner");
+							StartCoroutine("IEGoToGunner");
 							break;
 						}
 					}
 					else
 					{
-						base.StartCoroutine("InCarEffect");
+						StartCoroutine("InCarEffect");
 						_choiceSlot = i;
 						_passenger = true;
-						base.StartCoroutine("IEGoToPassenger");
+						StartCoroutine("IEGoToPassenger");
 						break;
 					}
 				}
@@ -428,10 +384,7 @@ public class HeliSystem : MonoBehaviour
 		SetCameraView(false);
 		if (Network.PLAYER)
 		{
-			Network.PLAYER.GetComponent<PhotonView>().RPC("ExitCar", PhotonTargets.All, new object[]
-			{
-				base.name + "\n" + _choiceSlot
-			});
+			Network.PLAYER.GetComponent<PhotonView>().RPC("ExitCar", PhotonTargets.All, name + "\n" + _choiceSlot);
 		}
 		else
 		{
@@ -440,7 +393,7 @@ public class HeliSystem : MonoBehaviour
 		if (_choiceSlot == 0)
 		{
 			engine_start = false;
-			base.GetComponent<AudioSource>().Stop();
+			GetComponent<AudioSource>().Stop();
 		}
 		_fpsWeapons.SetActive(true);
 		_fpsCamera.transform.parent = _fpsWeapons.transform.parent;
@@ -460,8 +413,8 @@ public class HeliSystem : MonoBehaviour
 		_player.GetComponent<CapsuleCollider>().enabled = true;
 		_player.GetComponent<AudioSource>().enabled = true;
 		Network.PLAYER.transform.parent = BaseLogic._player.transform;
-		GameObject gameObject = GameObject.Find("!!!FPS Player Main");
-		BaseLogic._player.transform.parent = gameObject.transform;
+		GameObject fpsPlayerMain = GameObject.Find("!!!FPS Player Main");
+		BaseLogic._player.transform.parent = fpsPlayerMain.transform;
 		Network.PLAYER.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
 		Network.PLAYER.transform.localPosition = new Vector3(0f, -1.088882f, 0f);
 		_player.transform.localEulerAngles = Vector3.zero;
@@ -475,20 +428,20 @@ public class HeliSystem : MonoBehaviour
 	private void SetEngine()
 	{
 		engine_start = true;
-		base.GetComponent<AudioSource>().Play();
+		GetComponent<AudioSource>().Play();
 	}
 	private void FixedUpdate()
 	{
-		if (base.GetComponent<Rigidbody>().isKinematic)
+		if (GetComponent<Rigidbody>().isKinematic)
 		{
 			return;
 		}
-		if (!base.GetComponent<AudioSource>().isPlaying && thrustInput > 0.1f && engine_start)
+		if (!GetComponent<AudioSource>().isPlaying && thrustInput > 0.1f && engine_start)
 		{
-			base.GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().Play();
 		}
-		speedcar = base.GetComponent<Rigidbody>().velocity.magnitude * 2.6f;
-		base.GetComponent<Rigidbody>().centerOfMass = COM.localPosition;
+		speedcar = GetComponent<Rigidbody>().velocity.magnitude * 2.6f;
+		GetComponent<Rigidbody>().centerOfMass = COM.localPosition;
 		pitchInput = 0f;
 		turnInput = 0f;
 		if (_control)
@@ -532,23 +485,23 @@ public class HeliSystem : MonoBehaviour
 			{
 				rotorPower = thrustInput * 1.2f;
 			}
-			dragDirection = base.transform.InverseTransformDirection(base.GetComponent<Rigidbody>().velocity);
-			dragForces = -Vector3.Scale(dragDirection, drag) * base.GetComponent<Rigidbody>().velocity.magnitude;
-			base.GetComponent<Rigidbody>().AddForce(base.transform.TransformDirection(dragForces));
-			base.GetComponent<Rigidbody>().AddForce(base.transform.up * engineForce * rotorPower);
-			pitch = Mathf.Asin(base.transform.forward.y);
+			dragDirection = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
+			dragForces = -Vector3.Scale(dragDirection, drag) * GetComponent<Rigidbody>().velocity.magnitude;
+			GetComponent<Rigidbody>().AddForce(transform.TransformDirection(dragForces));
+			GetComponent<Rigidbody>().AddForce(transform.up * engineForce * rotorPower);
+			pitch = Mathf.Asin(transform.forward.y);
 			pitchDampingFactor = 1f - Mathf.Clamp01(-pitch * Mathf.Sign(pitchInput) / 1.57079637f);
-			base.GetComponent<Rigidbody>().AddTorque(base.transform.right * turningTorques.x * pitchInput * pitchDampingFactor);
-			base.GetComponent<Rigidbody>().AddTorque(base.transform.right * pitchRecenterTorque * turningTorques.x * pitch);
-			base.GetComponent<Rigidbody>().AddTorque(-base.transform.forward * turningTorques.z * turnInput * Mathf.Abs(pitch));
-			roll = Mathf.Asin(base.transform.right.y);
-			base.GetComponent<Rigidbody>().AddTorque(-base.transform.forward * rollRecenterTorque * turningTorques.z * roll);
-			base.GetComponent<Rigidbody>().AddTorque(base.transform.up * turningTorques.y * turnInput);
-			base.GetComponent<Rigidbody>().angularVelocity = new Vector3(base.GetComponent<Rigidbody>().angularVelocity.x, base.GetComponent<Rigidbody>().angularVelocity.y + turnInput / 300f, base.GetComponent<Rigidbody>().angularVelocity.z);
+			GetComponent<Rigidbody>().AddTorque(transform.right * turningTorques.x * pitchInput * pitchDampingFactor);
+			GetComponent<Rigidbody>().AddTorque(transform.right * pitchRecenterTorque * turningTorques.x * pitch);
+			GetComponent<Rigidbody>().AddTorque(-transform.forward * turningTorques.z * turnInput * Mathf.Abs(pitch));
+			roll = Mathf.Asin(transform.right.y);
+			GetComponent<Rigidbody>().AddTorque(-transform.forward * rollRecenterTorque * turningTorques.z * roll);
+			GetComponent<Rigidbody>().AddTorque(transform.up * turningTorques.y * turnInput);
+			GetComponent<Rigidbody>().angularVelocity = new Vector3(GetComponent<Rigidbody>().angularVelocity.x, GetComponent<Rigidbody>().angularVelocity.y + turnInput / 300f, GetComponent<Rigidbody>().angularVelocity.z);
 			rotorVolume = Mathf.Lerp(rotorVolume, rotorPower, Time.deltaTime);
 			rotorPitch = Mathf.Lerp(rotorPitch, rotorVolume, Time.deltaTime * 0.5f);
-			base.GetComponent<AudioSource>().pitch = 0.5f + rotorPitch;
-			base.GetComponent<AudioSource>().volume = 0.3f + 1.2f * rotorVolume;
+			GetComponent<AudioSource>().pitch = 0.5f + rotorPitch;
+			GetComponent<AudioSource>().volume = 0.3f + 1.2f * rotorVolume;
 		}
 	}
 	private void Update()
@@ -574,9 +527,9 @@ public class HeliSystem : MonoBehaviour
 			}
 			if (_control)
 			{
-				base.GetComponent<Rigidbody>().AddTorque(base.transform.right * turningTorques.x * 2.05f);
-				base.GetComponent<Rigidbody>().AddTorque(-base.transform.forward * turningTorques.z * 1.15f * Mathf.Abs(pitch));
-				base.GetComponent<Rigidbody>().angularVelocity = new Vector3(base.GetComponent<Rigidbody>().angularVelocity.x, base.GetComponent<Rigidbody>().angularVelocity.y + 0.205f * rotorPower, base.GetComponent<Rigidbody>().angularVelocity.z);
+				GetComponent<Rigidbody>().AddTorque(transform.right * turningTorques.x * 2.05f);
+				GetComponent<Rigidbody>().AddTorque(-transform.forward * turningTorques.z * 1.15f * Mathf.Abs(pitch));
+				GetComponent<Rigidbody>().angularVelocity = new Vector3(GetComponent<Rigidbody>().angularVelocity.x, GetComponent<Rigidbody>().angularVelocity.y + 0.205f * rotorPower, GetComponent<Rigidbody>().angularVelocity.z);
 			}
 		}
 		if (Time.time > _lodSysTimer + 5f)
@@ -587,21 +540,21 @@ public class HeliSystem : MonoBehaviour
 				{
 					if (!PILOT)
 					{
-						base.StartCoroutine("ExitCarSleep");
+						StartCoroutine("ExitCarSleep");
 					}
 				}
-				float num = Vector3.Distance(Camera.main.transform.position, base.transform.position);
-				if (num < 400f)
+				float distance = Vector3.Distance(Camera.main.transform.position, transform.position);
+				if (distance < 400f)
 				{
 					if (_lodSys)
 					{
-						base.GetComponent<Rigidbody>().isKinematic = false;
+						GetComponent<Rigidbody>().isKinematic = false;
 						_lodSys = false;
 					}
 				}
 				else if (!_lodSys)
 				{
-					base.GetComponent<Rigidbody>().isKinematic = true;
+					GetComponent<Rigidbody>().isKinematic = true;
 					_lodSys = true;
 				}
 			}
@@ -611,8 +564,8 @@ public class HeliSystem : MonoBehaviour
 		{
 			if (Camera.main)
 			{
-				Component[] componentsInChildren = base.GetComponentsInChildren<HeroBase>();
-				if (componentsInChildren.Length == 0)
+				Component[] heroes = GetComponentsInChildren<HeroBase>();
+				if (heroes.Length == 0)
 				{
 					for (int i = 0; i < allow_slot.Length; i++)
 					{
@@ -626,10 +579,7 @@ public class HeliSystem : MonoBehaviour
 				{
 					if (GUNNER_CAR && (_choiceSlot == 1 || (CountGunners == 2 && _choiceSlot == 2)))
 					{
-						Network.PLAYER.GetComponent<PhotonView>().RPC("InGunner", PhotonTargets.Others, new object[]
-						{
-							base.name + "\n" + _choiceSlot
-						});
+						Network.PLAYER.GetComponent<PhotonView>().RPC("InGunner", PhotonTargets.Others, name + "\n" + _choiceSlot);
 					}
 					else
 					{
@@ -638,17 +588,7 @@ public class HeliSystem : MonoBehaviour
 							BaseLogic._playerVehicleId = _VEH_ID;
 							BaseLogic._playerVehicleFuel = FUEL;
 						}
-						Network.PLAYER.GetComponent<PhotonView>().RPC("InCar", PhotonTargets.Others, new object[]
-						{
-							string.Concat(new object[]
-							{
-								base.name,
-								"\n",
-								_choiceSlot,
-								"\n",
-								_VEH_ID
-							})
-						});
+						Network.PLAYER.GetComponent<PhotonView>().RPC("InCar", PhotonTargets.Others, name + "\n" + _choiceSlot + "\n" + _VEH_ID);
 					}
 				}
 			}
@@ -656,18 +596,18 @@ public class HeliSystem : MonoBehaviour
 		}
 		if (!_control && allow_slot[0])
 		{
-			float num2 = speedcar / 30f;
-			if (num2 > 1f)
+			float speedPitch = speedcar / 30f;
+			if (speedPitch > 1f)
 			{
-				num2 = 1f;
+				speedPitch = 1f;
 			}
 			if (speedcar > 1f)
 			{
-				if (!base.GetComponent<AudioSource>().isPlaying)
+				if (!GetComponent<AudioSource>().isPlaying)
 				{
-					base.GetComponent<AudioSource>().Play();
+					GetComponent<AudioSource>().Play();
 				}
-				base.GetComponent<AudioSource>().pitch = 0.5f + num2;
+				GetComponent<AudioSource>().pitch = 0.5f + speedPitch;
 				thrustInput = 0.5f + speedcar / 300f;
 			}
 		}
@@ -675,15 +615,15 @@ public class HeliSystem : MonoBehaviour
 		{
 			if (thrustInput > 0f)
 			{
-				base.GetComponent<AudioSource>().pitch -= 0.001f;
+				GetComponent<AudioSource>().pitch -= 0.001f;
 				thrustInput -= 0.001f;
 			}
 			if (thrustInput < 0.1f)
 			{
 				engine_start = false;
-				if (base.GetComponent<AudioSource>().isPlaying)
+				if (GetComponent<AudioSource>().isPlaying)
 				{
-					base.GetComponent<AudioSource>().Stop();
+					GetComponent<AudioSource>().Stop();
 				}
 			}
 		}
@@ -715,7 +655,7 @@ public class HeliSystem : MonoBehaviour
 		}
 		if (_passenger && Input.GetKeyDown("e") && Time.time > _oldTimeEnterCar + 3f)
 		{
-			base.StartCoroutine("OutCarEffect");
+			StartCoroutine("OutCarEffect");
 		}
 		if (!_control)
 		{
@@ -725,26 +665,22 @@ public class HeliSystem : MonoBehaviour
 		{
 			if (rockets > 0 && RocketPos.Length > 0)
 			{
-				Vector3 vector;
-				int num3 = UnityEngine.Random.Range(0, RocketPos.Length);
-				vector = RocketPos[num3].eulerAngles;
-				Fire(vector);
+				int rocketIndex = UnityEngine.Random.Range(0, RocketPos.Length);
+				Vector3 direction = RocketPos[rocketIndex].eulerAngles;
+				Fire(direction);
 				if (Network.PLAYER)
 				{
-					Network.PLAYER.GetComponent<PhotonView>().RPC("FireVehicle", PhotonTargets.Others, new object[]
-					{
-						vector
-					});
+					Network.PLAYER.GetComponent<PhotonView>().RPC("FireVehicle", PhotonTargets.Others, direction);
 				}
 			}
 			fireRate = Time.time;
 		}
 		if (Input.GetKeyDown("e") && Time.time > _oldTimeEnterCar + 3f)
 		{
-			RaycastHit raycastHit;
-			if (!Physics.Raycast(EXIT_POS.position, EXIT_POS.TransformDirection(Vector3.left), out raycastHit, 1f))
+			RaycastHit hit;
+			if (!Physics.Raycast(EXIT_POS.position, EXIT_POS.TransformDirection(Vector3.left), out hit, 1f))
 			{
-				base.StartCoroutine("OutCarEffect");
+				StartCoroutine("OutCarEffect");
 				_oldTimeEnterCar = Time.time;
 			}
 		}
@@ -760,10 +696,7 @@ public class HeliSystem : MonoBehaviour
 			}
 			if (Network.PLAYER)
 			{
-				Network.PLAYER.GetComponent<PhotonView>().RPC("SetVehicleLight", PhotonTargets.Others, new object[]
-				{
-					fars_light.enabled
-				});
+				Network.PLAYER.GetComponent<PhotonView>().RPC("SetVehicleLight", PhotonTargets.Others, fars_light.enabled);
 			}
 			_oldTimeSignal = Time.time;
 		}
@@ -780,10 +713,10 @@ public class HeliSystem : MonoBehaviour
 		}
 		else
 		{
-			Material[] materials2 = base_model.GetComponent<Renderer>().materials;
-			materials2[0] = base_material;
-			materials2[1] = base_material;
-			base_model.GetComponent<Renderer>().materials = materials2;
+			Material[] materials = base_model.GetComponent<Renderer>().materials;
+			materials[0] = base_material;
+			materials[1] = base_material;
+			base_model.GetComponent<Renderer>().materials = materials;
 			fars_light.enabled = false;
 		}
 	}
@@ -791,37 +724,31 @@ public class HeliSystem : MonoBehaviour
 	{
 		if (Rocketz)
 		{
-			AudioSource.PlayClipAtPoint(fireSnd, base.transform.position, 1f);
+			AudioSource.PlayClipAtPoint(fireSnd, transform.position, 1f);
 			rockets--;
-			int num = UnityEngine.Random.Range(0, RocketPos.Length);
-			GameObject gameObject = UnityEngine.Object.Instantiate(Rocketz, RocketPos[num].position, RocketPos[num].rotation) as GameObject;
-			gameObject.transform.eulerAngles = direction;
+			int rocketIndex = UnityEngine.Random.Range(0, RocketPos.Length);
+			GameObject rocket = Instantiate(Rocketz, RocketPos[rocketIndex].position, RocketPos[rocketIndex].rotation) as GameObject;
+			rocket.transform.eulerAngles = direction;
 		}
 	}
 	private void OnCollisionEnter(Collision col)
 	{
 		if (_control && col.gameObject.layer != 12)
 		{
-			if ((double)col.relativeVelocity.magnitude > 12.0)
+			if (col.relativeVelocity.magnitude > 12f)
 			{
 				if (Network.PLAYER)
 				{
-					Network.PLAYER.GetComponent<PhotonView>().RPC("DamagedVehicle", PhotonTargets.Others, new object[]
-					{
-						base.name
-					});
+					Network.PLAYER.GetComponent<PhotonView>().RPC("DamagedVehicle", PhotonTargets.Others, name);
 				}
 				fire_timer = Time.time;
 				_damaged = 1;
 			}
-			if ((double)col.relativeVelocity.magnitude > 15.0)
+			if (col.relativeVelocity.magnitude > 15f)
 			{
 				if (Network.PLAYER)
 				{
-					Network.PLAYER.GetComponent<PhotonView>().RPC("DestroyVehicle", PhotonTargets.Others, new object[]
-					{
-						base.name
-					});
+					Network.PLAYER.GetComponent<PhotonView>().RPC("DestroyVehicle", PhotonTargets.Others, name);
 				}
 				DestroyVehicle();
 			}
