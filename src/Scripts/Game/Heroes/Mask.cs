@@ -8,7 +8,7 @@ public class Mask : MonoBehaviour {
 	private int oldMask;
 
 	void Awake () {
-		HideAllHelmets();
+		HideAllMasks();
 	}
 
 	void Start () {
@@ -20,14 +20,14 @@ public class Mask : MonoBehaviour {
 		}
 	}
 
-	void HideAllHelmets () {
+	void HideAllMasks () {
 		for (int i = 0; i < MASK.Length; i++) {
 			MASK[i].enabled = false;
 		}
 	}
 
 	void ShowHelmet (int helm) {
-		HideAllHelmets();
+		HideAllMasks();
 		if (helm >= 1 && MASK.Length >= helm) {
 			MASK[helm-1].enabled = true;
 		}
