@@ -350,10 +350,7 @@ public class AnimalAI : MonoBehaviour
 		this.isDead = true;
 		if (Network.PLAYER)
 		{
-			Network.PLAYER.GetComponent<PhotonView>().RPC("DeadAnimal", PhotonTargets.Others, new object[]
-			{
-				gameObject.name
-			});
+			Network.PLAYER.GetComponent<PhotonView>().RPC("DeadAnimal", PhotonTargets.Others, gameObject.name);
 		}
 		this.RagdollOn();
 		if (BaseLogic.GAME_MODE == 6)
@@ -452,22 +449,7 @@ public class AnimalAI : MonoBehaviour
 					GetComponent<AudioSource>().clip = this.snd_attack[UnityEngine.Random.Range(0, this.snd_attack.Length)];
 					GetComponent<AudioSource>().volume = 1f;
 					GetComponent<AudioSource>().Play();
-					Network.PLAYER.GetComponent<PhotonView>().RPC("SetTargetAnimal", PhotonTargets.Others, new object[]
-					{
-						string.Concat(new object[]
-						{
-							string.Empty,
-							name,
-							":",
-							transform.position.x,
-							":",
-							transform.position.y,
-							":",
-							transform.position.z,
-							":",
-							this._animalType
-						})
-					});
+					Network.PLAYER.GetComponent<PhotonView>().RPC("SetTargetAnimal", PhotonTargets.Others, name + ":" + transform.position.x + ":" + transform.position.y + ":" + transform.position.z + ":" + this._animalType);
 					this.target = Network.PLAYER;
 				}
 				this._updateTimer = Time.time;
@@ -482,10 +464,7 @@ public class AnimalAI : MonoBehaviour
 						if (hit.collider.tag != "Player" || BaseLogic.INWATER)
 						{
 							this.target = null;
-							Network.PLAYER.GetComponent<PhotonView>().RPC("SetTargetAnimalNull", PhotonTargets.Others, new object[]
-							{
-								string.Empty + gameObject.name
-							});
+							Network.PLAYER.GetComponent<PhotonView>().RPC("SetTargetAnimalNull", PhotonTargets.Others, gameObject.name);
 							this.status = "Seeking";
 							this.animator.SetBool("Seeking", true);
 							this.animator.SetBool("Run", false);
@@ -575,10 +554,7 @@ public class AnimalAI : MonoBehaviour
 								this.animator.SetBool("Idle", true);
 								this.animator.SetBool("Run", false);
 								this.animator.SetBool("Seeking", false);
-								Network.PLAYER.GetComponent<PhotonView>().RPC("SetTargetAnimalNull", PhotonTargets.Others, new object[]
-								{
-									string.Empty + gameObject.name
-								});
+								Network.PLAYER.GetComponent<PhotonView>().RPC("SetTargetAnimalNull", PhotonTargets.Others, gameObject.name);
 							}
 						}
 						this._attackTimer = Time.time;
