@@ -176,6 +176,37 @@ public class VehicleTests
 	}
 
 	[Fact]
+	public void TheDriverRunsOverAHeroOfTheOtherSideAtFifteenKilometresAnHourNotSlower()
+	{
+		// team deathmatch: Bob, on the other side, stands at the origin (his position is never synced); the car 5 m behind him
+		Spawn(() => { BaseLogic.GAME_MODE = 1; BaseLogic.SetSide(1); });
+		PhotonView bob = Program.Other("Bob", 0, 0).GetComponent<PhotonView>();
+		bob.RpcFrom(bob.owner, "SetSide", new Vector3(2, BaseLogic.LOCATION_ID, 0));
+		HeroBase hero = bob.GetComponent<HeroBase>();
+		Find<CarSystem>("_VEHICLE_UAZ_01").transform.position = new Vector3(0, 1.2f, -5);
+		CarSystem car = EnterCar();
+		car.FUEL = 50;
+		car.SendMessage("SetEngine");
+		Input.SetAxis("Vertical", 1);
+		Assert.True(Game.Until(() => car.transform.position.z > 5, 200));
+		Assert.False(hero._syncDead);
+		Input.SetAxis("Vertical", 0);
+		Input.Set(KeyCode.Space, true);
+		Engine.Frames(150);
+		Input.Set(KeyCode.Space, false);
+
+		// from 9 m he is met at over 15 km/h
+		car.transform.position = new Vector3(0, 1.2f, -9);
+		Input.SetAxis("Vertical", 1);
+		Assert.True(Game.Until(() => car.transform.position.z > 2, 200));
+		Input.SetAxis("Vertical", 0);
+		Assert.True(hero._syncDead);
+		Assert.False(bob.GetComponent<Heroserialize>().enabled);
+		Assert.Contains(bob.viewID + " Death(1)", PhotonNetwork.sentToOthers);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void ThePlayersOwnCarComesBackWithItsFuelAndHimAtTheWheel()
 	{
 		Spawn(() => { BaseLogic._playerVehicleId = 6; BaseLogic._playerVehicleFuel = 40; });

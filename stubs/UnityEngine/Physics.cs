@@ -374,10 +374,17 @@ namespace UnityEngine
 
 		static void Both(KeyValuePair<Collider, Collider> p, string message)
 		{
-			if (!p.Key.destroyed && !p.Value.destroyed)
-				p.Key.gameObject.SendMessage(message, p.Value, SendMessageOptions.DontRequireReceiver);
-			if (!p.Key.destroyed && !p.Value.destroyed)
-				p.Value.gameObject.SendMessage(message, p.Key, SendMessageOptions.DontRequireReceiver);
+			Trigger(p.Key, p.Value, message);
+			Trigger(p.Value, p.Key, message);
+		}
+
+		// as in Unity: to the collider's object, and to its body's object when that is another (a trigger on a child of a vehicle)
+		static void Trigger(Collider self, Collider other, string message)
+		{
+			Rigidbody body = self.attachedRigidbody;
+			foreach (GameObject o in body != null && body.gameObject != self.gameObject ? new[] { self.gameObject, body.gameObject } : new[] { self.gameObject })
+				if (!self.destroyed && !other.destroyed)
+					o.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
 		}
 
 		static void Send(Collider self, Collider other, string message, Vector3 rel)
